@@ -1,0 +1,29 @@
+using UnityEngine;
+
+//实例化特效
+public class SetCheckpointInit : MonoBehaviour {
+
+	public GameObject[] PropObj;
+	public int Big_Checkpoint_ID;
+	public int Small_Checkpoint_ID;
+	
+	void Start () 
+	{
+		string path=Application.dataPath+"/Resources/";
+		TextAsset text = (TextAsset)Resources.Load("GuanKa"+Big_Checkpoint_ID+"_"+Small_Checkpoint_ID);
+		string[] Splittext = text.text.Split('|');
+		for(int i=0;i<Splittext.Length;i++)
+		{
+			string[] PropIDSplittext = Splittext[i].Split(',');
+			int PropID = int.Parse(PropIDSplittext[0]);
+			float PropposX = float.Parse(PropIDSplittext[1]);
+			float PropposZ = float.Parse(PropIDSplittext[2]);
+			Vector3 dd = new Vector3(PropposX,0,PropposZ);
+			Instantiate(PropObj[PropID],dd,PropObj[PropID].transform.rotation);
+		}
+	}
+
+	void Update () 
+	{
+	}
+}

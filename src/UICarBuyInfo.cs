@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UICarBuyInfo : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

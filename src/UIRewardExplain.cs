@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIRewardExplain : MonoBehaviour
+{
+    public UILabel MC_lb;
+    public GameObject[] Icons;
+}
