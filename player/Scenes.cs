@@ -13,6 +13,10 @@ namespace Player
             Engine.RegisterScene("Logo", Logo);
             Engine.RegisterScene("Load", Load);
             Engine.RegisterScene("UI", UI);
+            RegisterRace();
+            RegisterStory();
+            RegisterTutorial();
+            RegisterExtras();
         }
 
         /// A new object under the parent (a root when null).
@@ -43,9 +47,5 @@ namespace Player
             m.m_UILoading = Obj<UILoading>("m_UILoading", m.gameObject, false);
         }
 
-        static void UI()
-        {
-            Obj<UIManager>("UIManager");
-        }
     }
 }

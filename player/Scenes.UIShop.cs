@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static void UIShop(UIManager uim)
+        {
+        }
+    }
+}
