@@ -7,5 +7,9 @@ namespace Player
         static void RegisterExtras()
         {
         }
+
+        static void UIExtras(UIManager uim)
+        {
+        }
     }
 }

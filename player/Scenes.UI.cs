@@ -8,6 +8,13 @@ namespace Player
     {
         static void UI()
         {
+            GameObject info = Obj("Info");
+            foreach (System.Type t in new[] { typeof(CarInof), typeof(GoldInfo), typeof(Physicals), typeof(SkillInfo),
+                typeof(DailyTasksInfo), typeof(GuanKaInfo), typeof(LVInfo), typeof(PropInfo), typeof(PackageInfo),
+                typeof(linghangyuanInfo), typeof(CollectionInfo), typeof(choujiangInfo), typeof(SetupInfo),
+                typeof(AchievementInfo), typeof(UserNameInfo) })
+                info.AddComponent(t);
+            Obj<PayMoney>("PayMoney");
             UIManager uim = Obj<UIManager>("UIManager");
             Engine.Fill(uim);
             UIMenu(uim);
@@ -16,6 +23,7 @@ namespace Player
             UIServer(uim);
             UIStory(uim);
             UITutorial(uim);
+            UIExtras(uim);
         }
     }
 }
