@@ -73,9 +73,9 @@ public class UIManager : MonoBehaviour
     public GameObject HiddenObj;
 
     //底部、右边、左边的按钮栏：打开界面时移出，关闭后移回
-    public Transform BomTransform;
-    public Transform RightTransform;
-    public Transform LeftTransform;
+    public GameObject BomObj;
+    public GameObject RightObj;
+    public GameObject LeftObj;
     private Vector3 BomPos;
     private Vector3 RightPos;
     private Vector3 LeftPos;
@@ -91,9 +91,9 @@ public class UIManager : MonoBehaviour
 
     void Start()
     {
-        BomPos = BomTransform.localPosition;
-        RightPos = RightTransform.localPosition;
-        LeftPos = LeftTransform.localPosition;
+        BomPos = BomObj.transform.localPosition;
+        RightPos = RightObj.transform.localPosition;
+        LeftPos = LeftObj.transform.localPosition;
 
         Gold = GoldInfo.GetGold();
         Gem = GoldInfo.GetGem();
@@ -142,37 +142,37 @@ public class UIManager : MonoBehaviour
 
     public void BomTransformMoveOut()
     {
-        MoveBar(BomTransform, BomPos + new Vector3(0, -400, 0));
+        MoveBar(BomObj, BomPos + new Vector3(0, -400, 0));
     }
 
     public void BomTransformMoveBack()
     {
-        MoveBar(BomTransform, BomPos);
+        MoveBar(BomObj, BomPos);
     }
 
     public void RightMoveOut()
     {
-        MoveBar(RightTransform, RightPos + new Vector3(400, 0, 0));
+        MoveBar(RightObj, RightPos + new Vector3(400, 0, 0));
     }
 
     public void RightMoveBack()
     {
-        MoveBar(RightTransform, RightPos);
+        MoveBar(RightObj, RightPos);
     }
 
     public void LefMoveOut()
     {
-        MoveBar(LeftTransform, LeftPos + new Vector3(-400, 0, 0));
+        MoveBar(LeftObj, LeftPos + new Vector3(-400, 0, 0));
     }
 
     public void LeftMoveBack()
     {
-        MoveBar(LeftTransform, LeftPos);
+        MoveBar(LeftObj, LeftPos);
     }
 
-    void MoveBar(Transform bar, Vector3 pos)
+    void MoveBar(GameObject bar, Vector3 pos)
     {
-        iTween.MoveTo(bar.gameObject, iTween.Hash("target", bar.gameObject, "time", 1.2f,
+        iTween.MoveTo(bar, iTween.Hash("target", bar, "time", 1.2f,
            "position", pos, "islocal", true));
     }
 
