@@ -23,6 +23,8 @@ namespace Player
         public static void Start(string dataDir = null, bool withServer = true)
         {
             if (dataDir != null) Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+            // The game parses its numbers with the device's culture, which wrote them with a point.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             ResetStatics();
             Scenes.Register();
             Engine.Reset();
