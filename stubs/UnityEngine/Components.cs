@@ -330,6 +330,7 @@ namespace UnityEngine
                     });
                     break;
                 case "EsitGame":
+                    Console.WriteLine("Exit: the activity ends the game.");
                     Application.Quit();
                     break;
                 case "gengduoGame":
