@@ -25,7 +25,7 @@ public class HttpManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		uid = SystemInfo.deviceUniqueIdentifier;
-		URL = "http://203.0.113.10:8080/car/interface.do?";
+		URL = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://203.0.113.10:8080/car/interface.do?";
 		if(NewProcessInfo.GetNewProcess1()!=0){
 		StartCoroutine(Get_userinfo());
 		}

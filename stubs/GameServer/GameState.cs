@@ -1,12 +1,15 @@
 // Stand-in for the game's server: its state (players, sign-in cycles, scores, ranking, VIP, rewards) and the ten commands.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 
 namespace GameServer
 {
     /// Answers "cmd=..." requests as JSON. Return codes: 0 done, 1 bad request, 2 not allowed now,
     /// 6 already taken, 1002 no nickname yet (upload_score) or no scores this period (get_rank).
+    /// The state is kept in a JSON file, so that the server remembers its players from run to run.
     sealed class GameState
     {
         // Sign-in rewards "type,num" (1 gold, 2 gems, 3-5 props), normal and VIP: days 1..7, then the
@@ -36,7 +39,7 @@ namespace GameServer
 
         const int ListSize = 20;
 
-        sealed class Player
+        internal sealed class Player
         {
             public string Nick = "";
             public bool Vip;
@@ -47,19 +50,41 @@ namespace GameServer
             public int CurrDay;
         }
 
-        sealed class Score
+        internal sealed class Score
         {
             public string Device;
             public int Value;
             public long Order;
         }
 
-        readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
-        // best score per device, per ranking period (weeks from Monday)
-        readonly Dictionary<DateTime, Dictionary<string, Score>> boards = new Dictionary<DateTime, Dictionary<string, Score>>();
-        readonly HashSet<string> claimed = new HashSet<string>();
-        int names;
-        long order;
+        /// What the file keeps.
+        internal sealed class Data
+        {
+            public Dictionary<string, Player> Players = new Dictionary<string, Player>();
+            // best score per device, per ranking period (weeks from Monday)
+            public Dictionary<DateTime, Dictionary<string, Score>> Boards = new Dictionary<DateTime, Dictionary<string, Score>>();
+            public HashSet<string> Claimed = new HashSet<string>();
+            public int Names;
+            public long Order;
+        }
+
+        static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
+        readonly string file;
+        readonly Data data;
+        Dictionary<string, Player> players { get { return data.Players; } }
+        Dictionary<DateTime, Dictionary<string, Score>> boards { get { return data.Boards; } }
+        HashSet<string> claimed { get { return data.Claimed; } }
+
+        public GameState(string file)
+        {
+            this.file = file;
+            data = File.Exists(file) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(file), Json) : new Data();
+        }
+
+        public void Save()
+        {
+            File.WriteAllText(file, JsonSerializer.Serialize(data, Json));
+        }
 
         public string Answer(Dictionary<string, string> p, DateTime today)
         {
@@ -198,7 +223,7 @@ namespace GameServer
         JsonObject CreateNick(Player pl, string nick)
         {
             nick = nick.Trim();
-            if (nick == "") nick = pl.Nick != "" ? pl.Nick : "玩家" + (++names);
+            if (nick == "") nick = pl.Nick != "" ? pl.Nick : "玩家" + (++data.Names);
             pl.Nick = nick;
             JsonObject o = Ret(0);
             o["nickname"] = nick;
@@ -222,13 +247,14 @@ namespace GameServer
             return today.AddDays(-(((int)today.DayOfWeek + 6) % 7));
         }
 
-        Dictionary<string, Score> Board(DateTime period)
+        /// The period's board (a new one kept when asked to).
+        Dictionary<string, Score> Board(DateTime period, bool keep = false)
         {
             Dictionary<string, Score> b;
             if (!boards.TryGetValue(period, out b))
             {
                 b = new Dictionary<string, Score>();
-                boards[period] = b;
+                if (keep) boards[period] = b;
             }
             return b;
         }
@@ -309,7 +335,7 @@ namespace GameServer
             if (pl.Nick == "") return Ret(1002);
             int value;
             if (!int.TryParse(score, out value) || value < 0) return Ret(1);
-            Dictionary<string, Score> board = Board(PeriodStart(today));
+            Dictionary<string, Score> board = Board(PeriodStart(today), true);
             Score s;
             if (!board.TryGetValue(device, out s))
             {
@@ -319,7 +345,7 @@ namespace GameServer
             if (value > s.Value)
             {
                 s.Value = value;
-                s.Order = ++order;
+                s.Order = ++data.Order;
             }
             return Ret(0);
         }

@@ -1,6 +1,10 @@
 // Stand-in for the game's HTTP server: listens on 127.0.0.1 and answers GET /car/interface.do?cmd=... from GameState.
+// Its state is kept in GameServer.json in the save folder (GAME_DATA_DIR, else ./save), so one save folder is one
+// device on one server; its date is GAME_SERVER_DATE (yyyy-MM-dd) when set, else today.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -15,13 +19,14 @@ namespace GameServer
 
         readonly HttpListener listener;
         readonly Thread thread;
-        readonly GameState state = new GameState();
+        readonly GameState state;
 
         public string Url { get; private set; }
 
-        Server(HttpListener listener, int port)
+        Server(HttpListener listener, int port, GameState state)
         {
             this.listener = listener;
+            this.state = state;
             Url = "http://127.0.0.1:" + port + Path + "?";
             thread = new Thread(Loop);
             thread.IsBackground = true;
@@ -32,6 +37,10 @@ namespace GameServer
         /// Listens on http://127.0.0.1:<free port>/ on a background thread.
         public static Server Start()
         {
+            string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+            if (string.IsNullOrEmpty(dir)) dir = System.IO.Path.Combine(Directory.GetCurrentDirectory(), "save");
+            Directory.CreateDirectory(dir);
+            GameState state = new GameState(System.IO.Path.Combine(dir, "GameServer.json"));
             for (int attempt = 0; ; attempt++)
             {
                 int port = FreePort();
@@ -40,7 +49,7 @@ namespace GameServer
                 try
                 {
                     l.Start();
-                    return new Server(l, port);
+                    return new Server(l, port, state);
                 }
                 catch (HttpListenerException)
                 {
@@ -89,12 +98,23 @@ namespace GameServer
                 return;
             }
             string body;
-            lock (state) body = state.Answer(ParseQuery(q < 0 ? "" : raw.Substring(q + 1)), DateTime.Today);
+            lock (state)
+            {
+                body = state.Answer(ParseQuery(q < 0 ? "" : raw.Substring(q + 1)), Today());
+                state.Save();
+            }
             byte[] bytes = Encoding.UTF8.GetBytes(body);
             res.ContentType = "application/json; charset=utf-8";
             res.ContentLength64 = bytes.Length;
             res.OutputStream.Write(bytes, 0, bytes.Length);
             res.Close();
+        }
+
+        static DateTime Today()
+        {
+            DateTime d;
+            return DateTime.TryParseExact(Environment.GetEnvironmentVariable("GAME_SERVER_DATE"), "yyyy-MM-dd",
+                CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? d : DateTime.Today;
         }
 
         static Dictionary<string, string> ParseQuery(string query)
