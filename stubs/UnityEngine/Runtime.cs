@@ -80,7 +80,16 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+        /// The game's assets folder: GAME_ASSETS_DIR, or the build folder. The level tools write its
+        /// Resources/, which Resources.Load reads first.
+        public static string dataPath
+        {
+            get
+            {
+                string p = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
+                return (string.IsNullOrEmpty(p) ? AppContext.BaseDirectory : p).TrimEnd('/', '\\');
+            }
+        }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static string loadedLevelName { get { return Engine.loadedLevelName; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
@@ -171,18 +180,20 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    /// Text from the Resources folder beside the build; prefabs from the start's builders.
+    /// Text from the Resources folder of Application.dataPath or beside the build; prefabs from the
+    /// start's builders.
     public static class Resources
     {
         public static Object Load(string path)
         {
             GameObject prefab = Engine.LoadPrefab(path);
             if (prefab != null) return prefab;
-            foreach (string ext in new[] { ".txt", ".json", ".bytes" })
-            {
-                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-                if (File.Exists(file)) return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
-            }
+            foreach (string dir in new[] { Application.dataPath, AppContext.BaseDirectory })
+                foreach (string ext in new[] { ".txt", ".json", ".bytes" })
+                {
+                    string file = Path.Combine(dir, "Resources", path + ext);
+                    if (File.Exists(file)) return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
+                }
             return null;
         }
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }

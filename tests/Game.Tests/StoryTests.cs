@@ -1,0 +1,295 @@
+// Issue: the story mode — chapters, the 50 levels, the level race "TUITU" and its result, and the
+// level tools that write a level's files. The story is entered by the mode screen's story button.
+using System;
+using System.IO;
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class StoryTests
+    {
+        /// The menu with the tutorial done; the chapter's levels unlocked up to `reached`.
+        static string Menu(int chapter = 1, int reached = 1, string save = null)
+        {
+            save = Play.ToMenu(save);
+            NewProcessInfo.SetNewProcess1(-1);
+            GuanKaInfo.SetGuankaMaxSchedule(chapter);
+            GuanKaInfo.SetGuankaMinSchedule(chapter, reached);
+            return save;
+        }
+
+        /// Story button → level button → start → the level race, before its countdown.
+        static void Race(int level)
+        {
+            Host.Click("StoryModel");
+            Host.Click("LevelBtn" + level);
+            Host.Click("StartBtn");
+            Loaded("TUITU");
+        }
+
+        /// Runs frames until the scene is loaded and started; its random draws then repeat.
+        static void Loaded(string scene)
+        {
+            for (int i = 0; i < 400 && Engine.loadedLevelName != scene; i++) Engine.Step();
+            Assert.Equal(scene, Engine.loadedLevelName);
+            UnityEngine.Random.seed = 7;
+            Engine.Step();
+        }
+
+        /// Runs frames until the race scene is loaded again.
+        static void Reloaded()
+        {
+            CarPlayer old = CarPlayer.InitCarPlayer();
+            WaitFor(() => CarPlayer.InitCarPlayer() != old, 10);
+            UnityEngine.Random.seed = 7;
+        }
+
+        static void WaitFor(Func<bool> done, float seconds)
+        {
+            for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step();
+            Assert.True(done());
+        }
+
+        static void Finished() { WaitFor(() => CarPlayer.GameOver == 2, 120); }
+
+        /// Drives to the finish as a player: swipes into the lane of the next coins ahead.
+        static void CollectCoins()
+        {
+            for (int i = 0; i < 120 * 30 && CarPlayer.GameOver != 2; i++)
+            {
+                Vector3 car = CarPlayer.MyPlayerObj.position;
+                GameObject next = GameObject.FindGameObjectsWithTag("jinbi").Where(g => g.transform.position.z > car.z + 5)
+                    .OrderBy(g => g.transform.position.z).FirstOrDefault();
+                float dx = next == null || next.transform.position.z > car.z + 150 ? 0 : next.transform.position.x - car.x;
+                if (dx > 1.6f && CarPlayer.GameState == 1) Host.Swipe("right");
+                else if (dx < -1.6f && CarPlayer.GameState == 1) Host.Swipe("left");
+                else Engine.Step();
+            }
+        }
+
+        static string Text(string name) { return Play.Find(name).GetComponent<UILabel>().text; }
+        static bool Shown(string name) { return Play.Find(name) != null; }
+
+        [Fact]
+        public void LevelScreenShowsLocksStarsGoalRewardsAndTheLastLevel()
+        {
+            string save = Play.ToMenu();
+            GuanKaInfo.SetStarsNumber("1_1", 3);
+            GuanKaInfo.SetStarsNumber("1_2", 1);
+            GuanKaInfo.SetGuankaNum(2);
+            PlayerPrefs.Save();
+            Menu(1, 3, save);
+            Host.Click("StoryModel");
+
+            Assert.Equal("4/30", Text("StoryButton1/StarsObj/StarsNumberLB"));
+            Assert.False(Shown("StoryButton1/NOButton"));
+            Assert.True(Shown("StoryButton2/NOButton"));
+            Assert.Equal("4/150", Text("m_UILeveView/StarsNumber"));
+            Assert.True(Shown("LevelBtn1/Stars3"));
+            Assert.True(Shown("LevelBtn2/Stars1"));
+            Assert.False(Shown("LevelBtn2/Stars2"));
+            Assert.False(Shown("LevelBtn3/NO"));
+            Assert.True(Shown("LevelBtn4/NO"));
+            Assert.True(Shown("LevelBtn11/NO"));
+            // The last played level (1-2) is selected again; its first-clear rewards are taken.
+            Assert.True(Shown("LevelBtn2/xuanzhongtai"));
+            Assert.Equal("至少完成3次超车    COMBO", Text("TargetExplain"));
+            Assert.True(Shown("RewardIocn0/yilingqu"));
+            Assert.Equal("100", Text("RepeatReward/RewardExplain"));
+
+            Host.Click("LevelBtn3");
+            Assert.Equal("至少获得40个金币", Text("TargetExplain"));
+            Assert.Equal("Diamonds", Play.Find("RewardIocn0").GetComponent<UISprite>().spriteName);
+            Assert.Equal("5", Text("RewardIocn0/RewardExplain"));
+            Assert.Equal("500", Text("RewardIocn1/RewardExplain"));
+            Assert.False(Shown("RewardIocn0/yilingqu"));
+            Assert.False(Shown("RepeatReward"));
+            Assert.Equal("5", Text("RewardStar3/RewardExplain"));
+
+            // A locked level is not selected, and the start runs the selected one.
+            Host.Click("LevelBtn4");
+            Assert.Equal("至少获得40个金币", Text("TargetExplain"));
+            Host.Click("StartBtn");
+            Assert.Equal(3, GuanKaInfo.GetGuankaNum());
+            Assert.Equal(3, SetCheckpointInit1.Small_Checkpoint_ID);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void StartSpendsStaminaAndRacesTheLayoutWithGoalAndProps()
+        {
+            Menu();
+            PropInfo.SetPropNum("1", 1);
+            PropInfo.SetPropNum("2", 0);
+            GoldInfo.SetGem(25);
+            Race(1);
+            Assert.Equal(4, Physicals.GetPhysicalNumber());
+            int coins = Resources.Load<TextAsset>("GuanKa1_1").text.Split('|').Count(p => p.StartsWith("0,"));
+            Assert.Equal(coins, GameObject.FindGameObjectsWithTag("jinbi").Length);
+            Host.Wait(3.2f);
+            Assert.Equal("至少获得35个金币", Text("TaskUI_lb"));
+            Assert.Equal("3星:49", Text("Star3"));
+            Host.Wait(10);
+            Assert.True(CarPlayer.GoldNumber > 0);
+            Assert.Equal(CarPlayer.GoldNumber + "/49", Text("TaskUI_lb1"));
+
+            Host.Click("ProtectBtn");
+            Assert.True(CarPlayer.IsInvincible1);
+            Assert.Equal("0", Text("ProtectNum"));
+            Assert.True(Shown("ProtectBtn/Buy"));
+            Host.Click("AddSpeedBtn");
+            Assert.Equal(5, GoldInfo.GetGem());
+            Assert.Equal("5", Text("AddSpeedNum"));
+            Host.Click("AddSpeedBtn");
+            Assert.True(CarPlayer.IsAddSpeed);
+            Assert.Equal(4, PropInfo.GetPropNum("2"));
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void TheRivalRacesItsSettingsAndPassingItWinsTheChapter()
+        {
+            Menu(1, 10);
+            for (int i = 1; i <= 9; i++) GuanKaInfo.SetStarsNumber("1_" + i, 3);
+            PropInfo.SetPropNum("2", 5);
+            Race(10);
+            GameObject rival = GameObject.Find("NPCAI");
+            Assert.True(rival.transform.position.z > CarPlayer.MyPlayerObj.position.z);
+            Host.Wait(11);
+            // "NPCAI1_10": linear speed 72, plus -5..5.
+            Assert.InRange(NPCAI.RandomMoveSpeed, 67f, 77f);
+            for (int i = 0; i < 5; i++)
+            {
+                Host.Click("AddSpeedBtn");
+                Host.Wait(12);
+            }
+            Finished();
+            Assert.Equal(0, CarPlayer.CarRanking);
+            Assert.True(Shown("VictoryUI"));
+            Assert.StartsWith("第一名", Text("Results"));
+            Assert.True(GuanKaInfo.GetStarsNumber("1_10") > 0);
+            Assert.Equal(2, GuanKaInfo.GetGuankaMaxSchedule());
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void FinishGradesPaysAndUnlocksTheNextLevel()
+        {
+            Menu();
+            int gold = GoldInfo.GetGold(), gems = GoldInfo.GetGem();
+            Race(1);
+            CollectCoins();
+            Assert.True(Shown("VictoryUI"));
+            Assert.False(Shown("FailureUI"));
+            int stars = CarPlayer.Stars_Number;
+            Assert.Equal(stars, GuanKaInfo.GetStarsNumber("1_1"));
+            Assert.Equal(CarPlayer.GoldNumber + "/49", Text("Results"));
+            Host.Wait(1.5f);
+            Assert.Equal(stars, Enumerable.Range(0, 3).Count(i => Shown("VictoryUI/Star" + i)));
+            Assert.Equal(2, GuanKaInfo.GetGuankaMinSchedule(1));
+            Assert.Equal(gold + 500 + CarPlayer.GoldNumber, GoldInfo.GetGold());
+            Assert.Equal(gems + 5 + (stars == 3 ? 5 : 0), GoldInfo.GetGem());
+            Assert.True(LVInfo.GetExperience() > 0);
+            Assert.False(Shown("VictoryUI/RepeatReward"));
+
+            // Again: the repeat reward instead of the first-clear rewards.
+            gold = GoldInfo.GetGold();
+            Host.Click("VictoryRestartBtn");
+            Reloaded();
+            CollectCoins();
+            Assert.True(Shown("VictoryUI"));
+            Assert.Equal(gold + 100 + CarPlayer.GoldNumber, GoldInfo.GetGold());
+            Assert.Equal("100", Text("VictoryUI/RepeatReward/RewardExplain"));
+            Assert.True(Shown("Reward1/yilingqu"));
+            Assert.Equal(2, GuanKaInfo.GetGuankaMinSchedule(1));
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void ResultButtonsRetryOrReturnToTheMatchingMenuScreen()
+        {
+            // Level 1-9 ("no crash") fails at the first crash.
+            string save = Menu(1, 9);
+            Race(9);
+            Finished();
+            Assert.True(Shown("FailureUI"));
+            Host.Click("FailureRestartBtn");
+            Assert.Equal(3, Physicals.GetPhysicalNumber());
+            Reloaded();
+
+            string[] buttons = { "FailureBackBtn", "GZBtn", "BuyCarBtn", "BuyPropGZBtn", "ZBGZBtn" };
+            Func<UIManager, GameObject>[] screens = { m => null, m => m.m_UICarAttUpdate.gameObject,
+                m => m.m_UICarService.gameObject, m => m.m_UIProp.gameObject, m => m.m_UICarSkillInfo.gameObject };
+            for (int b = 0; b < buttons.Length; b++)
+            {
+                if (b > 0)
+                {
+                    for (int i = 0; i < 5; i++) Physicals.SetPhysicals(i, "YES");
+                    Race(9);
+                }
+                Finished();
+                Host.Click(buttons[b]);
+                Loaded("UI");
+                Host.Wait(0.5f);
+                GameObject screen = screens[b](UIManager.m_Instance);
+                Assert.True(screen == null || screen.activeSelf, buttons[b]);
+            }
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void LevelToolsWriteTheFilesThatTheRaceReads()
+        {
+            string assets = Play.NewSave();
+            Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", assets);
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(assets, "Resources"));
+                string save = Play.Start();
+                // The level designer's scene for level 1-10: two coins and a gun pickup tagged
+                // "guanka", the task, and the rival.
+                Engine.RegisterScene("LevelTool", () =>
+                {
+                    float[][] props = { new[] { 0f, 0f, 300f }, new[] { 0f, 3.2f, 400f }, new[] { 2f, -3.2f, 500f } };
+                    foreach (float[] p in props)
+                    {
+                        GameObject go = Scenes.Obj("Prop");
+                        go.tag = "guanka";
+                        go.AddComponent<PorpType>().Types = (int)p[0];
+                        go.transform.position = new Vector3(p[1], 0.2f, p[2]);
+                    }
+                    Checkpoint c = Scenes.Obj<Checkpoint>("Checkpoint");
+                    c.Big_Checkpoint_ID = 1;
+                    c.Small_Checkpoint_ID = 10;
+                    c.TaskType = "jinbi";
+                    c.Victory_Ask = 1;
+                    c.Grade_Target = new[] { 1, 2, 3 };
+                    CarAI_Input ai = Scenes.Obj<CarAI_Input>("CarAI_Input");
+                    ai.AIType = 1;
+                    ai.GOTime = 2;
+                    ai.BigSpeed = 1;
+                    ai.SmallSpeed = -1;
+                    ai.CarAISpeed = 50;
+                    ai.GoSpeed = 60;
+                });
+                Engine.LoadScene("LevelTool");
+                Host.Wait(0.1f);
+                Assert.Equal("0,0,300|0,3.2,400|2,-3.2,500", File.ReadAllText(Path.Combine(assets, "Resources", "GuanKa1_10.txt")).Trim());
+
+                Menu(1, 10, save);
+                Race(10);
+                Assert.Equal(new[] { 300f, 400f }, GameObject.FindGameObjectsWithTag("jinbi").Select(g => g.transform.position.z).OrderBy(z => z));
+                Assert.Equal("jinbi", TuiTuOver.TaskType);
+                Assert.Equal(1, TuiTuOver.Victory_Ask);
+                Assert.Equal("3星:3", Text("Star3"));
+                Assert.Equal(50f, NPCAI.MoveSpeed);
+                Assert.Equal(60f, GameObject.Find("NPCAI").GetComponent<NPCAI>().GoSpeed);
+                Assert.Empty(Engine.Errors);
+            }
+            finally { Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", null); }
+        }
+    }
+}
