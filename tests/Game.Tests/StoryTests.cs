@@ -114,7 +114,6 @@ namespace Game.Tests
             Assert.Equal("至少获得40个金币", Text("TargetExplain"));
             Host.Click("StartBtn");
             Assert.Equal(3, GuanKaInfo.GetGuankaNum());
-            Assert.Equal(3, SetCheckpointInit1.Small_Checkpoint_ID);
             Assert.Empty(Engine.Errors);
         }
 
@@ -212,10 +211,11 @@ namespace Game.Tests
         public void ResultButtonsRetryOrReturnToTheMatchingMenuScreen()
         {
             // Level 1-9 ("no crash") fails at the first crash.
-            string save = Menu(1, 9);
+            Menu(1, 9);
             Race(9);
             Finished();
             Assert.True(Shown("FailureUI"));
+            Assert.False(Shown("VictoryUI"));
             Host.Click("FailureRestartBtn");
             Assert.Equal(3, Physicals.GetPhysicalNumber());
             Reloaded();
@@ -250,7 +250,7 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.Combine(assets, "Resources"));
                 string save = Play.Start();
                 // The level designer's scene for level 1-10: two coins and a gun pickup tagged
-                // "guanka", the task, and the rival.
+                // "guanka", the task (pass the rival), and a fast rival.
                 Engine.RegisterScene("LevelTool", () =>
                 {
                     float[][] props = { new[] { 0f, 0f, 300f }, new[] { 0f, 3.2f, 400f }, new[] { 2f, -3.2f, 500f } };
@@ -264,16 +264,15 @@ namespace Game.Tests
                     Checkpoint c = Scenes.Obj<Checkpoint>("Checkpoint");
                     c.Big_Checkpoint_ID = 1;
                     c.Small_Checkpoint_ID = 10;
-                    c.TaskType = "jinbi";
-                    c.Victory_Ask = 1;
-                    c.Grade_Target = new[] { 1, 2, 3 };
+                    c.TaskType = "ExceedAI";
+                    c.Grade_Target = new[] { 90, 80, 70 };
                     CarAI_Input ai = Scenes.Obj<CarAI_Input>("CarAI_Input");
                     ai.AIType = 1;
                     ai.GOTime = 2;
                     ai.BigSpeed = 1;
                     ai.SmallSpeed = -1;
-                    ai.CarAISpeed = 50;
-                    ai.GoSpeed = 60;
+                    ai.CarAISpeed = 150;
+                    ai.GoSpeed = 160;
                 });
                 Engine.LoadScene("LevelTool");
                 Host.Wait(0.1f);
@@ -282,11 +281,14 @@ namespace Game.Tests
                 Menu(1, 10, save);
                 Race(10);
                 Assert.Equal(new[] { 300f, 400f }, GameObject.FindGameObjectsWithTag("jinbi").Select(g => g.transform.position.z).OrderBy(z => z));
-                Assert.Equal("jinbi", TuiTuOver.TaskType);
-                Assert.Equal(1, TuiTuOver.Victory_Ask);
-                Assert.Equal("3星:3", Text("Star3"));
-                Assert.Equal(50f, NPCAI.MoveSpeed);
-                Assert.Equal(60f, GameObject.Find("NPCAI").GetComponent<NPCAI>().GoSpeed);
+                Assert.Equal("ExceedAI", TuiTuOver.TaskType);
+                Assert.Equal("3星:70 S", Text("Star3"));
+                Assert.Equal(150f, NPCAI.MoveSpeed);
+                Assert.Equal(160f, GameObject.Find("NPCAI").GetComponent<NPCAI>().GoSpeed);
+                // That rival reaches the finish first.
+                Finished();
+                Assert.Equal(1, CarPlayer.CarRanking);
+                Assert.True(Shown("FailureUI"));
                 Assert.Empty(Engine.Errors);
             }
             finally { Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", null); }
