@@ -338,6 +338,8 @@ namespace Game.Tests
             Host.Wait(0.5f);
             Assert.Equal("" + GoldInfo.GetGold(), UIManager.m_Instance.m_UITop.m_LabelGold.text);
             Assert.True(GoldInfo.GetGold() > 0);
+            Host.Click("RankingBtn");       // the uploaded score stands in the ranking
+            Assert.Equal("" + PlayerPrefs.GetInt("MaxScore"), Text("MyRankView/Fraction"));
         }
     }
 }
