@@ -20,7 +20,7 @@ namespace Player
 
         /// A new start of the game: fresh engine and game state, PlayerPrefs kept in dataDir
         /// (GAME_DATA_DIR when null), the server stand-in running, then the "Logo" scene.
-        public static void Start(string dataDir = null, bool withServer = true)
+        public static void Start(string dataDir = null)
         {
             if (dataDir != null) Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             // The game parses its numbers with the device's culture, which wrote them with a point.
@@ -29,11 +29,8 @@ namespace Player
             Scenes.Register();
             Engine.Reset();
             if (server != null) { server.Dispose(); server = null; }
-            if (withServer)
-            {
-                server = GameServer.Server.Start();
-                Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-            }
+            server = GameServer.Server.Start();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
             Engine.LoadScene("Logo");
         }
 
