@@ -35,7 +35,6 @@ namespace Game.Tests
             for (int i = 0; i < times; i++) Assert.True(Host.Click(name), name);
         }
 
-        static bool Shown(string name) { return Play.Find(name) != null; }
 
         [Fact]
         public void ShopWalksTheCarsBuysWithGoldOrGemsAndUsesOne()
@@ -79,7 +78,7 @@ namespace Game.Tests
             Assert.Equal(6, Hero.Instance.m_currentID);
             Assert.Equal(new[] { 1, 3, 6 }, Hero.Instance.HeroCarAttDic.Keys);
             Assert.Equal(6, UI3DManager.m_Instance.m_TDCarManager.CurrentCar.id);
-            Assert.True(Shown("TDCarManager/Car6"));
+            Assert.True(Play.Shown("TDCarManager/Car6"));
         }
 
         [Fact]
@@ -96,7 +95,7 @@ namespace Game.Tests
             Click("m_maxSpeed/m_btnGold", 2);
             Assert.Equal("295", u.m_maxSpeed.CurrentLb.text);
             Assert.True(u.m_maxSpeed.m_btnGoldMax.activeSelf);
-            Assert.False(Shown("m_maxSpeed/m_btnGold"));
+            Assert.False(Play.Shown("m_maxSpeed/m_btnGold"));
             Click("m_accelerate/m_btnGold", 2);
             Assert.Equal("14", u.m_accelerate.CurrentLb.text);
             Assert.True(u.m_accelerate.m_btnGoldMax.activeSelf);
@@ -184,7 +183,7 @@ namespace Game.Tests
             Click("BuyBJ/BuyBtn");
             Assert.Equal(60, GoldInfo.GetGem());
             Assert.Equal("YES", CarInof.GetCarColor(0, 1));
-            Assert.True(Shown("ModelingBtn2/YES"));
+            Assert.True(Play.Shown("ModelingBtn2/YES"));
             Click("ModelingBtn1");
             Assert.Equal(0, CarInof.GetCarColorType(0));
             Click("ModelingBtn2");
@@ -226,27 +225,27 @@ namespace Game.Tests
             Menu(0, 0, 1);
             UIManager m = UIManager.m_Instance;
             Click("UIGameStore/SummonBtn");
-            Assert.True(m.m_UISummon.gameObject.activeSelf && Shown("SummonBtn/select"));
+            Assert.True(m.m_UISummon.gameObject.activeSelf && Play.Shown("SummonBtn/select"));
             Click("UIGameStore/PropBtn");
             Assert.True(m.m_UIProp.gameObject.activeSelf && !m.m_UISummon.gameObject.activeSelf);
             Click("UIGameStore/CarBtn");
-            Assert.True(m.m_UICarService.gameObject.activeSelf && !m.m_UIProp.gameObject.activeSelf && Shown("CarBtn/select"));
+            Assert.True(m.m_UICarService.gameObject.activeSelf && !m.m_UIProp.gameObject.activeSelf && Play.Shown("CarBtn/select"));
 
             Click("UICarAttAndSkillManager/m_UpdateBtn");
-            Assert.True(m.m_UICarAttUpdate.gameObject.activeSelf && Shown("m_UpdateBtn_select"));
+            Assert.True(m.m_UICarAttUpdate.gameObject.activeSelf && Play.Shown("m_UpdateBtn_select"));
             Click("UICarAttAndSkillManager/m_SkillBtn");
             Assert.True(m.m_UICarSkillInfo.gameObject.activeSelf && !m.m_UICarAttUpdate.gameObject.activeSelf);
             Click("UICarAttAndSkillManager/m_CarColorBtn");
             Assert.True(m.m_CarColorView.gameObject.activeSelf && !m.m_UICarSkillInfo.gameObject.activeSelf);
             Click("UICarAttAndSkillManager/m_CloseBtn");
-            Assert.False(Shown("m_ContentGo") || Shown("m_CarColorBtn_select"));
+            Assert.False(Play.Shown("m_ContentGo") || Play.Shown("m_CarColorBtn_select"));
 
             Click("UICarAdministrate/m_LevelUpBtn");
-            Assert.True(Shown("m_LevelPanel"));
+            Assert.True(Play.Shown("m_LevelPanel"));
             Click("UICarAdministrate/m_SellOutBtn");
-            Assert.True(Shown("m_SellPanel") && !Shown("m_LevelPanel"));
+            Assert.True(Play.Shown("m_SellPanel") && !Play.Shown("m_LevelPanel"));
             Click("UICarAdministrate/m_CloseBtn");
-            Assert.False(Shown("UICarAdministrate"));
+            Assert.False(Play.Shown("UICarAdministrate"));
             Assert.Empty(Engine.Errors);
         }
     }

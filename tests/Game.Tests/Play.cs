@@ -33,8 +33,7 @@ namespace Game.Tests
             save = Start(save);
             Host.Wait(3.5f);
             Host.Click("OkBtn");
-            for (int i = 0; i < 400 && Engine.loadedLevelName != "UI"; i++) Engine.Step();
-            Assert.Equal("UI", Engine.loadedLevelName);
+            WaitForScene("UI");
             Host.Wait(0.5f);
             return save;
         }
@@ -51,5 +50,22 @@ namespace Game.Tests
         }
 
         public static GameObject Find(string name) { return Host.Find(name); }
+        public static bool Shown(string name) { return Find(name) != null; }
+        public static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
+        public static string Sprite(string name) { return Find(name).GetComponent<UISprite>().spriteName; }
+
+        /// Runs frames until the condition holds (at most that much game time).
+        public static void WaitFor(Func<bool> done, float seconds)
+        {
+            for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step();
+            Assert.True(done());
+        }
+
+        /// Runs frames until the scene is loaded.
+        public static void WaitForScene(string scene)
+        {
+            for (int i = 0; i < 400 && Engine.loadedLevelName != scene; i++) Engine.Step();
+            Assert.Equal(scene, Engine.loadedLevelName);
+        }
     }
 }

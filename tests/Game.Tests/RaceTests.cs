@@ -16,8 +16,7 @@ namespace Game.Tests
         /// Runs frames until the scene is loaded; the race's random draws then repeat.
         static void Loaded(string scene)
         {
-            for (int i = 0; i < 400 && Engine.loadedLevelName != scene; i++) Engine.Step();
-            Assert.Equal(scene, Engine.loadedLevelName);
+            Play.WaitForScene(scene);
             UnityEngine.Random.seed = 7;
             Engine.Errors.Clear();
         }
@@ -35,18 +34,12 @@ namespace Game.Tests
         }
 
         static Vector3 Car { get { return CarPlayer.MyPlayerObj.position; } }
-        static string Text(string name) { return Play.Find(name).GetComponent<UILabel>().text; }
         /// Places a car or a pickup ahead, as the race's managers do.
         static void Spawn(GameObject prefab, float x, float ahead, float y = 0)
         {
             UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, Car.z + ahead), Quaternion.identity);
         }
         static GameObject[] Traffic() { return GameObject.FindGameObjectsWithTag("MonsterCar"); }
-        static void WaitFor(Func<bool> done, float seconds)
-        {
-            for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step();
-            Assert.True(done());
-        }
 
         [Fact]
         public void StartSpendsStaminaLoadsAndCountsDown()
@@ -92,7 +85,7 @@ namespace Game.Tests
             CarPlayer cp = CarPlayer.InitCarPlayer();
             string top = (int)((13 + cp.MaxCarSpeed[1]) * 3.6f) + "KM/H";
             float left = CarPlayer.SurplusMoveMapTime, fill = Play.Find("CarMoveTimeUI").GetComponent<UISprite>().fillAmount;
-            int score = int.Parse(Text("MyScoreUI"));
+            int score = int.Parse(Play.Text("MyScoreUI"));
             Host.Wait(1);
             Assert.Equal(left - 1, CarPlayer.SurplusMoveMapTime, 1);
             Assert.True(Play.Find("CarMoveTimeUI").GetComponent<UISprite>().fillAmount < fill);
@@ -100,10 +93,10 @@ namespace Game.Tests
             for (int i = 0; i < 80; i++)
             {
                 Host.Wait(0.1f);
-                atTop |= Text("SpeedNumberUI") == top;
+                atTop |= Play.Text("SpeedNumberUI") == top;
             }
             Assert.True(atTop);
-            Assert.True(int.Parse(Text("MyScoreUI")) > score + 400);
+            Assert.True(int.Parse(Play.Text("MyScoreUI")) > score + 400);
             Assert.Empty(Engine.Errors);
         }
 
@@ -115,7 +108,7 @@ namespace Game.Tests
             string[] swipes = { "right", "right", "right", "left", "left", "left", "left" };
             for (int i = 0; i < swipes.Length; i++)
             {
-                WaitFor(() => CarPlayer.InitCarPlayer().CarRotationType == 3, 2);
+                Play.WaitFor(() => CarPlayer.InitCarPlayer().CarRotationType == 3, 2);
                 Host.Swipe(swipes[i]);
                 Host.Wait(0.3f);
                 Assert.Equal(lanes[i], Car.x, 2);
@@ -133,21 +126,21 @@ namespace Game.Tests
             Go();
             GameObject[] first = Traffic();
             Assert.Contains(first, c => c.transform.position.z > Car.z + 50);
-            WaitFor(() => first.Any(c => c == null), 15);
+            Play.WaitFor(() => first.Any(c => c == null), 15);
             Assert.DoesNotContain(Traffic(), c => c.transform.position.z < Car.z - 110);
 
             CarPlayer cp = CarPlayer.InitCarPlayer();
             GameObject model = cp.MyCreateNPCManager.CarModel[0];
-            WaitFor(() => CarPlayer.CarSpeedID == 1 && cp.CarRotationType == 3, 5);
+            Play.WaitFor(() => CarPlayer.CarSpeedID == 1 && cp.CarRotationType == 3, 5);
             int combos = CarPlayer.AllComboNumber;
             Spawn(model, -3.2f, 8);
             Host.Swipe("right");
             Host.Wait(0.5f);
             Assert.True(CarPlayer.AllComboNumber > combos);
-            Assert.Equal("" + CarPlayer.ComboNumber, Text("Combo_lb"));
+            Assert.Equal("" + CarPlayer.ComboNumber, Play.Text("Combo_lb"));
             Assert.True(Play.Find("AngerValueUI").GetComponent<UISprite>().fillAmount > 0);
 
-            WaitFor(() => CarPlayer.CarSpeedID == 1 && cp.CarRotationType == 3, 5);
+            Play.WaitFor(() => CarPlayer.CarSpeedID == 1 && cp.CarRotationType == 3, 5);
             int crashes = CarPlayer.CarCrashNumber;
             float speed = CarPlayer.CarMovespeed;
             Spawn(model, Car.x, 30);
@@ -174,27 +167,27 @@ namespace Game.Tests
             Assert.Equal("YES", CollectionInfo.GetFig(3));
             Assert.NotNull(Play.Find("FigRoot/Fig3"));
             Assert.True(CarPlayer.GoldNumber >= gold + 55);
-            Assert.Equal("" + CarPlayer.GoldNumber, Text("GoldNumber_lb"));
-            Assert.Equal("1", Text("Medal_lb"));
+            Assert.Equal("" + CarPlayer.GoldNumber, Play.Text("GoldNumber_lb"));
+            Assert.Equal("1", Play.Text("Medal_lb"));
             Assert.Equal(1, CollectionInfo.GetMedal());
 
             // The random prop boxes at z 300 (lanes 1 and 2).
-            WaitFor(() => Car.z > 310, 5);
+            Play.WaitFor(() => Car.z > 310, 5);
             Assert.Equal(boxes + 1, AchievementInfo.GetAchievement("leijisuijidaoju"));
             Assert.True(CarPlayer.IsEatGold || CarPlayer.IsInvincible || CarPlayer.GoldNumber >= gold + 105 || Play.Find("propui") != null);
 
             // The speed pad at z 1300 (lane 1) boosts and adds time.
-            WaitFor(() => Car.z > 1280, 30);
+            Play.WaitFor(() => Car.z > 1280, 30);
             float left = CarPlayer.SurplusMoveMapTime;
-            WaitFor(() => Car.z > 1310, 2);
+            Play.WaitFor(() => Car.z > 1310, 2);
             Assert.Equal(2, CarPlayer.CarSpeedID);
             Assert.InRange(CarPlayer.SurplusMoveMapTime, Mathf.Min(left + 5, CarPlayer.MaxMoveMapTime) - 0.5f, CarPlayer.MaxMoveMapTime);
 
             // The gas station that the zone at z 500 placed at 2000.
             Assert.Equal(2000f, GameObject.Find("GasStation(Clone)").transform.position.z);
-            WaitFor(() => Car.z > 1985, 30);
+            Play.WaitFor(() => Car.z > 1985, 30);
             left = CarPlayer.SurplusMoveMapTime;
-            WaitFor(() => Car.z > 2010, 2);
+            Play.WaitFor(() => Car.z > 2010, 2);
             Assert.InRange(CarPlayer.SurplusMoveMapTime, Mathf.Min(left + 13, CarPlayer.MaxMoveMapTime) - 0.5f, CarPlayer.MaxMoveMapTime);
             Assert.Equal(12, CarPlayer.GasStationTime);
             Assert.Equal(2000f, GameObject.Find("Road1").transform.position.z);     // the road moved on
@@ -205,13 +198,13 @@ namespace Game.Tests
         public void BoostGunAngerAndPauseButtons()
         {
             Go(() => { GoldInfo.SetGem(25); PropInfo.SetPropNum("2", 0); PropInfo.SetPropNum("0", 0); });
-            WaitFor(() => CarPlayer.InitCarPlayer().IsGo && !CarPlayer.IsAddSpeed, 5);
+            Play.WaitFor(() => CarPlayer.InitCarPlayer().IsGo && !CarPlayer.IsAddSpeed, 5);
             Host.Wait(1);
             Host.Click("AddSpeedBtn");
             Assert.Equal(5, GoldInfo.GetGem());
-            Assert.Equal("5", Text("AddSpeedNum"));
+            Assert.Equal("5", Play.Text("AddSpeedNum"));
             Host.Click("AddSpeedBtn");
-            Assert.Equal("4", Text("AddSpeedNum"));
+            Assert.Equal("4", Play.Text("AddSpeedNum"));
             Assert.Equal(2, CarPlayer.CarSpeedID);
 
             Host.Click("GunBtn");
@@ -226,7 +219,7 @@ namespace Game.Tests
             Host.Click("GunBtn");
             Assert.Equal(30, GoldInfo.GetGem());
             Host.Click("GunBtn");
-            Assert.Equal("4", Text("GunBtnNum"));
+            Assert.Equal("4", Play.Text("GunBtnNum"));
             int hits = CarPlayer.HitNumber;
             Spawn(CarPlayer.InitCarPlayer().MyCreateNPCManager.CarModel[0], Car.x, 60);
             Host.Wait(1);
@@ -259,7 +252,7 @@ namespace Game.Tests
             Host.Swipe("right");
             Host.Wait(0.3f);
             Host.Swipe("right");
-            WaitFor(() => Play.Find("RebirthUI") != null, 200);
+            Play.WaitFor(() => Play.Find("RebirthUI") != null, 200);
         }
 
         [Fact]
@@ -274,20 +267,20 @@ namespace Game.Tests
                 DailyTasksInfo.SetIsDailyTask(2, 2);
             });
             TimeOut();
-            Assert.Equal("300", Text("RebirthNum"));
+            Assert.Equal("300", Play.Text("RebirthNum"));
             Assert.Equal("gold", Play.Find("RebirthIcon").GetComponent<UISprite>().spriteName);
             Host.Click("RebirthBtn");
             Assert.Null(Play.Find("RebirthUI"));
             Assert.Equal(0, GoldInfo.GetGold());
             Assert.True(CarPlayer.SurplusMoveMapTime > 20);
 
-            WaitFor(() => Play.Find("RebirthUI") != null, 200);
-            Assert.Equal("10", Text("RebirthNum"));
+            Play.WaitFor(() => Play.Find("RebirthUI") != null, 200);
+            Assert.Equal("10", Play.Text("RebirthNum"));
             Host.Click("RebirthBtn");
             Assert.NotNull(Play.Find("m_UIGold"));
             Host.Click("GemBackBtn");
             Host.Click("RebirthCloseBtn");
-            WaitFor(() => Play.Find("GameOverUI") != null, 5);
+            Play.WaitFor(() => Play.Find("GameOverUI") != null, 5);
             Assert.Equal(0f, CarPlayer.CarMovespeed, 0);
 
             GamePlayerUIManager gp = GamePlayerUIManager.GetInstance();
@@ -296,12 +289,12 @@ namespace Game.Tests
             int expected = (gold * 10 + score + CarPlayer.AllComboNumber * 2 * CarPlayer.MaxComboNumber + CarPlayer.ZFNumber * 60) * 10 * 3
                 + CarPlayer.InitCarPlayer().RandomRW_Score;
             Assert.Equal(expected, GamePlayerUIManager.Maxscore);
-            Assert.Equal("" + gold, Text("GoldNumberUI"));
-            Assert.Equal("" + score, Text("ScoreUI"));
-            Assert.Equal("" + CarPlayer.AllComboNumber, Text("MaxComboUI"));
-            Assert.Equal("" + expected, Text("HistoryMaxScoreUI"));
+            Assert.Equal("" + gold, Play.Text("GoldNumberUI"));
+            Assert.Equal("" + score, Play.Text("ScoreUI"));
+            Assert.Equal("" + CarPlayer.AllComboNumber, Play.Text("MaxComboUI"));
+            Assert.Equal("" + expected, Play.Text("HistoryMaxScoreUI"));
             Host.Wait(2);
-            Assert.Equal("" + expected, Text("GrossScoreUI"));
+            Assert.Equal("" + expected, Play.Text("GrossScoreUI"));
 
             Assert.Equal(gold, GoldInfo.GetGold());
             Assert.Equal(expected, PlayerPrefs.GetInt("MaxScore"));
@@ -319,12 +312,12 @@ namespace Game.Tests
             Go();
             TimeOut();
             Host.Click("RebirthCloseBtn");
-            WaitFor(() => Play.Find("GameOverUI") != null, 5);
+            Play.WaitFor(() => Play.Find("GameOverUI") != null, 5);
             int stamina = Physicals.GetPhysicalNumber();
             GameObject hud = Play.Find("GamePlayerUI");
             Host.Click("RestartBtn");
             Assert.Equal(stamina - 1, Physicals.GetPhysicalNumber());
-            WaitFor(() => Play.Find("GamePlayerUI") != hud, 10);
+            Play.WaitFor(() => Play.Find("GamePlayerUI") != hud, 10);
             Host.Wait(0.5f);
             Assert.NotNull(Play.Find("321go_3"));
             Assert.Equal(0, CarPlayer.GameState);
@@ -332,14 +325,14 @@ namespace Game.Tests
             Host.Wait(3);
             TimeOut();
             Host.Click("RebirthCloseBtn");
-            WaitFor(() => Play.Find("GameOverUI") != null, 5);
+            Play.WaitFor(() => Play.Find("GameOverUI") != null, 5);
             Host.Click("StartGameBtn");
             Loaded("UI");
             Host.Wait(0.5f);
             Assert.Equal("" + GoldInfo.GetGold(), UIManager.m_Instance.m_UITop.m_LabelGold.text);
             Assert.True(GoldInfo.GetGold() > 0);
             Host.Click("RankingBtn");       // the uploaded score stands in the ranking
-            Assert.Equal("" + PlayerPrefs.GetInt("MaxScore"), Text("MyRankView/Fraction"));
+            Assert.Equal("" + PlayerPrefs.GetInt("MaxScore"), Play.Text("MyRankView/Fraction"));
         }
     }
 }

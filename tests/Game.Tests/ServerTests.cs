@@ -39,22 +39,19 @@ namespace Game.Tests
             Assert.Null(new WWW(Environment.GetEnvironmentVariable("GAME_SERVER_URL") + query).error);
         }
 
-        static string Text(string name) { return Play.Find(name).GetComponent<UILabel>().text; }
-        static string Sprite(string name) { return Play.Find(name).GetComponent<UISprite>().spriteName; }
-        static bool Shown(string name) { return Play.Find(name) != null; }
 
         [Fact]
         public void SigningInPaysEachDayTheBonusesAndTheVipRewardAndMakeUpCostsGems()
         {
             string save = Menu(Monday, null, () => GoldInfo.SetGem(20));
             Host.Click("DailySigninBtn");
-            Assert.Equal("500", Text("Day1/DailyReward"));
-            Assert.Equal("gold", Sprite("Day1/Icon"));
-            Assert.False(Shown("Day2/Buqian"));
+            Assert.Equal("500", Play.Text("Day1/DailyReward"));
+            Assert.Equal("gold", Play.Sprite("Day1/Icon"));
+            Assert.False(Play.Shown("Day2/Buqian"));
             Host.Click("Day1/Qiandao");
             Assert.Equal(500, GoldInfo.GetGold());
-            Assert.True(Shown("Day1/Yes"));
-            Assert.False(Shown("Day1/Qiandao"));
+            Assert.True(Play.Shown("Day1/Yes"));
+            Assert.False(Play.Shown("Day1/Qiandao"));
 
             // six days later, a VIP player since then
             Menu(Day(6), save);
@@ -64,7 +61,7 @@ namespace Game.Tests
             Host.Wait(0.2f);
             Assert.Equal(1, UIManager.m_Instance.m_UITop.vip);
             Host.Click("DailySigninBtn");
-            Assert.True(Shown("Day1/Yes"));
+            Assert.True(Play.Shown("Day1/Yes"));
             int prop0 = PropInfo.GetPropNum("0");
             foreach (int d in new[] { 2, 3, 4, 5 }) Host.Click("Day" + d + "/Buqian");
             Assert.Equal(0, GoldInfo.GetGem());
@@ -72,16 +69,16 @@ namespace Game.Tests
             Host.Click("Day7/Qiandao");
             Assert.Equal(500 + 2000 + 3000 + 4000, GoldInfo.GetGold());
             Host.Click("Day6/Buqian");
-            Assert.True(Shown("m_UIGoldMall"));
-            Assert.True(Shown("Day6/Buqian"));
+            Assert.True(Play.Shown("m_UIGoldMall"));
+            Assert.True(Play.Shown("Day6/Buqian"));
             Host.Click("m_Day5/Qiandao");
             Assert.Equal(10, GoldInfo.GetGem());
-            Assert.True(Shown("m_Day5/Yes"));
-            Assert.False(Shown("m_Day7/Qiandao"));
+            Assert.True(Play.Shown("m_Day5/Yes"));
+            Assert.False(Play.Shown("m_Day7/Qiandao"));
             Host.Click("Day6/Buqian");
             Host.Click("m_Day7/Qiandao");
             Assert.Equal(10 - 5 + 20, GoldInfo.GetGem());
-            Assert.True(Shown("m_Day7/Yes"));
+            Assert.True(Play.Shown("m_Day7/Yes"));
             Assert.Empty(Engine.Errors);
         }
 
@@ -97,37 +94,37 @@ namespace Game.Tests
             HttpManager http = HttpManager.GetInstance();
             http.StartCoroutine(http.Upload_score("15500"));
             Host.Click("RankingBtn");
-            Assert.True(Shown("Scroll View/Grid/RankView20"));
-            Assert.Equal("车手24", Text("RankView1/Name"));
-            Assert.Equal("24000", Text("RankView1/Fraction"));
-            Assert.Equal("1st", Sprite("RankView1/RankNumber_sp"));
-            Assert.Equal("20", Text("RankView20/RankNumber"));
-            Assert.Equal("10", Text("MyRankView/RankNumber"));
-            Assert.Equal("15500", Text("MyRankView/Fraction"));
-            Assert.Equal(UIManager.m_Instance.PlayName, Text("MyRankView/Name"));
-            Assert.Equal("排行榜重置时间7天", Text("SurplusDay"));
-            Assert.False(Shown("ReceiveBtn"));
+            Assert.True(Play.Shown("Scroll View/Grid/RankView20"));
+            Assert.Equal("车手24", Play.Text("RankView1/Name"));
+            Assert.Equal("24000", Play.Text("RankView1/Fraction"));
+            Assert.Equal("1st", Play.Sprite("RankView1/RankNumber_sp"));
+            Assert.Equal("20", Play.Text("RankView20/RankNumber"));
+            Assert.Equal("10", Play.Text("MyRankView/RankNumber"));
+            Assert.Equal("15500", Play.Text("MyRankView/Fraction"));
+            Assert.Equal(UIManager.m_Instance.PlayName, Play.Text("MyRankView/Name"));
+            Assert.Equal("排行榜重置时间7天", Play.Text("SurplusDay"));
+            Assert.False(Play.Shown("ReceiveBtn"));
 
             Host.Click("RewardExplainBtn");
-            Assert.False(Shown("m_UIRanking"));
-            Assert.Equal("第1名奖励:", Text("UIRewardExplain0/MC_lb"));
-            Assert.Equal("第4-10名奖励:", Text("UIRewardExplain3/MC_lb"));
-            Assert.Equal("gold", Sprite("UIRewardExplain3/Icon0"));
-            Assert.Equal("+1000", Text("UIRewardExplain3/Icon0/num"));
-            Assert.Equal("fangyu", Sprite("UIRewardExplain3/Icon1"));
+            Assert.False(Play.Shown("m_UIRanking"));
+            Assert.Equal("第1名奖励:", Play.Text("UIRewardExplain0/MC_lb"));
+            Assert.Equal("第4-10名奖励:", Play.Text("UIRewardExplain3/MC_lb"));
+            Assert.Equal("gold", Play.Sprite("UIRewardExplain3/Icon0"));
+            Assert.Equal("+1000", Play.Text("UIRewardExplain3/Icon0/num"));
+            Assert.Equal("fangyu", Play.Sprite("UIRewardExplain3/Icon1"));
 
             // next week: the reward of last week's 10th place, once
             Menu(Day(7), save);
             int gold = GoldInfo.GetGold(), prop1 = PropInfo.GetPropNum("1");
             Host.Click("RankingBtn");
-            Assert.True(Shown("wushuju"));
+            Assert.True(Play.Shown("wushuju"));
             Host.Click("ReceiveBtn");
             Assert.Equal(gold + 1000, GoldInfo.GetGold());
             Assert.Equal(prop1 + 1, PropInfo.GetPropNum("1"));
-            Assert.False(Shown("ReceiveBtn"));
+            Assert.False(Play.Shown("ReceiveBtn"));
             Menu(Day(8), save);
             Host.Click("RankingBtn");
-            Assert.False(Shown("ReceiveBtn"));
+            Assert.False(Play.Shown("ReceiveBtn"));
             Assert.Empty(Engine.Errors);
         }
 
@@ -146,16 +143,16 @@ namespace Game.Tests
             Host.Click("XiugaiNameBtn");
             Host.Type("m_UIModifyName/Name", "");
             Host.Click("m_UIModifyName/OkBtn");
-            Assert.True(Shown("m_UIModifyName"));
+            Assert.True(Play.Shown("m_UIModifyName"));
             Assert.Equal("阿飞", UserNameInfo.GetName());
             Host.Type("m_UIModifyName/Name", "闪电");
             Host.Click("m_UIModifyName/OkBtn");
             Host.Wait(1.2f);
-            Assert.False(Shown("m_UIModifyName"));
+            Assert.False(Play.Shown("m_UIModifyName"));
             Assert.Equal("闪电", UserNameInfo.GetName());
             Host.Click("m_UISetup/BackBtn");
             Host.Click("LVbtn");
-            Assert.Equal("闪电", Text("m_UITitle/Name"));
+            Assert.Equal("闪电", Play.Text("m_UITitle/Name"));
             Assert.Empty(Engine.Errors);
         }
 
@@ -164,11 +161,11 @@ namespace Game.Tests
         {
             Menu(Monday, null, () => { LVInfo.SetPlayerLv(30); PlayerPrefs.SetInt("MaxScore", 12345); });
             Host.Click("LVbtn");
-            Assert.StartsWith("玩家", Text("m_UITitle/Name"));
-            Assert.Equal("30", Text("m_UITitle/LV"));
-            Assert.Equal("12345", Text("m_UITitle/MaxFS"));
-            Assert.True(Shown("TitleName4/Yes"));
-            Assert.False(Shown("TitleName5/Yes"));
+            Assert.StartsWith("玩家", Play.Text("m_UITitle/Name"));
+            Assert.Equal("30", Play.Text("m_UITitle/LV"));
+            Assert.Equal("12345", Play.Text("m_UITitle/MaxFS"));
+            Assert.True(Play.Shown("TitleName4/Yes"));
+            Assert.False(Play.Shown("TitleName5/Yes"));
             Assert.Empty(Engine.Errors);
         }
 
@@ -180,16 +177,16 @@ namespace Game.Tests
             foreach (string button in new[] { "DailySigninBtn", "RankingBtn" })
             {
                 Host.Click(button);
-                Assert.True(Shown("m_NONetwork"));
+                Assert.True(Play.Shown("m_NONetwork"));
                 Host.Click("m_NONetwork/BackBtn");
-                Assert.False(Shown("m_NONetwork"));
+                Assert.False(Play.Shown("m_NONetwork"));
             }
-            Assert.False(Shown("m_UIDailySignin"));
-            Assert.False(Shown("m_UIRanking"));
+            Assert.False(Play.Shown("m_UIDailySignin"));
+            Assert.False(Play.Shown("m_UIRanking"));
             Host.Click("SetupBtn");
             Host.Click("XiugaiNameBtn");
-            Assert.True(Shown("m_NONetwork"));
-            Assert.False(Shown("m_UIModifyName"));
+            Assert.True(Play.Shown("m_NONetwork"));
+            Assert.False(Play.Shown("m_UIModifyName"));
             Assert.Empty(Engine.Errors);
         }
 
@@ -201,11 +198,11 @@ namespace Game.Tests
             http.StartCoroutine(http.Upload_score("4321"));
             Assert.Equal("0", GamePlayerUIManager.MaxScoreResult);
             Host.Click("RankingBtn");
-            Assert.Equal("1st", Sprite("MyRankView/RankNumber_sp"));
-            Assert.Equal("4321", Text("MyRankView/Fraction"));
-            Assert.Equal("4321", Text("RankView1/Fraction"));
-            Assert.Equal(UIManager.m_Instance.PlayName, Text("RankView1/Name"));
-            Assert.False(Shown("RankView2"));
+            Assert.Equal("1st", Play.Sprite("MyRankView/RankNumber_sp"));
+            Assert.Equal("4321", Play.Text("MyRankView/Fraction"));
+            Assert.Equal("4321", Play.Text("RankView1/Fraction"));
+            Assert.Equal(UIManager.m_Instance.PlayName, Play.Text("RankView1/Name"));
+            Assert.False(Play.Shown("RankView2"));
             Assert.Empty(Engine.Errors);
         }
     }

@@ -22,9 +22,6 @@ namespace Game.Tests
 
         /// Clicks the menu's button (top or bottom bar) that opens a screen.
         public static void Open(string button) { Assert.True(Host.Click(button), button); }
-
-        public static bool Shown(string name) { return Play.Find(name) != null; }
-        public static string Text(string name) { return Play.Find(name).GetComponent<UILabel>().text; }
     }
 
     public class ShopTests
@@ -36,23 +33,23 @@ namespace Game.Tests
         {
             ShopPlay.Menu(0, 300);
             ShopPlay.Open("m_PropBtn");
-            Assert.Equal("0", ShopPlay.Text("PropNum0"));
+            Assert.Equal("0", Play.Text("PropNum0"));
             Host.Click("PropBuy1");
             Host.Click("PropBuy2");
             Host.Click("PropBuy3");
             Assert.Equal(new[] { 5, 8, 5 }, new[] { PropInfo.GetPropNum("0"), PropInfo.GetPropNum("1"), PropInfo.GetPropNum("2") });
-            Assert.Equal("8", ShopPlay.Text("PropNum1"));
+            Assert.Equal("8", Play.Text("PropNum1"));
             Assert.Equal(255, GoldInfo.GetGem());
-            Assert.Equal("2.3S", ShopPlay.Text("UIPropUpdate0/Timelb"));
+            Assert.Equal("2.3S", Play.Text("UIPropUpdate0/Timelb"));
             Host.Click("UIPropUpdate0/UpdateBtn");
             Assert.Equal(1, PropInfo.GetPropLv(0));
-            Assert.Equal("2.6S", ShopPlay.Text("UIPropUpdate0/Timelb"));
+            Assert.Equal("2.6S", Play.Text("UIPropUpdate0/Timelb"));
             for (int i = 0; i < 4; i++) Host.Click("UIPropUpdate0/UpdateBtn");
             Assert.Equal(5, PropInfo.GetPropLv(0));
             Assert.Equal(255 - 180, GoldInfo.GetGem());
-            Assert.Equal("4.3S", ShopPlay.Text("UIPropUpdate0/Timelb"));
-            Assert.False(ShopPlay.Shown("UIPropUpdate0/UpdateBtn"));
-            Assert.True(ShopPlay.Shown("UIPropUpdate0/MaxBtnMax"));
+            Assert.Equal("4.3S", Play.Text("UIPropUpdate0/Timelb"));
+            Assert.False(Play.Shown("UIPropUpdate0/UpdateBtn"));
+            Assert.True(Play.Shown("UIPropUpdate0/MaxBtnMax"));
             Host.Click("m_UIProp/BackBtn");
             Assert.False(UIM.m_UIProp.gameObject.activeSelf);
             Assert.Empty(Engine.Errors);
@@ -63,18 +60,18 @@ namespace Game.Tests
         {
             ShopPlay.Menu(0, 100);
             ShopPlay.Open("PilotBtn");
-            Assert.Equal("布莱恩", ShopPlay.Text("m_UIPilot/Name"));
-            Assert.False(ShopPlay.Shown("m_UIPilot/LeftBtn"));
+            Assert.Equal("布莱恩", Play.Text("m_UIPilot/Name"));
+            Assert.False(Play.Shown("m_UIPilot/LeftBtn"));
             Host.Click("m_UIPilot/RightBtn");
             Host.Wait(1f);
-            Assert.Equal("肖恩", ShopPlay.Text("m_UIPilot/Name"));
+            Assert.Equal("肖恩", Play.Text("m_UIPilot/Name"));
             Assert.Equal(-1394f, UIM.m_UIPilot.Icon.transform.localPosition.x, 1);
             Host.Click("m_UIPilot/BuyBtn");
             Assert.Equal("YES", linghangyuanInfo.GetPilotIsBuy(1));
             Assert.Equal(50, GoldInfo.GetGem());
             Host.Click("XZBtn");
             Assert.Equal(1, linghangyuanInfo.GetPilotID());
-            Assert.True(ShopPlay.Shown("XXBtn"));
+            Assert.True(Play.Shown("XXBtn"));
             Host.Click("m_UIPilot/BackBtn");
             Assert.Equal("肖恩", UIM.m_UITop.PilotName.text);
             Assert.Equal("nan2", UIM.m_UITop.PilotIcon.spriteName);
@@ -103,8 +100,8 @@ namespace Game.Tests
             Assert.False(UIM.m_UIBuyTiLi.gameObject.activeSelf);
             ShopPlay.Open("BuyTLBtn");
             Host.Click("m_UIBuyTiLi/BuyBtn");
-            Assert.True(ShopPlay.Shown("m_UIGoldMall/m_UIBuyGem"));
-            Assert.False(ShopPlay.Shown("m_UIGoldMall/m_UIBuyGold"));
+            Assert.True(Play.Shown("m_UIGoldMall/m_UIBuyGem"));
+            Assert.False(Play.Shown("m_UIGoldMall/m_UIBuyGold"));
             Assert.Empty(Engine.Errors);
         }
 
@@ -114,12 +111,12 @@ namespace Game.Tests
             ShopPlay.Menu(10000, 0, () => DailyTasksInfo.SetDailyTaskProgress(0, 3));
             ShopPlay.Open("DailyActivitiesBtn");
             string[] task = DailyTasksInfo.DailyTask_str[DailyTasksInfo.RandomTaskID].Split('|');
-            Assert.Equal(task[1], ShopPlay.Text("UITasks0/TasksDescription"));
-            Assert.Equal("3 / " + task[2], ShopPlay.Text("UITasks0/TasksSchedule"));
+            Assert.Equal(task[1], Play.Text("UITasks0/TasksDescription"));
+            Assert.Equal("3 / " + task[2], Play.Text("UITasks0/TasksSchedule"));
             Assert.Equal("x1", UIM.m_UIDailyTasks.X_Number.spriteName);
             Host.Click("UITasks0/SkipBtn");
             Assert.Equal(2, DailyTasksInfo.GetIsDailyTask(0));
-            Assert.True(ShopPlay.Shown("UITasks0/TasksComplete"));
+            Assert.True(Play.Shown("UITasks0/TasksComplete"));
             Assert.Equal(10000 - int.Parse(task[3]), GoldInfo.GetGold());
             Assert.Equal("x3", UIM.m_UIDailyTasks.X_Number.spriteName);
             Assert.Empty(Engine.Errors);
@@ -136,14 +133,14 @@ namespace Game.Tests
             });
             ShopPlay.Open("CollectionBtn");
             Assert.Equal(12, GoldInfo.GetGem());
-            Assert.True(ShopPlay.Shown("CompleteBtn"));
-            Assert.True(ShopPlay.Shown("FigUI3"));
+            Assert.True(Play.Shown("CompleteBtn"));
+            Assert.True(Play.Shown("FigUI3"));
             Host.Click("m_UICollection/BackBtn");
             ShopPlay.Open("CollectionBtn");
             Assert.Equal(12, GoldInfo.GetGem());
             Host.Click("MedalDrawBtn1");
             Assert.Equal(17, GoldInfo.GetGem());
-            Assert.Equal("X100", ShopPlay.Text("Medal_lb"));
+            Assert.Equal("X100", Play.Text("Medal_lb"));
             Host.Click("MedalDrawBtn2");
             Assert.Equal(17, GoldInfo.GetGem());
             Assert.Equal(100, CollectionInfo.GetMedal());

@@ -38,8 +38,7 @@ namespace Game.Tests
             float first = loading.LoadLength;
             Host.Wait(0.5f);
             Assert.True(loading.LoadLength > first);
-            for (int i = 0; i < 400 && Engine.loadedLevelName != "UI"; i++) Engine.Step();
-            Assert.Equal("UI", Engine.loadedLevelName);
+            Play.WaitForScene("UI");
         }
 
         [Fact]

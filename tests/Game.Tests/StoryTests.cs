@@ -33,8 +33,7 @@ namespace Game.Tests
         /// Runs frames until the scene is loaded and started; its random draws then repeat.
         static void Loaded(string scene)
         {
-            for (int i = 0; i < 400 && Engine.loadedLevelName != scene; i++) Engine.Step();
-            Assert.Equal(scene, Engine.loadedLevelName);
+            Play.WaitForScene(scene);
             UnityEngine.Random.seed = 7;
             Engine.Step();
         }
@@ -43,17 +42,12 @@ namespace Game.Tests
         static void Reloaded()
         {
             CarPlayer old = CarPlayer.InitCarPlayer();
-            WaitFor(() => CarPlayer.InitCarPlayer() != old, 10);
+            Play.WaitFor(() => CarPlayer.InitCarPlayer() != old, 10);
             UnityEngine.Random.seed = 7;
         }
 
-        static void WaitFor(Func<bool> done, float seconds)
-        {
-            for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step();
-            Assert.True(done());
-        }
 
-        static void Finished() { WaitFor(() => CarPlayer.GameOver == 2, 120); }
+        static void Finished() { Play.WaitFor(() => CarPlayer.GameOver == 2, 120); }
 
         /// Drives to the finish as a player: swipes into the lane of the next coins ahead.
         static void CollectCoins()
@@ -70,8 +64,6 @@ namespace Game.Tests
             }
         }
 
-        static string Text(string name) { return Play.Find(name).GetComponent<UILabel>().text; }
-        static bool Shown(string name) { return Play.Find(name) != null; }
 
         [Fact]
         public void LevelScreenShowsLocksStarsGoalRewardsAndTheLastLevel()
@@ -84,34 +76,34 @@ namespace Game.Tests
             Menu(1, 3, save);
             Host.Click("StoryModel");
 
-            Assert.Equal("4/30", Text("StoryButton1/StarsObj/StarsNumberLB"));
-            Assert.False(Shown("StoryButton1/NOButton"));
-            Assert.True(Shown("StoryButton2/NOButton"));
-            Assert.Equal("4/150", Text("m_UILeveView/StarsNumber"));
-            Assert.True(Shown("LevelBtn1/Stars3"));
-            Assert.True(Shown("LevelBtn2/Stars1"));
-            Assert.False(Shown("LevelBtn2/Stars2"));
-            Assert.False(Shown("LevelBtn3/NO"));
-            Assert.True(Shown("LevelBtn4/NO"));
-            Assert.True(Shown("LevelBtn11/NO"));
+            Assert.Equal("4/30", Play.Text("StoryButton1/StarsObj/StarsNumberLB"));
+            Assert.False(Play.Shown("StoryButton1/NOButton"));
+            Assert.True(Play.Shown("StoryButton2/NOButton"));
+            Assert.Equal("4/150", Play.Text("m_UILeveView/StarsNumber"));
+            Assert.True(Play.Shown("LevelBtn1/Stars3"));
+            Assert.True(Play.Shown("LevelBtn2/Stars1"));
+            Assert.False(Play.Shown("LevelBtn2/Stars2"));
+            Assert.False(Play.Shown("LevelBtn3/NO"));
+            Assert.True(Play.Shown("LevelBtn4/NO"));
+            Assert.True(Play.Shown("LevelBtn11/NO"));
             // The last played level (1-2) is selected again; its first-clear rewards are taken.
-            Assert.True(Shown("LevelBtn2/xuanzhongtai"));
-            Assert.Equal("至少完成3次超车    COMBO", Text("TargetExplain"));
-            Assert.True(Shown("RewardIocn0/yilingqu"));
-            Assert.Equal("100", Text("RepeatReward/RewardExplain"));
+            Assert.True(Play.Shown("LevelBtn2/xuanzhongtai"));
+            Assert.Equal("至少完成3次超车    COMBO", Play.Text("TargetExplain"));
+            Assert.True(Play.Shown("RewardIocn0/yilingqu"));
+            Assert.Equal("100", Play.Text("RepeatReward/RewardExplain"));
 
             Host.Click("LevelBtn3");
-            Assert.Equal("至少获得40个金币", Text("TargetExplain"));
+            Assert.Equal("至少获得40个金币", Play.Text("TargetExplain"));
             Assert.Equal("Diamonds", Play.Find("RewardIocn0").GetComponent<UISprite>().spriteName);
-            Assert.Equal("5", Text("RewardIocn0/RewardExplain"));
-            Assert.Equal("500", Text("RewardIocn1/RewardExplain"));
-            Assert.False(Shown("RewardIocn0/yilingqu"));
-            Assert.False(Shown("RepeatReward"));
-            Assert.Equal("5", Text("RewardStar3/RewardExplain"));
+            Assert.Equal("5", Play.Text("RewardIocn0/RewardExplain"));
+            Assert.Equal("500", Play.Text("RewardIocn1/RewardExplain"));
+            Assert.False(Play.Shown("RewardIocn0/yilingqu"));
+            Assert.False(Play.Shown("RepeatReward"));
+            Assert.Equal("5", Play.Text("RewardStar3/RewardExplain"));
 
             // A locked level is not selected, and the start runs the selected one.
             Host.Click("LevelBtn4");
-            Assert.Equal("至少获得40个金币", Text("TargetExplain"));
+            Assert.Equal("至少获得40个金币", Play.Text("TargetExplain"));
             Host.Click("StartBtn");
             Assert.Equal(3, GuanKaInfo.GetGuankaNum());
             Assert.Empty(Engine.Errors);
@@ -129,19 +121,19 @@ namespace Game.Tests
             int coins = Resources.Load<TextAsset>("GuanKa1_1").text.Split('|').Count(p => p.StartsWith("0,"));
             Assert.Equal(coins, GameObject.FindGameObjectsWithTag("jinbi").Length);
             Host.Wait(3.2f);
-            Assert.Equal("至少获得35个金币", Text("TaskUI_lb"));
-            Assert.Equal("3星:49", Text("Star3"));
+            Assert.Equal("至少获得35个金币", Play.Text("TaskUI_lb"));
+            Assert.Equal("3星:49", Play.Text("Star3"));
             Host.Wait(10);
             Assert.True(CarPlayer.GoldNumber > 0);
-            Assert.Equal(CarPlayer.GoldNumber + "/49", Text("TaskUI_lb1"));
+            Assert.Equal(CarPlayer.GoldNumber + "/49", Play.Text("TaskUI_lb1"));
 
             Host.Click("ProtectBtn");
             Assert.True(CarPlayer.IsInvincible1);
-            Assert.Equal("0", Text("ProtectNum"));
-            Assert.True(Shown("ProtectBtn/Buy"));
+            Assert.Equal("0", Play.Text("ProtectNum"));
+            Assert.True(Play.Shown("ProtectBtn/Buy"));
             Host.Click("AddSpeedBtn");
             Assert.Equal(5, GoldInfo.GetGem());
-            Assert.Equal("5", Text("AddSpeedNum"));
+            Assert.Equal("5", Play.Text("AddSpeedNum"));
             Host.Click("AddSpeedBtn");
             Assert.True(CarPlayer.IsAddSpeed);
             Assert.Equal(4, PropInfo.GetPropNum("2"));
@@ -167,8 +159,8 @@ namespace Game.Tests
             }
             Finished();
             Assert.Equal(0, CarPlayer.CarRanking);
-            Assert.True(Shown("VictoryUI"));
-            Assert.StartsWith("第一名", Text("Results"));
+            Assert.True(Play.Shown("VictoryUI"));
+            Assert.StartsWith("第一名", Play.Text("Results"));
             Assert.True(GuanKaInfo.GetStarsNumber("1_10") > 0);
             Assert.Equal(2, GuanKaInfo.GetGuankaMaxSchedule());
             Assert.Empty(Engine.Errors);
@@ -181,28 +173,28 @@ namespace Game.Tests
             int gold = GoldInfo.GetGold(), gems = GoldInfo.GetGem();
             Race(1);
             CollectCoins();
-            Assert.True(Shown("VictoryUI"));
-            Assert.False(Shown("FailureUI"));
+            Assert.True(Play.Shown("VictoryUI"));
+            Assert.False(Play.Shown("FailureUI"));
             int stars = CarPlayer.Stars_Number;
             Assert.Equal(stars, GuanKaInfo.GetStarsNumber("1_1"));
-            Assert.Equal(CarPlayer.GoldNumber + "/49", Text("Results"));
+            Assert.Equal(CarPlayer.GoldNumber + "/49", Play.Text("Results"));
             Host.Wait(1.5f);
-            Assert.Equal(stars, Enumerable.Range(0, 3).Count(i => Shown("VictoryUI/Star" + i)));
+            Assert.Equal(stars, Enumerable.Range(0, 3).Count(i => Play.Shown("VictoryUI/Star" + i)));
             Assert.Equal(2, GuanKaInfo.GetGuankaMinSchedule(1));
             Assert.Equal(gold + 500 + CarPlayer.GoldNumber, GoldInfo.GetGold());
             Assert.Equal(gems + 5 + (stars == 3 ? 5 : 0), GoldInfo.GetGem());
             Assert.True(LVInfo.GetExperience() > 0);
-            Assert.False(Shown("VictoryUI/RepeatReward"));
+            Assert.False(Play.Shown("VictoryUI/RepeatReward"));
 
             // Again: the repeat reward instead of the first-clear rewards.
             gold = GoldInfo.GetGold();
             Host.Click("VictoryRestartBtn");
             Reloaded();
             CollectCoins();
-            Assert.True(Shown("VictoryUI"));
+            Assert.True(Play.Shown("VictoryUI"));
             Assert.Equal(gold + 100 + CarPlayer.GoldNumber, GoldInfo.GetGold());
-            Assert.Equal("100", Text("VictoryUI/RepeatReward/RewardExplain"));
-            Assert.True(Shown("Reward1/yilingqu"));
+            Assert.Equal("100", Play.Text("VictoryUI/RepeatReward/RewardExplain"));
+            Assert.True(Play.Shown("Reward1/yilingqu"));
             Assert.Equal(2, GuanKaInfo.GetGuankaMinSchedule(1));
             Assert.Empty(Engine.Errors);
         }
@@ -214,8 +206,8 @@ namespace Game.Tests
             Menu(1, 9);
             Race(9);
             Finished();
-            Assert.True(Shown("FailureUI"));
-            Assert.False(Shown("VictoryUI"));
+            Assert.True(Play.Shown("FailureUI"));
+            Assert.False(Play.Shown("VictoryUI"));
             Host.Click("FailureRestartBtn");
             Assert.Equal(3, Physicals.GetPhysicalNumber());
             Reloaded();
@@ -282,13 +274,13 @@ namespace Game.Tests
                 Race(10);
                 Assert.Equal(new[] { 300f, 400f }, GameObject.FindGameObjectsWithTag("jinbi").Select(g => g.transform.position.z).OrderBy(z => z));
                 Assert.Equal("ExceedAI", TuiTuOver.TaskType);
-                Assert.Equal("3星:70 S", Text("Star3"));
+                Assert.Equal("3星:70 S", Play.Text("Star3"));
                 Assert.Equal(150f, NPCAI.MoveSpeed);
                 Assert.Equal(160f, GameObject.Find("NPCAI").GetComponent<NPCAI>().GoSpeed);
                 // That rival reaches the finish first.
                 Finished();
                 Assert.Equal(1, CarPlayer.CarRanking);
-                Assert.True(Shown("FailureUI"));
+                Assert.True(Play.Shown("FailureUI"));
                 Assert.Empty(Engine.Errors);
             }
             finally { Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", null); }

@@ -16,7 +16,6 @@ namespace Game.Tests
             return -1;
         }
 
-        static bool Shown(string name) { return Play.Find(name) != null; }
 
         [Fact]
         public void MenuStepsNameRewardCarShopAndResume()
@@ -92,16 +91,15 @@ namespace Game.Tests
             Assert.True(UIManager.m_Instance.m_storymodelsManager.gameObject.activeSelf);
             Host.Click("Step12/Btn13");
             Host.Click("Step13/Btn14");
-            for (int i = 0; i < 400 && Engine.loadedLevelName != "XINSHOU"; i++) Engine.Step();
-            Assert.Equal("XINSHOU", Engine.loadedLevelName);
+            Play.WaitForScene("XINSHOU");
             Assert.Equal(3, UIManager.GameModel);
 
             // Each step stops the car with its panel until the move it asks for.
             string[] moves = { "tap", "right", "left", "up", "right", "tap", "ProtectBtn", "AddSpeedBtn" };
             for (int id = 1; id <= 8; id++)
             {
-                for (int i = 0; i < 600 && !Shown("XinShou" + id); i++) Engine.Step();
-                Assert.True(Shown("XinShou" + id), "step " + id);
+                for (int i = 0; i < 600 && !Play.Shown("XinShou" + id); i++) Engine.Step();
+                Assert.True(Play.Shown("XinShou" + id), "step " + id);
                 float z = CarPlayer.MyPlayerObj.position.z;
                 Host.Wait(1);
                 Assert.Equal(z, CarPlayer.MyPlayerObj.position.z);
@@ -109,12 +107,12 @@ namespace Game.Tests
                 if (id == 2)
                 {
                     Host.Swipe("left");
-                    Assert.True(Shown("XinShou2"));
+                    Assert.True(Play.Shown("XinShou2"));
                 }
                 if (move == "tap") Host.Click("XinShou" + id);
                 else if (move.EndsWith("Btn")) Host.Click(move);
                 else Host.Swipe(move);
-                Assert.False(Shown("XinShou" + id), "step " + id);
+                Assert.False(Play.Shown("XinShou" + id), "step " + id);
                 Host.Wait(0.5f);
                 Assert.True(CarPlayer.MyPlayerObj.position.z > z, "step " + id);
             }
@@ -122,14 +120,13 @@ namespace Game.Tests
             Assert.Equal(2, PropInfo.GetPropNum("2"));
 
             // The last zone ends the race: the car stops, XinShou9 leads back to the menu's last step.
-            for (int i = 0; i < 600 && !Shown("XinShou9"); i++) Engine.Step();
-            Assert.True(Shown("XinShou9"));
+            for (int i = 0; i < 600 && !Play.Shown("XinShou9"); i++) Engine.Step();
+            Assert.True(Play.Shown("XinShou9"));
             Assert.Null(Play.Find("VictoryUI"));
             Assert.Null(Play.Find("GameOverUI"));
             Host.Click("XinShou9");
             Assert.Equal(3, NewProcessInfo.GetNewProcess1());
-            for (int i = 0; i < 400 && Engine.loadedLevelName != "UI"; i++) Engine.Step();
-            Assert.Equal("UI", Engine.loadedLevelName);
+            Play.WaitForScene("UI");
             Host.Wait(0.5f);
             Assert.Equal(14, Step());
             Host.Click("Step14/Btn15");
