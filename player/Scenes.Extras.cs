@@ -17,10 +17,7 @@ namespace Player
         static void UIExtras(UIManager uim)
         {
             UISummon summon = uim.m_UISummon;
-            summon.NewProcessBtn1.transform.parent = summon.NewProcessObj1.transform;
-            summon.NewProcessBtn2.transform.parent = summon.NewProcessObj2.transform;
-            summon.NewProcessObj1.SetActive(false);
-            summon.NewProcessObj2.SetActive(false);
+            TutorialTips(summon.NewProcessObj1, summon.NewProcessBtn1, summon.NewProcessObj2, summon.NewProcessBtn2);
             summon.gameObject.SetActive(false);
 
             uim.SummoAnim.gameObject.AddComponent<Zuanquan>();

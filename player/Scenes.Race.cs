@@ -324,9 +324,7 @@ namespace Player
             gp.PilotIcon = Obj<UISprite>("PilotIcon", over);
             gp.ScoreUIObj = Obj("ScoreUIObj", over);
             gp.GrossScoreUI = Obj<UILabel>("GrossScoreUI", gp.ScoreUIObj);
-            gp.m_TweenProgressSprite = Obj<TweenProgressSprite>("m_TweenProgressSprite", over);
-            gp.m_TweenProgressSprite.mUIslider = Obj<UISlider>("mUIslider", gp.m_TweenProgressSprite.gameObject);
-            gp.m_TweenProgressSprite.mUIslider.value = 0;
+            gp.m_TweenProgressSprite = RaceProgressBar(over);
             gp.VictoryUI = Obj("VictoryUI", ui, false);
             gp.FailureUI = Obj("FailureUI", ui, false);
             gp.StarsUI = new GameObject[3];
@@ -361,6 +359,15 @@ namespace Player
             Engine.Fill(gp.effectroot);
             gp.effectroot.AngerButtonEff.SetActive(false);
             return gp;
+        }
+
+        /// A result panel's experience bar, its slider empty until the result fills it.
+        static TweenProgressSprite RaceProgressBar(GameObject panel)
+        {
+            TweenProgressSprite bar = Obj<TweenProgressSprite>("m_TweenProgressSprite", panel);
+            bar.mUIslider = Obj<UISlider>("mUIslider", bar.gameObject);
+            bar.mUIslider.value = 0;
+            return bar;
         }
 
         static void RaceTrafficCar(GameObject go)

@@ -159,9 +159,7 @@ namespace Player
             }
             t.VictoryBackBtn = Obj<UIButton>("VictoryBackBtn", win);
             t.VictoryRestartBtn = Obj<UIButton>("VictoryRestartBtn", win);
-            t.m_TweenProgressSprite = Obj<TweenProgressSprite>("m_TweenProgressSprite", win);
-            t.m_TweenProgressSprite.mUIslider = Obj<UISlider>("mUIslider", t.m_TweenProgressSprite.gameObject);
-            t.m_TweenProgressSprite.mUIslider.value = 0;
+            t.m_TweenProgressSprite = RaceProgressBar(win);
             t.m_TweenProgressSprite.label = Obj<UILabel>("label", t.m_TweenProgressSprite.gameObject);
 
             GameObject lose = t.FailureUI = gp.FailureUI;

@@ -39,7 +39,7 @@ namespace Player
             //买车
             UICarService service = uim.m_UICarService;
             Engine.Fill(service);
-            service.priceType = CarObjs("priceType", service.gameObject, 2);
+            service.priceType = ObjArray("priceType", service.gameObject, 2);
             service.m_ConfirmBtn.transform.parent = service.m_ConfirmTips.transform;
             service.m_CancelBtn.transform.parent = service.m_ConfirmTips.transform;
             service.m_ConfirmTips.SetActive(false);
@@ -55,10 +55,10 @@ namespace Player
             {
                 Engine.Fill(items[i]);
                 items[i].m_Type = (UICarAttUpdateItem.ItemType)(i + 1);
-                items[i].UpdatePriceImage = CarObjs("UpdatePriceImage", items[i].gameObject, 5);
-                items[i].NextUpdatePriceImage = CarObjs("NextUpdatePriceImage", items[i].gameObject, 5);
+                items[i].UpdatePriceImage = ObjArray("UpdatePriceImage", items[i].gameObject, 5);
+                items[i].NextUpdatePriceImage = ObjArray("NextUpdatePriceImage", items[i].gameObject, 5);
             }
-            CarTips(update.NewProcessObj1, update.NewProcessBtn1, update.NewProcessObj2, update.NewProcessBtn2);
+            TutorialTips(update.NewProcessObj1, update.NewProcessBtn1, update.NewProcessObj2, update.NewProcessBtn2);
             update.gameObject.SetActive(false);
 
             //技能：六个技能（m_id 0..5），四个装备栏（豹子车 10 号四个都用）
@@ -79,7 +79,7 @@ namespace Player
             }
             foreach (UISprite add in new[] { skills.AddAttribute1, skills.AddAttribute2, skills.AddAttribute3 })
                 Obj<UILabel>("addnum", add.gameObject);
-            CarTips(skills.NewProcessObj1, skills.NewProcessBtn1, skills.NewProcessObj2, skills.NewProcessBtn2);
+            TutorialTips(skills.NewProcessObj1, skills.NewProcessBtn1, skills.NewProcessObj2, skills.NewProcessBtn2);
             skills.gameObject.SetActive(false);
 
             //改色：四个颜色按钮，各有 YES（已选）、NO（未拥有）、xuanzhong（预览中）和名字
@@ -98,7 +98,7 @@ namespace Player
             color.BuyNum.transform.parent = color.BuyBJ.transform;
             color.BuyBJ.SetActive(false);
             color.CarMaterials = materials;
-            CarTips(color.NewProcessObj1, color.NewProcessBtn1, color.NewProcessObj2, color.NewProcessBtn2);
+            TutorialTips(color.NewProcessObj1, color.NewProcessBtn1, color.NewProcessObj2, color.NewProcessBtn2);
             color.gameObject.SetActive(false);
 
             //商城的页签：买车、召唤、道具
@@ -124,22 +124,6 @@ namespace Player
             admin.m_LevelPanel.SetActive(false);
             admin.m_DefinePanel.SetActive(false);
             admin.m_SellPanel.SetActive(false);
-        }
-
-        /// A tutorial tip in two steps: each button lies in its tip, both tips start hidden.
-        static void CarTips(GameObject tip1, UIButton btn1, GameObject tip2, UIButton btn2)
-        {
-            btn1.transform.parent = tip1.transform;
-            btn2.transform.parent = tip2.transform;
-            tip1.SetActive(false);
-            tip2.SetActive(false);
-        }
-
-        static GameObject[] CarObjs(string name, GameObject parent, int n)
-        {
-            GameObject[] a = new GameObject[n];
-            for (int i = 0; i < n; i++) a[i] = Obj(name + i, parent);
-            return a;
         }
     }
 }

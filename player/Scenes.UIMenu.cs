@@ -23,10 +23,7 @@ namespace Player
             UICarModel model = uim.m_UICarModel;
             model.listModel = new List<GameObject> { Obj("StoryModel", model.gameObject), Obj("EndlessModel", model.gameObject) };
             foreach (GameObject m in model.listModel) Obj("guanxiao", m);
-            model.NewProcessBtn1.transform.parent = model.NewProcessObj1.transform;
-            model.NewProcessBtn2.transform.parent = model.NewProcessObj2.transform;
-            model.NewProcessObj1.SetActive(false);
-            model.NewProcessObj2.SetActive(false);
+            TutorialTips(model.NewProcessObj1, model.NewProcessBtn1, model.NewProcessObj2, model.NewProcessBtn2);
 
             uim.ESC.AddComponent<ControlEsc>();
             uim.m_UIEscapeGame.gameObject.SetActive(false);

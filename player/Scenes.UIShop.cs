@@ -11,44 +11,44 @@ namespace Player
         static void UIShop(UIManager uim)
         {
             UIProp prop = uim.m_UIProp;
-            prop.PropNum = ShopMany<UILabel>("PropNum", prop.gameObject, 3);
-            prop.m_UIPropUpdate = ShopMany<UIPropUpdate>("UIPropUpdate", prop.gameObject, 3);
+            prop.PropNum = ObjArray<UILabel>("PropNum", prop.gameObject, 3);
+            prop.m_UIPropUpdate = ObjArray<UIPropUpdate>("UIPropUpdate", prop.gameObject, 3);
             for (int i = 0; i < 3; i++)
             {
                 UIPropUpdate u = prop.m_UIPropUpdate[i];
                 u.PropID = i;
-                u.UpdatePropImage = ShopObjs("UpdatePropImage", u.gameObject, 5);
-                u.NextUpdatePropImage = ShopObjs("NextUpdatePropImage", u.gameObject, 5);
+                u.UpdatePropImage = ObjArray("UpdatePropImage", u.gameObject, 5);
+                u.NextUpdatePropImage = ObjArray("NextUpdatePropImage", u.gameObject, 5);
             }
-            ShopTips(prop.NewProcessObj1, prop.NewProcessBtn1, prop.NewProcessObj2, prop.NewProcessBtn2);
+            TutorialTips(prop.NewProcessObj1, prop.NewProcessBtn1, prop.NewProcessObj2, prop.NewProcessBtn2);
             prop.gameObject.SetActive(false);
 
             UIPilot pilot = uim.m_UIPilot;
-            pilot.Attribute = ShopMany<UILabel>("Attribute", pilot.gameObject, 3);
-            ShopTips(pilot.NewProcessObj1, pilot.NewProcessBtn1, pilot.NewProcessObj2, pilot.NewProcessBtn2);
+            pilot.Attribute = ObjArray<UILabel>("Attribute", pilot.gameObject, 3);
+            TutorialTips(pilot.NewProcessObj1, pilot.NewProcessBtn1, pilot.NewProcessObj2, pilot.NewProcessBtn2);
             pilot.gameObject.SetActive(false);
 
             uim.m_UIBuyTiLi.gameObject.SetActive(false);
 
             UIDailyTasks tasks = uim.m_UIDailyTasks;
-            tasks.m_tasks = ShopMany<UITasks>("UITasks", tasks.gameObject, 3);
-            ShopTips(tasks.NewProcessObj1, tasks.NewProcessBtn1, tasks.NewProcessObj2, tasks.NewProcessBtn2);
+            tasks.m_tasks = ObjArray<UITasks>("UITasks", tasks.gameObject, 3);
+            TutorialTips(tasks.NewProcessObj1, tasks.NewProcessBtn1, tasks.NewProcessObj2, tasks.NewProcessBtn2);
             tasks.gameObject.SetActive(false);
 
             UICollection collection = uim.m_UICollection;
-            collection.FigUI = ShopMany<UISprite>("FigUI", collection.gameObject, 4);
+            collection.FigUI = ObjArray<UISprite>("FigUI", collection.gameObject, 4);
             collection.gameObject.SetActive(false);
 
             //礼包：主界面的一个（Type 0），结算用的四个（Type 1，PackageID 选一个）
             ShopPackage(uim.m_UIPackage, 0);
-            uim.m_UIPackages = ShopMany<UIPackage>("m_UIPackages", uim.gameObject, 4);
+            uim.m_UIPackages = ObjArray<UIPackage>("m_UIPackages", uim.gameObject, 4);
             foreach (UIPackage p in uim.m_UIPackages) ShopPackage(p, 1);
 
             UIGoldMall mall = uim.m_UIGoldMall;
             Obj("xuanzhong", mall.BuyGoldBtn.gameObject, false);
             Obj("xuanzhong", mall.BuyGemBtn.gameObject, false);
-            UIGoldType[] golds = ShopMany<UIGoldType>("UIGoldType", mall.m_UIBuyGold.gameObject, 5);
-            UIGenType[] gems = ShopMany<UIGenType>("UIGenType", mall.m_UIBuyGem.gameObject, 5);
+            UIGoldType[] golds = ObjArray<UIGoldType>("UIGoldType", mall.m_UIBuyGold.gameObject, 5);
+            UIGenType[] gems = ObjArray<UIGenType>("UIGenType", mall.m_UIBuyGem.gameObject, 5);
             for (int i = 0; i < 5; i++) { golds[i].Type = i; gems[i].Type = i; }
             mall.m_UIBuyGold.gameObject.SetActive(false);
             mall.m_UIBuyGem.gameObject.SetActive(false);
@@ -70,34 +70,11 @@ namespace Player
         {
             Engine.Fill(p);
             p.Type = type;
-            p.PackageObjs = ShopObjs("Package", p.gameObject, 4);
+            p.PackageObjs = ObjArray("Package", p.gameObject, 4);
             p.PackagePOSs = new Vector3[4];
             UIButton[] buy = { p.BuyBtn1, p.BuyBtn2, p.BuyBtn3, p.BuyBtn4 };
             for (int i = 0; i < 4; i++) buy[i].transform.parent = p.PackageObjs[i].transform;
             p.gameObject.SetActive(false);
-        }
-
-        /// A tutorial tip in two steps: each button lies in its tip, both tips start hidden.
-        static void ShopTips(GameObject tip1, UIButton btn1, GameObject tip2, UIButton btn2)
-        {
-            btn1.transform.parent = tip1.transform;
-            btn2.transform.parent = tip2.transform;
-            tip1.SetActive(false);
-            tip2.SetActive(false);
-        }
-
-        static T[] ShopMany<T>(string name, GameObject parent, int n) where T : Component
-        {
-            T[] a = new T[n];
-            for (int i = 0; i < n; i++) a[i] = Obj<T>(name + i, parent);
-            return a;
-        }
-
-        static GameObject[] ShopObjs(string name, GameObject parent, int n)
-        {
-            GameObject[] a = new GameObject[n];
-            for (int i = 0; i < n; i++) a[i] = Obj(name + i, parent);
-            return a;
         }
     }
 }

@@ -34,6 +34,31 @@ namespace Player
             return Obj(name, parent, active).AddComponent<T>();
         }
 
+        /// n new objects under the parent, named name0, name1, ...
+        static GameObject[] ObjArray(string name, GameObject parent, int n)
+        {
+            GameObject[] a = new GameObject[n];
+            for (int i = 0; i < n; i++) a[i] = Obj(name + i, parent);
+            return a;
+        }
+
+        /// n new objects under the parent carrying the component, named name0, name1, ...
+        static T[] ObjArray<T>(string name, GameObject parent, int n) where T : Component
+        {
+            T[] a = new T[n];
+            for (int i = 0; i < n; i++) a[i] = Obj<T>(name + i, parent);
+            return a;
+        }
+
+        /// A screen's tutorial tip in two steps: each button lies in its tip, both tips start hidden.
+        static void TutorialTips(GameObject tip1, UIButton btn1, GameObject tip2, UIButton btn2)
+        {
+            btn1.transform.parent = tip1.transform;
+            btn2.transform.parent = tip2.transform;
+            tip1.SetActive(false);
+            tip2.SetActive(false);
+        }
+
         static void Logo()
         {
             Obj<LogoScene>("LogoScene");
