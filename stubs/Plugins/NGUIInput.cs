@@ -69,13 +69,7 @@ public class UISlider : MonoBehaviour
     public float value
     {
         get { return mValue; }
-        set
-        {
-            float v = value;
-            if (v < 0f) v = 0f;
-            if (v > 1f) v = 1f;
-            mValue = v;
-        }
+        set { mValue = Mathf.Clamp01(value); }
     }
 }
 

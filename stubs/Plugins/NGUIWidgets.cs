@@ -59,13 +59,7 @@ public class UISprite : UIWidget
     public float fillAmount
     {
         get { return mFillAmount; }
-        set
-        {
-            float v = value;
-            if (v < 0f) v = 0f;
-            if (v > 1f) v = 1f;
-            mFillAmount = v;
-        }
+        set { mFillAmount = Mathf.Clamp01(value); }
     }
 }
 
