@@ -2,9 +2,9 @@
  * The main menu's hub, on the root of the "UI" scene. It holds the menu's screens, sounds and
  * shared objects for the other scripts, and the statics that outlive a scene load (edition, pending
  * product code, game mode, the wallet's third copy, the chosen stage and the race's way back).
- * Awake publishes the instance and reads the car, skill and upgrade tables before any Start uses
- * them. Start reloads the wallet from GoldInfo, marks the menu as the pay scene, applies the saved
- * sound settings and opens the screen that a race's result button asked for.
+ * Awake publishes the instance and reads the car, skill and upgrade tables (once a run) before
+ * any Start uses them. Start reloads the wallet from GoldInfo, marks the menu as the pay scene,
+ * applies the saved sound settings and opens the screen that a race's result button asked for.
  */
 using UnityEngine;
 
@@ -85,10 +85,13 @@ public class UIManager : MonoBehaviour
     void Awake()
     {
         m_Instance = this;
-        //TDCarManager.Start 要用车辆表
-        UIDataManager.Instance.ReadCarTable();
-        UIDataManager.Instance.ReadSkillTable();
-        UIDataManager.Instance.ReadCarUpdateTable();
+        //TDCarManager.Start 要用车辆表；表只读一次（UIDataManager 存活于整个运行）
+        if (UIDataManager.Instance.Cars.Count == 0)
+        {
+            UIDataManager.Instance.ReadCarTable();
+            UIDataManager.Instance.ReadSkillTable();
+            UIDataManager.Instance.ReadCarUpdateTable();
+        }
     }
 
     void Start()
