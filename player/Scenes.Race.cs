@@ -124,13 +124,12 @@ namespace Player
             for (int i = 0; i < 5; i++) maps.Skys[i] = Obj("Sky" + (i + 1), maps.gameObject, false);
             r.Maps = maps;
 
-            CreateNPCCarManager npc = Obj<CreateNPCCarManager>("CreateNPCCarManager");
+            CreateNPCCarManager npc = r.Car.MyCreateNPCManager;
             npc.PlayerCar = r.Car.transform;
             npc.InitLeng = 1000;
             npc.CarSpace = 100;
             npc.CarModel = new GameObject[3];
             for (int i = 0; i < 3; i++) npc.CarModel[i] = Engine.Prefab("NPCCar" + (i + 1), RaceTrafficCar);
-            r.Car.MyCreateNPCManager = npc;
             r.Traffic = npc;
 
             CreatePropManager props = Obj<CreatePropManager>("CreatePropManager");
@@ -240,6 +239,7 @@ namespace Player
             cp.PorpUI.AddComponent<MeshRenderer>();
             cp.ZPScore3D = Engine.Prefab("ZPScore3D", RaceScorePopup);
             cp.MaxZPScore3D = Engine.Prefab("MaxZPScore3D", RaceScorePopup);
+            cp.MyCreateNPCManager = Obj<CreateNPCCarManager>("CreateNPCCarManager");
 
             Engine.Fill(cp);
             foreach (GameObject fx in new[] { cp.CarAddSpeedEffect, cp.CarAddSpeedEffect1, cp.CarAddSpeedEffect2,
@@ -429,8 +429,8 @@ namespace Player
         /// A map scene: two road chunks of 1000, each moved 1000 past the other when the car
         /// reaches its end. Lanes 0..3 lie at x -3.2, 0, 3.2, 6.4; the car starts in lane 1. The
         /// first chunk holds a roadside sign shown (50), the windmill turning (100) and stopping
-        /// (900), the zone that sets the next gas station (500), random prop boxes in lanes 1 and 2
-        /// (300) and an obstacle in lane 0 (800); the second a row of traffic (50), a speed pad in
+        /// (900), the zone that sets the next gas station (500), random prop boxes in lane 1 (300)
+        /// and lane 2 (200) and an obstacle in lane 0 (800); the second a row of traffic (50), a speed pad in
         /// lane 1 (300), a gun pickup in lane 2 (600), an obstacle in lane 0 (800), and the blur on
         /// (100) and off (900).
         static void MapScene(int map)
@@ -469,7 +469,7 @@ namespace Player
                     RoadZone("CreateGasStation", chunk, 0, 500, 4).gameObject.AddComponent<A_创建加油站>().模型 = station;
                     for (int lane = 1; lane <= 2; lane++)
                     {
-                        GameObject box = RoadZone("RandomProp", chunk, lane, 300, 1).gameObject;
+                        GameObject box = RoadZone("RandomProp", chunk, lane, 400 - 100 * lane, 1).gameObject;
                         box.AddComponent<A_随机道具>().道具特效 = effect;
                         box.AddComponent<A_播放音乐>().音效的名字 = "daoju";
                     }

@@ -50,9 +50,15 @@ namespace Player
             UICarAttUpdate update = uim.m_UICarAttUpdate;
             update.m_updateAttView = update.gameObject; //车辆面板的"改装升级"页
             Engine.Fill(update);
+            //三行共用一键满级区（m_btnMax 与 m_Max_lb）和满级标志
+            GameObject oneKeyMax = Obj("m_1Max1", update.gameObject), allMax = Obj("m_1Max2", update.gameObject);
+            update.m_btnMax.transform.parent = oneKeyMax.transform;
+            update.m_Max_lb.transform.parent = oneKeyMax.transform;
             UICarAttUpdateItem[] items = { update.m_maxSpeed, update.m_accelerate, update.m_capacity };
             for (int i = 0; i < 3; i++)
             {
+                items[i].m_1Max1 = oneKeyMax;
+                items[i].m_1Max2 = allMax;
                 Engine.Fill(items[i]);
                 items[i].m_Type = (UICarAttUpdateItem.ItemType)(i + 1);
                 items[i].UpdatePriceImage = ObjArray("UpdatePriceImage", items[i].gameObject, 5);

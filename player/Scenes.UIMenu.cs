@@ -29,6 +29,7 @@ namespace Player
             uim.m_UIEscapeGame.gameObject.SetActive(false);
             uim.m_UISetup.gameObject.SetActive(false);
             uim.m_UIGYWM.gameObject.SetActive(false);
+            uim.m_UILoading.gameObject.SetActive(false);
 
             //无人打开的提示框、最高分、屏幕适配与装饰
             Obj<UIPrompt>("UIPrompt", uim.gameObject, false);

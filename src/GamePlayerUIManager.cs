@@ -942,7 +942,7 @@ public class GamePlayerUIManager : MonoBehaviour
                 else if (DailyTasksInfo.TaskType[i] == "NOPZ")
                 {
                     int value = CarPlayer.CarCrashNumber;
-                    if (value < 0)
+                    if (value == 0)
                     {
                         DailyTasksInfo.SetIsDailyTask(i, 2);
                     }

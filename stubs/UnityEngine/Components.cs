@@ -50,6 +50,8 @@ namespace UnityEngine
         public float height = 2f;
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
+        /// This frame's moves so far: the object's colliders reach back over them to touch what they crossed.
+        internal Vector3 frameMotion;
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, height, radius * 2f); } }
         /// Moves the object; the ground is the plane y = 0.
@@ -59,6 +61,7 @@ namespace UnityEngine
             isGrounded = p.y <= 0f;
             if (isGrounded) p.y = 0f;
             velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
+            frameMotion += p - transform.position;
             transform.position = p;
             return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
@@ -104,7 +107,9 @@ namespace UnityEngine
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-        internal static void Reset() { touching.Clear(); }
+        static readonly Dictionary<Collider, Vector3> lastMin = new Dictionary<Collider, Vector3>();
+
+        internal static void Reset() { touching.Clear(); lastMin.Clear(); }
         internal static void Forget(Component c) { touching.RemoveWhere(p => p.Item1 == c || p.Item2 == c); }
 
         internal static void Step()
@@ -121,19 +126,47 @@ namespace UnityEngine
             }
 
             List<Collider> all = Engine.AllComponents().OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
-            var boxes = all.Select(c => { Vector3 mn, mx; c.Bounds(out mn, out mx); return (c, mn, mx, body: c is CharacterController || c.attachedRigidbody != null); })
-                .OrderBy(b => b.mn.z).ToList();
+            var boxes = all.Select(c =>
+            {
+                Vector3 mn, mx;
+                c.Bounds(out mn, out mx);
+                CharacterController mover = c.gameObject.GetComponentInParent<CharacterController>();
+                Vector3 moved = mover == null ? Vector3.zero : mover.frameMotion, last;
+                bool still = mover == null && lastMin.TryGetValue(c, out last) && last == mn;
+                return (c, mn, mx, moved, still, reach: Vector3.Min(mn, mn - moved), body: c is CharacterController || c.attachedRigidbody != null);
+            }).OrderBy(b => b.reach.z).ToList();
+            foreach (CharacterController cc in all.OfType<CharacterController>()) cc.frameMotion = Vector3.zero;
+            lastMin.Clear();
+            foreach (var b in boxes) lastMin[b.c] = b.mn;
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
-                for (int j = i + 1; j < boxes.Count && boxes[j].mn.z <= boxes[i].mx.z; j++)
+                for (int j = i + 1; j < boxes.Count && boxes[j].reach.z <= Math.Max(boxes[i].mx.z, boxes[i].mx.z - boxes[i].moved.z); j++)
                 {
                     var a = boxes[i]; var b = boxes[j];
                     if (a.c.transform.root == b.c.transform.root || !a.body && !b.body) continue;
-                    if (a.mn.x > b.mx.x || b.mn.x > a.mx.x || a.mn.y > b.mx.y || b.mn.y > a.mx.y) continue;
+                    bool overlap = a.mn.x <= b.mx.x && b.mn.x <= a.mx.x && a.mn.y <= b.mx.y && b.mn.y <= a.mx.y && a.mn.z <= b.mx.z && b.mn.z <= a.mx.z;
+                    // A box moved this frame by CharacterController.Move also touches what stood still on its way.
+                    if (!overlap && !(b.still && Crossed(a.mn, a.mx, a.moved, b.mn, b.mx)) && !(a.still && Crossed(b.mn, b.mx, b.moved, a.mn, a.mx))) continue;
                     now.Add(a.c.id < b.c.id ? (a.c, b.c) : (b.c, a.c));
                 }
             foreach (var p in now.Where(p => !touching.Contains(p)).ToList()) { touching.Add(p); Notify(p, true); }
             foreach (var p in touching.Where(p => !now.Contains(p)).ToList()) { touching.Remove(p); Notify(p, false); }
+        }
+
+        /// Whether the box [mn, mx], moved back along `moved` (to where it stood at the frame's
+        /// start), touches the box [bmn, bmx] somewhere on the way.
+        static bool Crossed(Vector3 mn, Vector3 mx, Vector3 moved, Vector3 bmn, Vector3 bmx)
+        {
+            if (moved == Vector3.zero) return false;
+            float from = 0f, to = 1f;
+            for (int k = 0; k < 3; k++)
+            {
+                if (Math.Abs(moved[k]) < 1e-6f) { if (mn[k] > bmx[k] || bmn[k] > mx[k]) return false; continue; }
+                float s1 = (mn[k] - bmx[k]) / moved[k], s2 = (mx[k] - bmn[k]) / moved[k];
+                from = Math.Max(from, Math.Min(s1, s2));
+                to = Math.Min(to, Math.Max(s1, s2));
+            }
+            return from <= to;
         }
 
         static void Notify((Collider, Collider) p, bool enter)

@@ -234,7 +234,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// A real HTTP GET, done when the constructor returns.
+    /// A real HTTP GET, done when the constructor returns; offline, an error and no answer.
     public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -248,6 +248,7 @@ namespace UnityEngine
             this.url = url;
             try
             {
+                if (Application.internetReachability == NetworkReachability.NotReachable) throw new HttpRequestException("No network");
                 HttpResponseMessage r = client.GetAsync(url).GetAwaiter().GetResult();
                 bytes = r.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
                 if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;

@@ -202,20 +202,21 @@ namespace Game.Tests
         {
             Menu(0, 0, 1);
             Click("m_UITop/m_UpdateBtn");
-            string console = Play.Console(() => { Click("m_UICarAttUpdate/m_btnMax"); Host.Wait(0.2f); });
+            string console = Play.Console(() => { Click("m_1Max1/m_btnMax"); Host.Wait(0.2f); });
             Assert.Contains("Billing request: 16,C级一键满级,3", console);
             Assert.Equal("0,0,0", CarInof.GetCarGrade(1));
             Func<string, string> unpaid = AndroidJavaObject.BillingAnswer;
             try
             {
                 AndroidJavaObject.BillingAnswer = purchase => "1";
-                Click("m_UICarAttUpdate/m_btnMax");
+                Click("m_1Max1/m_btnMax");
                 Host.Wait(0.2f);
             }
             finally { AndroidJavaObject.BillingAnswer = unpaid; }
             UICarAttUpdate u = UIManager.m_Instance.m_UICarAttUpdate;
             Assert.Equal("3,2,3", CarInof.GetCarGrade(1));
             Assert.All(new[] { u.m_maxSpeed, u.m_accelerate, u.m_capacity }, i => Assert.True(i.m_btnGoldMax.activeSelf && i.m_1Max2.activeSelf));
+            Assert.False(Play.Shown("m_btnMax"));
             Assert.Empty(Engine.Errors);
         }
 

@@ -35,9 +35,9 @@ namespace Game.Tests
 
         static Vector3 Car { get { return CarPlayer.MyPlayerObj.position; } }
         /// Places a car or a pickup ahead, as the race's managers do.
-        static void Spawn(GameObject prefab, float x, float ahead, float y = 0)
+        static GameObject Spawn(GameObject prefab, float x, float ahead, float y = 0)
         {
-            UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, Car.z + ahead), Quaternion.identity);
+            return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, Car.z + ahead), Quaternion.identity);
         }
         static GameObject[] Traffic() { return GameObject.FindGameObjectsWithTag("MonsterCar"); }
 
@@ -56,6 +56,7 @@ namespace Game.Tests
             Assert.Equal("UI", Engine.loadedLevelName);
 
             for (int i = 0; i < 5; i++) Physicals.SetPhysicals(i, "YES");
+            Assert.False(Play.Shown("UIManager/m_UILoading"));
             StartEndless();
             Assert.Equal(4, Physicals.GetPhysicalNumber());
             Host.Wait(1);
@@ -171,7 +172,7 @@ namespace Game.Tests
             Assert.Equal("1", Play.Text("Medal_lb"));
             Assert.Equal(1, CollectionInfo.GetMedal());
 
-            // The random prop boxes at z 300 (lanes 1 and 2).
+            // The random prop box at z 300 (lane 1).
             Play.WaitFor(() => Car.z > 310, 5);
             Assert.Equal(boxes + 1, AchievementInfo.GetAchievement("leijisuijidaoju"));
             Assert.True(CarPlayer.IsEatGold || CarPlayer.IsInvincible || CarPlayer.GoldNumber >= gold + 105 || Play.Find("propui") != null);
@@ -191,6 +192,24 @@ namespace Game.Tests
             Assert.InRange(CarPlayer.SurplusMoveMapTime, Mathf.Min(left + 13, CarPlayer.MaxMoveMapTime) - 0.5f, CarPlayer.MaxMoveMapTime);
             Assert.Equal(12, CarPlayer.GasStationTime);
             Assert.Equal(2000f, GameObject.Find("Road1").transform.position.z);     // the road moved on
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void AtBoostSpeedEveryFigurePassedIsTaken()
+        {
+            Go(() => { PropInfo.SetPropNum("2", 5); PropInfo.SetPropLv(2, 5); });
+            Play.WaitFor(() => CarPlayer.InitCarPlayer().IsGo && !CarPlayer.IsAddSpeed, 5);
+            Host.Wait(1);
+            Host.Click("AddSpeedBtn");
+            Play.WaitFor(() => CarPlayer.CarMovespeed >= 120, 1);
+            Assert.True(Play.Shown("PlayerCar/CarAddSpeedProp"));
+            // Eight figures 1.5 deep, 12.5 apart: at 4.4 a frame, where each lies within a frame's move steps by 0.8.
+            GameObject[] figs = UnityEngine.Object.FindObjectOfType<CollectionManager>().FigObjs;
+            float at = Car.z;
+            GameObject[] spawned = Enumerable.Range(0, 8).Select(i => Spawn(figs[i % 4], Car.x, 10 + i * 12.5f, 2)).ToArray();
+            Play.WaitFor(() => Car.z > at + 10 + 7 * 12.5f + 5, 2);
+            Assert.All(spawned, fig => Assert.True(fig == null));     // each taken (and gone) as it was reached
             Assert.Empty(Engine.Errors);
         }
 
@@ -307,6 +326,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARaceWithNoCrashCompletesTheNoCrashDailyTask()
+        {
+            Go(() => { PlayerPrefs.SetInt("DailyRandomTaskID", 3); DailyTasksInfo.GetRandomTaskID(); });
+            Assert.Equal("NOPZ", DailyTasksInfo.TaskType[2]);
+            CarPlayer.SurplusMoveMapTime = 1;       // the time runs out before the first traffic
+            Play.WaitFor(() => Play.Find("RebirthUI") != null, 5);
+            Host.Click("RebirthCloseBtn");
+            Play.WaitFor(() => Play.Find("GameOverUI") != null, 5);
+            Assert.Equal(0, CarPlayer.CarCrashNumber);
+            Assert.Equal(2, DailyTasksInfo.GetIsDailyTask(2));
+        }
+
+        [Fact]
         public void ResultRestartsOrGoesBackToTheMenu()
         {
             Go();
@@ -316,6 +348,7 @@ namespace Game.Tests
             int stamina = Physicals.GetPhysicalNumber();
             GameObject hud = Play.Find("GamePlayerUI");
             Host.Click("RestartBtn");
+            Assert.StartsWith("Loading...", Play.Text("GamePlayerUI/m_UILoading/Loading"));
             Assert.Equal(stamina - 1, Physicals.GetPhysicalNumber());
             Play.WaitFor(() => Play.Find("GamePlayerUI") != hud, 10);
             Host.Wait(0.5f);

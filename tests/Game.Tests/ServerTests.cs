@@ -187,6 +187,9 @@ namespace Game.Tests
             Host.Click("XiugaiNameBtn");
             Assert.True(Play.Shown("m_NONetwork"));
             Assert.False(Play.Shown("m_UIModifyName"));
+            Host.Click("m_NONetwork/BackBtn");
+            Host.Click("LVbtn");
+            Assert.Equal("请连网重试....", Play.Text("m_UITitle/Name"));
             Assert.Empty(Engine.Errors);
         }
 
