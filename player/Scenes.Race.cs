@@ -87,8 +87,8 @@ namespace Player
         /// m_BuyTiLi, loading m_UILoading, TweenProgressSprite, EffrctRoot; the story's VictoryUI with
         /// StarsUI[3] and FailureUI hidden, its Star1..3 labels blank), MapsManager with Skys[5],
         /// CreatePropManager, CreateNPCCarManager with three traffic prefabs, "Main Camera"
-        /// (MainCamera, MotionBlur), "UICamera", "daoju", PayMoney, and an HttpManager when none
-        /// was made before. They may add their own roots and change any of these afterwards.
+        /// (MainCamera, MotionBlur), "UICamera", "daoju", PayMoney. They may add their own roots
+        /// and change any of these afterwards.
         internal static RaceParts RaceCommon(int gameModel)
         {
             RaceParts r = new RaceParts();
@@ -104,14 +104,6 @@ namespace Player
             r.UICamera.AddComponent<UICamera>();
             Obj<AudioSource>("daoju");
             Obj<PayMoney>("PayMoney");
-            if (ReferenceEquals(HttpManager.GetInstance(), null))
-            {
-                // A race started on its own: the static that the result's upload reads. Its Start
-                // (the menu's user info) stays off.
-                HttpManager http = Obj<HttpManager>("HttpManager");
-                http.enabled = false;
-                http.uid = SystemInfo.deviceUniqueIdentifier;
-            }
 
             r.Car = RacePlayerCar(gameModel, blur);
             r.Hud = RaceHud();

@@ -89,8 +89,6 @@ public class UIManager : MonoBehaviour
         if (UIDataManager.Instance.Cars.Count == 0)
         {
             UIDataManager.Instance.ReadCarTable();
-            UIDataManager.Instance.ReadSkillTable();
-            UIDataManager.Instance.ReadCarUpdateTable();
         }
     }
 
@@ -134,11 +132,6 @@ public class UIManager : MonoBehaviour
             m_UICarSkillInfo.OpenSkill();
         }
         TuiTuBackType = 0;
-    }
-
-    public static UIManager GetInstance()
-    {
-        return m_Instance;
     }
 
     public void BomTransformMoveOut()

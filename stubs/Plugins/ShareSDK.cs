@@ -16,7 +16,7 @@ namespace cn.sharesdk.unity3d
     /// <summary>The platforms content can be shared to.</summary>
     public enum PlatformType
     {
-        SinaWeibo = 1,
+        SinaWeibo,
         TencentWeibo,
         DouBan,
         QZone,
@@ -56,10 +56,10 @@ namespace cn.sharesdk.unity3d
         Cancel,
     }
 
-    /// <summary>The kind of content shared (sent as its number in the content's "type").</summary>
+    /// <summary>The kind of content shared.</summary>
     public enum ContentType
     {
-        Image = 2,
+        Image,
     }
 
     /// <summary>The answer to shareContent.</summary>

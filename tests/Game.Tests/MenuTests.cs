@@ -118,22 +118,5 @@ namespace Game.Tests
             Assert.True(Engine.QuitRequested);
             Assert.Empty(Engine.Errors);
         }
-
-        [Fact]
-        public void ARaceResultButtonOpensItsScreenInTheMenu()
-        {
-            Play.ToMenu();
-            Func<MonoBehaviour>[] screens = { () => Menu.m_UICarAttUpdate, () => Menu.m_UICarService,
-                () => Menu.m_UIProp, () => Menu.m_UICarSkillInfo };
-            for (int type = 1; type <= 4; type++)
-            {
-                UIManager.TuiTuBackType = type;
-                Reload();
-                Assert.True(screens[type - 1]().gameObject.activeSelf, "TuiTuBackType " + type);
-                Assert.False(Menu.ESC.activeSelf);
-                Assert.Equal(0, UIManager.TuiTuBackType);
-            }
-            Assert.Empty(Engine.Errors);
-        }
     }
 }

@@ -192,21 +192,5 @@ namespace Game.Tests
             Assert.Equal("请连网重试....", Play.Text("m_UITitle/Name"));
             Assert.Empty(Engine.Errors);
         }
-
-        [Fact]
-        public void ARaceScoreUploadedShowsInTheRanking()
-        {
-            Menu(Monday);
-            HttpManager http = HttpManager.GetInstance();
-            http.StartCoroutine(http.Upload_score("4321"));
-            Assert.Equal("0", GamePlayerUIManager.MaxScoreResult);
-            Host.Click("RankingBtn");
-            Assert.Equal("1st", Play.Sprite("MyRankView/RankNumber_sp"));
-            Assert.Equal("4321", Play.Text("MyRankView/Fraction"));
-            Assert.Equal("4321", Play.Text("RankView1/Fraction"));
-            Assert.Equal(UIManager.m_Instance.PlayName, Play.Text("RankView1/Name"));
-            Assert.False(Play.Shown("RankView2"));
-            Assert.Empty(Engine.Errors);
-        }
     }
 }
