@@ -12,13 +12,7 @@ public class InvBaseItem
     {
         None,
         Head,
-        Body,
-        Hands,
-        Legs,
-        Feet,
         Weapon,
-        Shield,
-        Trinket,
     }
 
     /// <summary>The item's ID, unique among all databases.</summary>
@@ -48,7 +42,6 @@ public class InvGameItem
         Legendary,
     }
 
-    private int mBaseItemID;
     private InvBaseItem mBaseItem;
 
     public Quality quality = Quality.Plain;
@@ -56,23 +49,12 @@ public class InvGameItem
 
     public InvGameItem(int id, InvBaseItem bi)
     {
-        mBaseItemID = id;
         mBaseItem = bi;
-    }
-
-    public int baseItemID
-    {
-        get { return mBaseItemID; }
     }
 
     public InvBaseItem baseItem
     {
         get { return mBaseItem; }
-    }
-
-    public string name
-    {
-        get { return mBaseItem == null ? "" : quality + " " + mBaseItem.name; }
     }
 }
 

@@ -106,29 +106,20 @@ public class TweenScale : UITweener
 }
 
 /// <summary>
-/// Tweens an opacity from "from" to "to": the alpha of the UIWidget on the same object if there
-/// is one; the current opacity can be read as value either way.
+/// Tweens the alpha of the UIWidget on the same object from "from" to "to".
 /// </summary>
 public class TweenAlpha : UITweener
 {
     public float from = 1f;
     public float to = 1f;
 
-    private float mValue = 1f;
-
-    public float value
-    {
-        get { return mValue; }
-    }
-
     protected override void Apply(float factor)
     {
-        mValue = Lerp(from, to, factor);
         UIWidget widget = GetComponent<UIWidget>();
         if (widget != null)
         {
             Color c = widget.color;
-            widget.color = new Color(c.r, c.g, c.b, mValue);
+            widget.color = new Color(c.r, c.g, c.b, Lerp(from, to, factor));
         }
     }
 }

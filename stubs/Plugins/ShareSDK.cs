@@ -50,7 +50,6 @@ namespace cn.sharesdk.unity3d
     /// <summary>How a request ended.</summary>
     public enum ResponseState
     {
-        Begin,
         Success,
         Fail,
         Cancel,

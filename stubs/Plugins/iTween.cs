@@ -16,14 +16,6 @@ public class iTween : MonoBehaviour
     public static Hashtable Hash(params object[] args)
     {
         Hashtable table = new Hashtable();
-        if (args == null)
-        {
-            return table;
-        }
-        if (args.Length % 2 != 0)
-        {
-            Debug.LogError("iTween.Hash: an odd number of arguments; the last one is left out.");
-        }
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             table[args[i]] = args[i + 1];
@@ -32,51 +24,25 @@ public class iTween : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves target to args["position"] (a Vector3) over args["time"] seconds (1 if absent). With
-    /// args["islocal"] true the position is the local position, otherwise the world position. A
-    /// move that is still running on the object stops. args["target"], if given, names the same
-    /// object.
+    /// Moves target to args["position"] (a Vector3) over args["time"] seconds. With args["islocal"]
+    /// true the position is the local position, otherwise the world position. A move that is still
+    /// running on the object stops. args["target"] names the same object.
     /// </summary>
     public static void MoveTo(GameObject target, Hashtable args)
     {
-        if (target == null)
-        {
-            Debug.LogError("iTween.MoveTo: no object to move.");
-            return;
-        }
-        if (args == null || !args.ContainsKey("position") || !(args["position"] is Vector3))
-        {
-            Debug.LogError("iTween.MoveTo: no position (Vector3) given for " + target.name + ".");
-            return;
-        }
-
-        float time = 1f;
-        if (args.ContainsKey("time") && args["time"] != null)
-        {
-            time = System.Convert.ToSingle(args["time"], System.Globalization.CultureInfo.InvariantCulture);
-        }
-        bool local = false;
-        if (args.ContainsKey("islocal") && args["islocal"] != null)
-        {
-            local = System.Convert.ToBoolean(args["islocal"], System.Globalization.CultureInfo.InvariantCulture);
-        }
-
         iTween[] running = target.GetComponents<iTween>();
         for (int i = 0; i < running.Length; i++)
         {
             running[i].Stop();
         }
 
+        bool local = System.Convert.ToBoolean(args["islocal"]);
         iTween move = target.AddComponent<iTween>();
         move.mLocal = local;
         move.mFrom = local ? target.transform.localPosition : target.transform.position;
         move.mTo = (Vector3)args["position"];
-        move.mTime = time;
+        move.mTime = System.Convert.ToSingle(args["time"]);
         move.mElapsed = 0f;
-        if (time <= 0f)
-        {
-            move.Finish();
-        }
     }
 
     void Update()

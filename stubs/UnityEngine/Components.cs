@@ -35,14 +35,6 @@ namespace UnityEngine
         internal override Vector3 LocalSize { get { return size; } }
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        internal override Vector3 LocalCenter { get { return center; } }
-        internal override Vector3 LocalSize { get { return Vector3.one * radius * 2f; } }
-    }
-
     public class CharacterController : Collider
     {
         public Vector3 center = Vector3.zero;
@@ -67,34 +59,23 @@ namespace UnityEngine
         }
     }
 
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    [Flags] public enum CollisionFlags { None = 0, Below = 4 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public float mass = 1f;
         public float drag;
         public float angularDrag = 0.05f;
         public bool useGravity = true;
         public bool isKinematic;
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            if (mode == ForceMode.Force) velocity += force / mass * Engine.FrameStep;
-            else if (mode == ForceMode.Acceleration) velocity += force * Engine.FrameStep;
-            else if (mode == ForceMode.Impulse) velocity += force / mass;
-            else velocity += force;
-        }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+        public void AddForce(Vector3 force) { velocity += force / mass * Engine.FrameStep; }
     }
 
     public class Collision
     {
         public GameObject gameObject { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     /// Each frame after Update: rigidbodies move by their velocity (gravity down to the ground
@@ -187,14 +168,10 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float orthographicSize = 1f;
-        public bool orthographic;
-        public float depth;
         public static Camera main
         {
             get { return Engine.AllComponents().OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && c.tag == "MainCamera"); }
         }
-        public static Camera current { get { return main; } }
         /// Nothing is drawn, so a point keeps its coordinates between world and screen.
         public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
@@ -211,7 +188,6 @@ namespace UnityEngine
         readonly List<AnimationClip> clips = new List<AnimationClip>();
         string playing;
         float endsAt;
-        public bool playAutomatically = true;
         public AnimationClip clip { get { return clips.FirstOrDefault(); } }
         public void AddClip(AnimationClip c, string name) { c.name = name; clips.RemoveAll(x => x.name == name); clips.Add(c); }
         public AnimationClip GetClip(string name) { return clips.FirstOrDefault(c => c.name == name); }
@@ -225,30 +201,17 @@ namespace UnityEngine
             return true;
         }
         public void Stop() { playing = null; }
-        public void Stop(string name) { if (playing == name) playing = null; }
         public bool IsPlaying(string name) { return playing == name && Time.time < endsAt; }
         public bool isPlaying { get { return playing != null && Time.time < endsAt; } }
         internal override void CopyFrom(Component src) { clips.AddRange(((Animation)src).clips); }
     }
 
-    public class AudioClip : Object
-    {
-        public float length = 1f;
-    }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f;
         public float pitch = 1f;
-        public bool loop;
-        public bool mute;
-        public bool playOnAwake;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class ParticleSystem : Component
@@ -256,7 +219,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class Material : Object
@@ -264,16 +226,12 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         public Material() { }
-        public Material(Material m) { color = m.color; mainTexture = m.mainTexture; }
     }
 
     public class Renderer : Component
     {
-        bool enabledFlag = true;
         Material mat;
-        public bool enabled { get { return enabledFlag; } set { enabledFlag = value; } }
         public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
     public class MeshRenderer : Renderer { }
 
@@ -283,13 +241,12 @@ namespace UnityEngine
         public int height { get; protected set; }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3 }
 
     /// Keeps its pixels; the screen it reads is blank, as nothing is drawn.
     public class Texture2D : Texture
     {
         byte[] rgb;
-        public Texture2D() : this(1, 1) { }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGB24, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
@@ -325,27 +282,19 @@ namespace UnityEngine
         }
     }
 
-    public class GUIStyle { }
     public class GUISkin : Object { }
     public static class GUILayout
     {
         public static void Label(string text, params object[] options) { }
     }
-    public static class GUI
-    {
-        public static GUISkin skin;
-        public static void Label(Rect r, string text) { }
-        public static bool Button(Rect r, string text) { return false; }
-    }
 
     /// The Android bridge. "com.unity3d.player.UnityPlayer".currentActivity is the activity
     /// stand-in: carrier billing that answers unpaid, exit, and "more games" with no store here.
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         /// The billing answer for a purchase ("code,name,price"): "0" unpaid. Only a test changes it.
         public static Func<string, string> BillingAnswer = purchase => "0";
         internal AndroidJavaObject() { }
-        public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args)
         {
             switch (methodName)
@@ -374,8 +323,6 @@ namespace UnityEngine
                     break;
             }
         }
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
@@ -388,6 +335,5 @@ namespace UnityEngine
             if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity") return (T)(object)activity;
             return default(T);
         }
-        public void CallStatic(string methodName, params object[] args) { }
     }
 }

@@ -14,10 +14,8 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return Engine.FrameStep; } }
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static float timeScale = 1f;
         internal static void Advance()
         {
@@ -29,16 +27,13 @@ namespace UnityEngine
         internal static void Reset() { time = 0; deltaTime = 0; frameCount = 0; realtimeSinceStartup = 0; }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, LeftArrow = 276, RightArrow = 275, UpArrow = 273, DownArrow = 274 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Escape = 27 }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     /// Input of the current frame, set by the start's commands (Engine.QueueInput).
@@ -48,14 +43,8 @@ namespace UnityEngine
         static readonly List<Touch> touchList = new List<Touch>();
         public static Vector3 mousePosition;
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch GetTouch(int index) { return touchList[index]; }
-        public static Touch[] touches { get { return touchList.ToArray(); } }
-        public static bool GetMouseButtonDown(int button) { return touchList.Any(t => t.phase == TouchPhase.Began); }
-        public static bool GetMouseButton(int button) { return touchList.Any(t => t.phase != TouchPhase.Ended); }
-        public static bool GetMouseButtonUp(int button) { return touchList.Any(t => t.phase == TouchPhase.Ended); }
 
         /// Presses a key for this frame.
         public static void PressKey(KeyCode key) { keys.Add(key); }
@@ -64,8 +53,7 @@ namespace UnityEngine
         internal static void Clear() { keys.Clear(); touchList.Clear(); }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -91,9 +79,6 @@ namespace UnityEngine
             }
         }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string loadedLevelName { get { return Engine.loadedLevelName; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isPlaying { get { return true; } }
         /// GAME_OFFLINE=1 makes the device offline.
         public static NetworkReachability internetReachability
         {
@@ -109,10 +94,9 @@ namespace UnityEngine
     {
         readonly int frame = Time.frameCount;
         public bool isDone { get { return Time.frameCount > frame; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen
     {
@@ -141,7 +125,6 @@ namespace UnityEngine
         static void Set(string key, object v) { Values[key] = JsonSerializer.SerializeToElement(v); dirty = true; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
@@ -149,19 +132,12 @@ namespace UnityEngine
             JsonElement e;
             return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? (int)e.GetDouble() : defaultValue;
         }
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            JsonElement e;
-            return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? (float)e.GetDouble() : defaultValue;
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue)
         {
             JsonElement e;
             return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
         }
-        public static void DeleteKey(string key) { dirty |= Values.Remove(key); }
-        public static void DeleteAll() { Values.Clear(); dirty = true; }
         public static void Save() { dirty = true; Flush(); }
         internal static void Flush()
         {
@@ -176,7 +152,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text ?? ""); } }
         public override string ToString() { return text; }
     }
 
@@ -197,7 +172,6 @@ namespace UnityEngine
             return null;
         }
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-        public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
     }
 
     public static class Debug
@@ -207,7 +181,6 @@ namespace UnityEngine
         public static void Log(object message) { if (verbose) Console.Error.WriteLine(message); }
         public static void LogWarning(object message) { if (verbose) Console.Error.WriteLine("warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
-        public static void LogException(Exception e) { Console.Error.WriteLine(e); }
     }
 
     public static class SystemInfo
@@ -242,7 +215,6 @@ namespace UnityEngine
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
         public WWW(string url)
         {
             this.url = url;
