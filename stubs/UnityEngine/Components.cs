@@ -114,14 +114,16 @@ namespace UnityEngine
                 CharacterController mover = c.gameObject.GetComponentInParent<CharacterController>();
                 Vector3 moved = mover == null ? Vector3.zero : mover.frameMotion, last;
                 bool still = mover == null && lastMin.TryGetValue(c, out last) && last == mn;
-                return (c, mn, mx, moved, still, reach: Vector3.Min(mn, mn - moved), body: c is CharacterController || c.attachedRigidbody != null);
-            }).OrderBy(b => b.reach.z).ToList();
+                // The z span the box covered this frame, which bounds the pairs to look at.
+                return (c, mn, mx, moved, still, near: Math.Min(mn.z, mn.z - moved.z), far: Math.Max(mx.z, mx.z - moved.z),
+                    body: c is CharacterController || c.attachedRigidbody != null);
+            }).OrderBy(b => b.near).ToList();
             foreach (CharacterController cc in all.OfType<CharacterController>()) cc.frameMotion = Vector3.zero;
             lastMin.Clear();
             foreach (var b in boxes) lastMin[b.c] = b.mn;
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
-                for (int j = i + 1; j < boxes.Count && boxes[j].reach.z <= Math.Max(boxes[i].mx.z, boxes[i].mx.z - boxes[i].moved.z); j++)
+                for (int j = i + 1; j < boxes.Count && boxes[j].near <= boxes[i].far; j++)
                 {
                     var a = boxes[i]; var b = boxes[j];
                     if (a.c.transform.root == b.c.transform.root || !a.body && !b.body) continue;
