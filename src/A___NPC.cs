@@ -31,7 +31,7 @@ public class A_创造NPC : IAction
 				{
 					int index = UnityEngine.Random.Range(0, 汽车模型.Length);
 					float x = TrackID[j] * 3.2f;
-					float z = transform.position.z + i * 50;
+					float z = transform.position.z + i * 30;
 					Vector3 pos = new Vector3(x, 0, z);
 					GameObject go = Instantiate(汽车模型[index], pos, 汽车模型[index].transform.rotation) as GameObject;
 				}

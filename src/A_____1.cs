@@ -200,7 +200,8 @@ public class A_推图结算1 : IAction
             if (CarPlayer.Stars_Number > num)
             {
                 GuanKaInfo.SetStarsNumber(string.Empty + SetCheckpointInit1.Big_Checkpoint_ID + "_" + SetCheckpointInit1.Small_Checkpoint_ID, CarPlayer.Stars_Number);
-                if(GuanKaInfo.GetGuankaMinSchedule(SetCheckpointInit1.Big_Checkpoint_ID) == 10)
+                //第10关由下面的通关奖励解锁下一章，已解锁的章节不回退
+                if(GuanKaInfo.GetGuankaMinSchedule(SetCheckpointInit1.Big_Checkpoint_ID) == 10 && SetCheckpointInit1.Small_Checkpoint_ID < 10 && SetCheckpointInit1.Big_Checkpoint_ID == GuanKaInfo.GetGuankaMaxSchedule())
                 {
                     if(SetCheckpointInit1.Big_Checkpoint_ID < 5)
                     {

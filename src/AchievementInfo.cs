@@ -8,7 +8,7 @@ public class AchievementInfo : MonoBehaviour {
 
 		"leijimishu|1|累计行驶100000米|100000|1,1000",
 		"leijimishu|2|累计行驶500000米|500000|2,3",
-		"leijimishu|3|累计行驶100000米|100000|2,10",
+		"leijimishu|3|累计行驶1000000米|1000000|2,10",
 		
 		"leijijiasu|1|累计使用加速道具50次|50|1,1000",
 		"leijijiasu|2|累计使用加速道具150次|150|2,3",
@@ -19,7 +19,7 @@ public class AchievementInfo : MonoBehaviour {
 		"leijibaohu|3|累计使用保护道具300次|300|2,10",
 		
 		
-		"leijiqiang|1|累计使用攻击道具50次|10|1,100",
+		"leijiqiang|1|累计使用攻击道具50次|50|1,100",
 		"leijiqiang|2|累计使用攻击道具150次|150|2,3",
 		"leijiqiang|3|累计使用攻击道具300次|300|2,10",
 		

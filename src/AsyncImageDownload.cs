@@ -39,7 +39,7 @@ public class AsyncImageDownload : MonoBehaviour
 
 		string filename = string.Empty;
 
-		filename = "jar:file://" + Application.dataPath + "!/assets//Screenshot.png";
+		filename = Application.persistentDataPath + "/Screenshot.png";
 		File.WriteAllBytes(filename, bytes);
 
 		Debug.Log(string.Format("截屏了一张图片: {0}", filename));

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class CarAI_Input : MonoBehaviour {
@@ -16,7 +17,7 @@ public float SmallSpeed;
 		string s1 = Application.dataPath+"/Resources/";
 		DeleteFile (s1, "NPCAI" + Big_Checkpoint_ID + "_" + Small_Checkpoint_ID + ".txt");
 
-		string s = ""+AIType+"|"+GOTime+"|"+BigSpeed+"|"+SmallSpeed+"|"+CarAISpeed+"|"+GoSpeed+"";
+		string s = ""+AIType+"|"+GOTime.ToString(CultureInfo.InvariantCulture)+"|"+BigSpeed.ToString(CultureInfo.InvariantCulture)+"|"+SmallSpeed.ToString(CultureInfo.InvariantCulture)+"|"+CarAISpeed.ToString(CultureInfo.InvariantCulture)+"|"+GoSpeed.ToString(CultureInfo.InvariantCulture)+"";
 		CreateFile (s1 , "NPCAI"+Big_Checkpoint_ID + "_" + Small_Checkpoint_ID + ".txt",s);
 	}
 	

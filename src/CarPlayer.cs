@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class CarPlayer : MonoBehaviour {
@@ -251,37 +252,37 @@ public class CarPlayer : MonoBehaviour {
 		{
 			string[] CarSkill=SkillInfo.MySkillInfo[0].Split('|');
 			string[] CarSkillType=CarSkill[1].Split(',');//技能所有等级
-			Skill_AddComboTime=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(1))]);//玩家加了几级技能
+			Skill_AddComboTime=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(1))], CultureInfo.InvariantCulture);//玩家加了几级技能
 		}
 		if(int.Parse(Skill[0])==1|| int.Parse(Skill[1])==1||int.Parse(Skill[2])==1||int.Parse(Skill[3])==1)//幸运增加
 		{
 			string[] CarSkill=SkillInfo.MySkillInfo[1].Split('|');
 			string[] CarSkillType=CarSkill[1].Split(',');
-			Skill_AddComboSize=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(2))])/100;
+			Skill_AddComboSize=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(2))], CultureInfo.InvariantCulture)/100;
 		}
 		if(int.Parse(Skill[0])==2|| int.Parse(Skill[1])==2||int.Parse(Skill[2])==2||int.Parse(Skill[3])==2)//合适游玩
 		{
 			string[] CarSkill=SkillInfo.MySkillInfo[2].Split('|');
 			string[] CarSkillType=CarSkill[1].Split(',');
-			Skill_AddCarSpeed=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(3))])/100;
+			Skill_AddCarSpeed=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(3))], CultureInfo.InvariantCulture)/100;
 		}
 		if(int.Parse(Skill[0])==3|| int.Parse(Skill[1])==3||int.Parse(Skill[2])==3||int.Parse(Skill[3])==3)//最高车速
 		{
 			string[] CarSkill=SkillInfo.MySkillInfo[3].Split('|');
 			string[] CarSkillType=CarSkill[1].Split(',');
-			Skill_AddCarSecondsSpped=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(4))])/100;
+			Skill_AddCarSecondsSpped=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(4))], CultureInfo.InvariantCulture)/100;
 		}
 		if(int.Parse(Skill[0])==4||int.Parse(Skill[1])==4||int.Parse(Skill[2])==4|| int.Parse(Skill[3])==4)//技术运用
 		{
 			string[] CarSkill=SkillInfo.MySkillInfo[4].Split('|');
 			string[] CarSkillType=CarSkill[1].Split(',');
-			Skill_AddModerate=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(5))])/100;
+			Skill_AddModerate=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(5))], CultureInfo.InvariantCulture)/100;
 		}
 		if(int.Parse(Skill[0])==5|| int.Parse(Skill[1])==5||int.Parse(Skill[2])==5||int.Parse(Skill[3])==5)//唯我独尊
 		{
 			string[] CarSkill=SkillInfo.MySkillInfo[5].Split('|');
 			string[] CarSkillType=CarSkill[1].Split(',');
-			Skill_Gravity=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(6))])/100;
+			Skill_Gravity=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(6))], CultureInfo.InvariantCulture)/100;
 		}
 	}
 	
@@ -407,7 +408,7 @@ public class CarPlayer : MonoBehaviour {
 				{
 					if((i+1)==int.Parse(PilotSX_Info[j].Split(':')[0]))
 					{
-						PilotSX[i]=float.Parse(PilotSX_Info[j].Split(':')[1]);
+						PilotSX[i]=float.Parse(PilotSX_Info[j].Split(':')[1], CultureInfo.InvariantCulture);
 					}
 				}
 			}
@@ -433,7 +434,7 @@ public class CarPlayer : MonoBehaviour {
 		string[] SecondsAddSpped1=CarInfol[2].Split(',');
 		string[] ComboGrowth1=CarInfol[3].Split(',');
 		
-		float SpeedValue=float.Parse(CarSpeed[int.Parse(CarGrade[0])]);//原来车速加等级车速
+		float SpeedValue=float.Parse(CarSpeed[int.Parse(CarGrade[0])], CultureInfo.InvariantCulture);//原来车速加等级车速
 		
 		
 		MaxCarSpeed[1]=SpeedValue+Skill_AddCarSpeed*(SpeedValue+13)+(SpeedValue+13)*(PilotSX[5]/100);
@@ -446,10 +447,10 @@ public class CarPlayer : MonoBehaviour {
 		}
 		Debug.Log("MaxCarSpeed[1] == "+MaxCarSpeed[1]);
 		
-		SecondsAddSpped=float.Parse(SecondsAddSpped1[int.Parse(CarGrade[1])]);
+		SecondsAddSpped=float.Parse(SecondsAddSpped1[int.Parse(CarGrade[1])], CultureInfo.InvariantCulture);
 		SecondsAddSpped+=SecondsAddSpped*Skill_AddCarSecondsSpped+SecondsAddSpped*(PilotSX[6]/100);
 		Debug.Log("SecondsAddSpped] == "+SecondsAddSpped);
-		ComboGrowth=5*(float.Parse(ComboGrowth1[int.Parse(CarGrade[2])])/100);
+		ComboGrowth=5*(float.Parse(ComboGrowth1[int.Parse(CarGrade[2])], CultureInfo.InvariantCulture)/100);
 		Debug.Log("ComboGrowth == "+ComboGrowth);
 		
 		SpecialSkill_CollisionSpeedDrop+=SpecialSkill_CollisionSpeedDrop*Skill_AddModerate;
@@ -1129,7 +1130,10 @@ public class CarPlayer : MonoBehaviour {
 				if(CarMovespeed>=MaxCarSpeed[CarSpeedID])
 				{
 					CarMovespeed=MaxCarSpeed[CarSpeedID];
-					Invoke("GoSetSpeed",0.5f);
+					if(!IsInvoking("GoSetSpeed"))
+					{
+						Invoke("GoSetSpeed",0.5f);
+					}
 				}
 				else
 				{

@@ -3,6 +3,7 @@
  * three grade targets into a second file, both named by the big and small checkpoint IDs. All of
  * this runs once in Awake, and the IDs are then copied into CarAI_Input statics.
  */
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -28,8 +29,8 @@ public class Checkpoint : MonoBehaviour
 		{
 			PorpType component = array[i].GetComponent<PorpType>();
 			text = text + string.Empty + component.Types;
-			text = text + "," + array[i].transform.position.x;
-			text = text + "," + array[i].transform.position.z;
+			text = text + "," + array[i].transform.position.x.ToString(CultureInfo.InvariantCulture);
+			text = text + "," + array[i].transform.position.z.ToString(CultureInfo.InvariantCulture);
 			if (i != array.Length - 1)
 			{
 				text += "|";

@@ -199,6 +199,7 @@ public class Demo : MonoBehaviour
 		screenShot.ReadPixels(rect, 0, 0);  
 		screenShot.Apply(); 
 		byte[] bytes = screenShot.EncodeToPNG();  
+		Destroy(screenShot);
 		string filename=string.Empty;
 
 		filename="/mnt/sdcard/qmjs";	//Android

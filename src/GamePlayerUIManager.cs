@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System;
 public class GamePlayerUIManager : MonoBehaviour
@@ -242,8 +243,8 @@ public class GamePlayerUIManager : MonoBehaviour
             UIEventListener.Get(RebirthCloseBtn.gameObject).onClick = OnRebirthClose;
         }
 
-        PropAddSpeedTime = float.Parse(PropInfo.PropUpdate[2].Split('|')[0].Split(',')[PropInfo.GetPropLv(2)]);
-        PropGunTime = float.Parse(PropInfo.PropUpdate[0].Split('|')[0].Split(',')[PropInfo.GetPropLv(0)]);
+        PropAddSpeedTime = float.Parse(PropInfo.PropUpdate[2].Split('|')[0].Split(',')[PropInfo.GetPropLv(2)], CultureInfo.InvariantCulture);
+        PropGunTime = float.Parse(PropInfo.PropUpdate[0].Split('|')[0].Split(',')[PropInfo.GetPropLv(0)], CultureInfo.InvariantCulture);
 
         int DailyTasksNumber = 0;
         if (UIManager.GameModel == 1)
@@ -471,6 +472,9 @@ public class GamePlayerUIManager : MonoBehaviour
         {
             if (CarPlayer.ComboNumber >= CarPlayer.InitCarPlayer().ComboRewardID[i] && IsComboReward[i] == false)
             {
+                //先关闭上一个还没关闭的连击奖励
+                CancelInvoke("CloseComboRewardText");
+                CloseComboRewardText();
                 ComboReward_lb[i].gameObject.SetActive(true);
                 IsComboReward[i] = true;
                 ShowComboID = i;

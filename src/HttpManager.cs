@@ -139,7 +139,7 @@ public class HttpManager : MonoBehaviour {
 						if(rewards[i].Split(new char[]{':'})[0] == "1"){
 							Hero.Instance.AddGold(num);
 					}else if(rewards[i].Split(new char[]{':'})[0] == "2"){
-							Hero.Instance.AddNewCar(num);
+							Hero.Instance.AddTcystal(num);
 					}else if(rewards[i].Split(new char[]{':'})[0] == "3"){
 						PropInfo.SetPropNum("0",PropInfo.GetPropNum("0")+num);
 					}else if(rewards[i].Split(new char[]{':'})[0] == "4"){
@@ -183,7 +183,7 @@ public class HttpManager : MonoBehaviour {
 					UIManager.m_Instance.m_UIDailySignin.Signinfo = Information;
 
 					if(UIReceivingDaily.ID ==5 || UIReceivingDaily.ID==7){
-					if(JS["day5"]!=null){
+					if(JS.ContainsKey("day5")){
 						Information = JS["day5"].ToString();
 						if(Information=="0"){
 							UIManager.m_Instance.m_UIDailySignin.Day5 = false;
@@ -191,7 +191,7 @@ public class HttpManager : MonoBehaviour {
 							UIManager.m_Instance.m_UIDailySignin.Day5 = true;
 						}
 					}
-					if(JS["day7"]!=null){
+					if(JS.ContainsKey("day7")){
 						Information = JS["day7"].ToString();
 						if(Information=="0"){
 							UIManager.m_Instance.m_UIDailySignin.Day7 = false;
@@ -262,7 +262,7 @@ public class HttpManager : MonoBehaviour {
 						if(JL[0] == "1"){
 							Hero.Instance.AddGold(int.Parse(JL[1]));
 						}else if(JL[0] == "2"){
-							Hero.Instance.AddNewCar(int.Parse(JL[1]));
+							Hero.Instance.AddTcystal(int.Parse(JL[1]));
 						}else if(JL[0] == "3"){
 							PropInfo.SetPropNum("0",PropInfo.GetPropNum("0")+int.Parse(JL[1]));
 						}else if(JL[0] == "4"){
@@ -275,7 +275,7 @@ public class HttpManager : MonoBehaviour {
 						if(JL[0] == "1"){
 							Hero.Instance.AddGold(int.Parse(JL[1]));
 						}else if(JL[0] == "2"){
-							Hero.Instance.AddNewCar(int.Parse(JL[1]));
+							Hero.Instance.AddTcystal(int.Parse(JL[1]));
 						}else if(JL[0] == "3"){
 							PropInfo.SetPropNum("0",PropInfo.GetPropNum("0")+int.Parse(JL[1]));
 						}else if(JL[0] == "4"){
@@ -314,7 +314,11 @@ public class HttpManager : MonoBehaviour {
 				yield return new WaitForSeconds(0.3f);
 			}
 			if(www.isDone){
-				if(www.error!=null)yield break;
+				if(www.error!=null){
+					UIManager.m_Instance.m_UIRanking.wushuju.SetActive(true);
+					UIManager.m_Instance.m_UIRanking.wushuju.transform.Find("Label").GetComponent<UILabel>().text = "网络不给力啊!重新试试吧!";
+					yield break;
+				}
 				JsonData JS = JsonMapper.ToObject(www.text);	
 				Debug.Log("paihangbang == "+JS.ToJson());
 				string result = JS["ret"].ToString();
@@ -673,7 +677,7 @@ public class HttpManager : MonoBehaviour {
 					Information = JS["nickname"].ToString();
 					if(Information==string.Empty){
 						string name = UserNameInfo.GetName();
-						StartCoroutine(GetInstance().Create_nick(name));
+						yield return StartCoroutine(GetInstance().Create_nick(name));
 						StartCoroutine(Get_userinfo());
 					}else{
 					UIManager.m_Instance.PlayName = Information;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -131,16 +132,16 @@ public class NPCAI : MonoBehaviour {
         TextAsset ta = Resources.Load("NPCAI" + SetCheckpointInit1.Big_Checkpoint_ID + "_" + SetCheckpointInit1.Small_Checkpoint_ID) as TextAsset;
         string[] values = ta.text.Split(new char[] { '|' });
         AIType = int.Parse(values[0]);
-        GOTime = float.Parse(values[1]);
-        BigSpeed = float.Parse(values[2]);
-        SmallSpeed = float.Parse(values[3]);
-        if (AIType == 1)
+        GOTime = float.Parse(values[1], CultureInfo.InvariantCulture);
+        BigSpeed = float.Parse(values[2], CultureInfo.InvariantCulture);
+        SmallSpeed = float.Parse(values[3], CultureInfo.InvariantCulture);
+        if (AIType == 1 || AIType == 2)
         {
-            MoveSpeed = float.Parse(values[4]);
+            MoveSpeed = float.Parse(values[4], CultureInfo.InvariantCulture);
             RandomSpeed();
         }
 
-        GoSpeed = float.Parse(values[5]);
+        GoSpeed = float.Parse(values[5], CultureInfo.InvariantCulture);
         TrackNumber = -1;
         ChangeTrackSpeed = 10f;
         RandomTime();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 //实例化特效
@@ -16,8 +17,8 @@ public class SetCheckpointInit1 : MonoBehaviour {
 		{
 			string[] PropIDSplittext = Splittext[i].Split(',');
 			int PropID = int.Parse(PropIDSplittext[0]);
-			float PropposX = float.Parse(PropIDSplittext[1]);
-			float PropposZ = float.Parse(PropIDSplittext[2]);
+			float PropposX = float.Parse(PropIDSplittext[1], CultureInfo.InvariantCulture);
+			float PropposZ = float.Parse(PropIDSplittext[2], CultureInfo.InvariantCulture);
 			Vector3 dd = new Vector3(PropposX,0.2f,PropposZ);
 			Instantiate(PropObj[PropID],dd,PropObj[PropID].transform.rotation);
 		}

@@ -49,13 +49,13 @@ public class TDCameraFingerSliderController : MonoBehaviour
     {
         if (IsScale(oldPosition1, oldPosition2, tempPosition1, tempPosition2))
         {
-            float val = tdCamera.fieldOfView + 0.50f;
-            tdCamera.fieldOfView = Mathf.Min(val, maxFOV);
+            float val = tdCamera.fieldOfView - 0.50f;
+            tdCamera.fieldOfView = Mathf.Max(val, minFOV);
         }
         else
         {
-            float val = tdCamera.fieldOfView - 0.50f;
-            tdCamera.fieldOfView = Mathf.Max(val, minFOV);
+            float val = tdCamera.fieldOfView + 0.50f;
+            tdCamera.fieldOfView = Mathf.Min(val, maxFOV);
         }
     }
     bool IsScale(Vector2 oP1, Vector2 oP2, Vector2 nP1, Vector2 nP2)

@@ -23,7 +23,7 @@ public class TDCarManager : MonoBehaviour
         }
         set
         {
-            m_CurrentCar = value;
+            m_currentIndex = cars.IndexOf(value);
         }
     }
     UICarManager m_CurrentCar;

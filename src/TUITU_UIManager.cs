@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class TUITU_UIManager : MonoBehaviour
@@ -71,8 +72,8 @@ public class TUITU_UIManager : MonoBehaviour
             ProtectBtn.transform.Find("Buy").gameObject.SetActive(false);
         }
 
-        PropProtectTime=float.Parse(PropInfo.PropUpdate[1].Split('|')[0].Split(',')[PropInfo.GetPropLv(1)]);
-        PropAddSpeedTime = float.Parse(PropInfo.PropUpdate[2].Split('|')[0].Split(',')[PropInfo.GetPropLv(2)]);
+        PropProtectTime=float.Parse(PropInfo.PropUpdate[1].Split('|')[0].Split(',')[PropInfo.GetPropLv(1)], CultureInfo.InvariantCulture);
+        PropAddSpeedTime = float.Parse(PropInfo.PropUpdate[2].Split('|')[0].Split(',')[PropInfo.GetPropLv(2)], CultureInfo.InvariantCulture);
     }
     public  void OnBuyCarBtn(GameObject go)
     {
@@ -372,7 +373,7 @@ public class TUITU_UIManager : MonoBehaviour
                 }
                 int myExperience = LVInfo.GetExperience() + LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID);
                 LVInfo.SetExperience(myExperience);
-                int xunhuan = ((LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID) + (LVInfo.GetExperience() % 500)) / 500);
+                int xunhuan = ((LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID) + ((myExperience - LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID)) % 500)) / 500);
                 Debug.Log("xunhuan == " + xunhuan);
                 float overflow = (myExperience % 500) / 500.0f;
                 m_TweenProgressSprite.nums = xunhuan + 1;

@@ -88,7 +88,7 @@ public class UICarAttAndSkillManager : MonoBehaviour
         m_CarColorBtn_select.SetActive(true);
 
         m_SkillBtn_select.transform.localScale = new Vector3(1, 1, 1);
-        m_carAttUpdate.transform.localScale = new Vector3(1, 1, 1);
+        m_UpdateBtn_select.transform.localScale = new Vector3(1, 1, 1);
         m_CarColorBtn_select.transform.localScale = new Vector3(1.1f, 1.1f, 1.1f);
 
         m_CarColorLb.color = new Color(54.0f / 255.0f,0, 0);
@@ -102,7 +102,7 @@ public class UICarAttAndSkillManager : MonoBehaviour
         m_UpdateBtn_select.SetActive(false);
         m_SkillBtn_select.SetActive(false);
         m_CarColorBtn_select.SetActive(false);
-        m_carAttUpdate.transform.localScale = new Vector3(1, 1, 1);
+        m_UpdateBtn_select.transform.localScale = new Vector3(1, 1, 1);
         m_SkillBtn_select.transform.localScale = new Vector3(1, 1, 1);
         m_CarColorBtn_select.transform.localScale = new Vector3(1, 1, 1);
         m_UpdateLb.color=Color.white;

@@ -513,8 +513,7 @@ public class UILevelView : MonoBehaviour {
                 LBN.RepeatRewardNum = int.Parse(Des2[3]);
                 LBN.RewardStarNum3 = int.Parse(Des2[4]);
 
-                // With one reward, codes "1" and "2" become sprite names here; with two rewards,
-                // the raw codes are kept.
+                // One or two rewards keep their raw codes ("1" gold, "2" diamonds).
                 if (Des3.Length == 1)
                 {
                     LBN.RewardNumber = 1;
@@ -523,14 +522,6 @@ public class UILevelView : MonoBehaviour {
                     string[] Des4 = Des3[0].Split(':');
                     LBN.RewardIconName[0] = Des4[0];
                     LBN.RewardValue[0] = Des4[1];
-                    if (Des4[0] == "1")
-                    {
-                        LBN.RewardIconName[0] = "gold";
-                    }
-                    else if (Des4[0] == "2")
-                    {
-                        LBN.RewardIconName[0] = "Diamonds";
-                    }
                 }
                 else if (Des3.Length == 2)
                 {

@@ -25,7 +25,7 @@ public class UIUserName : MonoBehaviour {
     {
         if (Name.text != "")
         {
-            StartCoroutine(HttpManager.GetInstance().Create_nick(Name.text));
+            HttpManager.GetInstance().StartCoroutine(HttpManager.GetInstance().Create_nick(Name.text));
             UserNameInfo.SetName(Name.text);
             gameObject.SetActive(false);
         }

@@ -13,7 +13,7 @@ namespace GameServer
     sealed class GameState
     {
         // Sign-in rewards "type,num" (1 gold, 2 gems, 3-5 props), normal and VIP: days 1..7, then the
-        // 5-day (50) and 7-day (70) bonuses. Days 1..7 avoid type 2: a make-up sign-in turns type 2 into a car.
+        // 5-day (50) and 7-day (70) bonuses.
         static readonly string[][] SignRewards =
         {
             new[] { "1", "1,500", "1,1000" },
@@ -21,19 +21,19 @@ namespace GameServer
             new[] { "3", "1,1000", "1,2000" },
             new[] { "4", "4,1", "4,2" },
             new[] { "5", "1,1500", "1,3000" },
-            new[] { "6", "5,1", "5,2" },
+            new[] { "6", "2,5", "2,10" },
             new[] { "7", "1,2000", "1,4000" },
             new[] { "50", "2,5", "2,10" },
             new[] { "70", "2,10", "2,20" },
         };
 
-        // Ranking rewards by place (min, max, "type:num;type:num"); the client turns type 2 into a car.
+        // Ranking rewards by place (min, max, "type:num;type:num"), types as in the sign-in rewards.
         static readonly object[][] RankRewards =
         {
             new object[] { 1, 1, "1:5000;3:3" },
             new object[] { 2, 2, "1:3000;3:2" },
             new object[] { 3, 3, "1:2000;3:1" },
-            new object[] { 4, 10, "1:1000;4:1" },
+            new object[] { 4, 10, "1:1000;2:10" },
             new object[] { 11, 20, "1:500;5:1" },
         };
 

@@ -12,7 +12,11 @@ namespace Game.Tests
         [Fact]
         public void TheListShowsEachAchievementAndBackClosesIt()
         {
-            ShopPlay.Menu(0, 0, () => AchievementInfo.SetAchievement("leijijinbi", 10000));
+            ShopPlay.Menu(0, 0, () =>
+            {
+                AchievementInfo.SetAchievement("leijijinbi", 10000);
+                AchievementInfo.SetAchievement("leijimishu", 100000);
+            });
             ShopPlay.Open("AchievementBtn");
             Assert.Equal(AchievementInfo.Achievement.Length, Screen.Root.transform.childCount);
             AchievementView row = Screen.MyAchievement[1];
@@ -22,6 +26,8 @@ namespace Game.Tests
             Assert.Equal("Diamonds", row.Icon.spriteName);
             Assert.Equal(1 / 3f, row.ProgressUI.fillAmount, 3);
             Assert.False(row.ReceiveBtn.gameObject.activeInHierarchy);
+            // The distance tiers rise: tier 3 is still far off at tier 1's total.
+            Assert.Equal("100000/1000000", Screen.MyAchievement[5].Progress_lb.text);
             Assert.Equal("进度完成:0/" + AchievementInfo.Achievement.Length, Screen.Progress_lb.text);
             Host.Click("m_UIAchievement/BackBtn");
             Assert.False(Screen.gameObject.activeSelf);

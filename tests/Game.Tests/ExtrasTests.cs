@@ -27,6 +27,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AsyncImageDownloadSavesTheScreenshotAtTheEndOfItsFirstFrame()
+        {
+            string save = Play.Start();
+            Scenes.Obj<AsyncImageDownload>("Capture");
+            Host.Wait(0.1f);
+            Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(Path.Combine(save, "Screenshot.png"))[0..4]);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
         public void TextShowsTheFileNameResource()
         {
             Play.Start();

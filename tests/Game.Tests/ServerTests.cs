@@ -77,7 +77,8 @@ namespace Game.Tests
             Assert.False(Play.Shown("m_Day7/Qiandao"));
             Host.Click("Day6/Buqian");
             Host.Click("m_Day7/Qiandao");
-            Assert.Equal(10 - 5 + 20, GoldInfo.GetGem());
+            // day 6's VIP make-up reward is 10 diamonds
+            Assert.Equal(10 - 5 + 10 + 20, GoldInfo.GetGem());
             Assert.True(Play.Shown("m_Day7/Yes"));
             Assert.Empty(Engine.Errors);
         }
@@ -111,16 +112,16 @@ namespace Game.Tests
             Assert.Equal("第4-10名奖励:", Play.Text("UIRewardExplain3/MC_lb"));
             Assert.Equal("gold", Play.Sprite("UIRewardExplain3/Icon0"));
             Assert.Equal("+1000", Play.Text("UIRewardExplain3/Icon0/num"));
-            Assert.Equal("fangyu", Play.Sprite("UIRewardExplain3/Icon1"));
+            Assert.Equal("Diamonds", Play.Sprite("UIRewardExplain3/Icon1"));
 
             // next week: the reward of last week's 10th place, once
             Menu(Day(7), save);
-            int gold = GoldInfo.GetGold(), prop1 = PropInfo.GetPropNum("1");
+            int gold = GoldInfo.GetGold(), gems = GoldInfo.GetGem();
             Host.Click("RankingBtn");
             Assert.True(Play.Shown("wushuju"));
             Host.Click("ReceiveBtn");
             Assert.Equal(gold + 1000, GoldInfo.GetGold());
-            Assert.Equal(prop1 + 1, PropInfo.GetPropNum("1"));
+            Assert.Equal(gems + 10, GoldInfo.GetGem());
             Assert.False(Play.Shown("ReceiveBtn"));
             Menu(Day(8), save);
             Host.Click("RankingBtn");

@@ -1,6 +1,7 @@
 // Issue: the story mode — chapters, the 50 levels, the level race "TUITU" and its result, and the
 // level tools that write a level's files. The story is entered by the mode screen's story button.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Player;
@@ -146,6 +147,7 @@ namespace Game.Tests
             Menu(1, 10);
             for (int i = 1; i <= 9; i++) GuanKaInfo.SetStarsNumber("1_" + i, 3);
             PropInfo.SetPropNum("2", 5);
+            int gold = GoldInfo.GetGold();
             Race(10);
             GameObject rival = GameObject.Find("NPCAI");
             Assert.True(rival.transform.position.z > CarPlayer.MyPlayerObj.position.z);
@@ -162,6 +164,8 @@ namespace Game.Tests
             Assert.True(Play.Shown("VictoryUI"));
             Assert.StartsWith("第一名", Play.Text("Results"));
             Assert.True(GuanKaInfo.GetStarsNumber("1_10") > 0);
+            // The first clear pays 1-10's first-clear gold, though its stars open chapter 2.
+            Assert.Equal(gold + 1000 + CarPlayer.GoldNumber, GoldInfo.GetGold());
             Assert.Equal(2, GuanKaInfo.GetGuankaMaxSchedule());
             Assert.Empty(Engine.Errors);
         }
@@ -171,6 +175,9 @@ namespace Game.Tests
         {
             Menu();
             int gold = GoldInfo.GetGold(), gems = GoldInfo.GetGem();
+            string chapter1 = GuanKaInfo.GuanKaDescription[0];
+            // 1-1 with a single first-clear reward: 500 gold.
+            GuanKaInfo.GuanKaDescription[0] = "至少获得35个金币,1:500" + chapter1.Substring(chapter1.IndexOf(",4000"));
             Race(1);
             CollectCoins();
             Assert.True(Play.Shown("VictoryUI"));
@@ -182,8 +189,9 @@ namespace Game.Tests
             Assert.Equal(stars, Enumerable.Range(0, 3).Count(i => Play.Shown("VictoryUI/Star" + i)));
             Assert.Equal(2, GuanKaInfo.GetGuankaMinSchedule(1));
             Assert.Equal(gold + 500 + CarPlayer.GoldNumber, GoldInfo.GetGold());
-            Assert.Equal(gems + 5 + (stars == 3 ? 5 : 0), GoldInfo.GetGem());
-            Assert.True(LVInfo.GetExperience() > 0);
+            Assert.Equal(gems + (stars == 3 ? 5 : 0), GoldInfo.GetGem());
+            // The bar fills once for each 500 points passed, and then to the remainder.
+            Assert.Equal(LVInfo.GetExperience() / 500 + 1, UnityEngine.Object.FindObjectOfType<TUITU_UIManager>().m_TweenProgressSprite.nums);
             Assert.False(Play.Shown("VictoryUI/RepeatReward"));
 
             // Again: the repeat reward instead of the first-clear rewards.
@@ -196,6 +204,16 @@ namespace Game.Tests
             Assert.Equal("100", Play.Text("VictoryUI/RepeatReward/RewardExplain"));
             Assert.True(Play.Shown("Reward1/yilingqu"));
             Assert.Equal(2, GuanKaInfo.GetGuankaMinSchedule(1));
+
+            // A better grade in chapter 1, played once chapter 3 is open, leaves chapter 3 open.
+            GuanKaInfo.SetGuankaMaxSchedule(3);
+            GuanKaInfo.SetGuankaMinSchedule(1, 10);
+            for (int i = 1; i <= 10; i++) GuanKaInfo.SetStarsNumber("1_" + i, i == 1 ? 0 : 3);
+            Host.Click("VictoryRestartBtn");
+            Reloaded();
+            CollectCoins();
+            Assert.True(GuanKaInfo.GetStarsNumber("1_1") > 0);
+            Assert.Equal(3, GuanKaInfo.GetGuankaMaxSchedule());
             Assert.Empty(Engine.Errors);
         }
 
@@ -237,10 +255,13 @@ namespace Game.Tests
         {
             string assets = Play.NewSave();
             Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", assets);
+            // The designer's and the player's machines write 3,2 for 3.2 (the start has the invariant culture).
+            CultureInfo comma = new CultureInfo("de-DE");
             try
             {
                 Directory.CreateDirectory(Path.Combine(assets, "Resources"));
                 string save = Play.Start();
+                CultureInfo.CurrentCulture = comma;
                 // The level designer's scene for level 1-10: two coins and a gun pickup tagged
                 // "guanka", the task (pass the rival), and a fast rival.
                 Engine.RegisterScene("LevelTool", () =>
@@ -259,8 +280,8 @@ namespace Game.Tests
                     c.TaskType = "ExceedAI";
                     c.Grade_Target = new[] { 90, 80, 70 };
                     CarAI_Input ai = Scenes.Obj<CarAI_Input>("CarAI_Input");
-                    ai.AIType = 1;
-                    ai.GOTime = 2;
+                    ai.AIType = 2;
+                    ai.GOTime = 2.5f;
                     ai.BigSpeed = 1;
                     ai.SmallSpeed = -1;
                     ai.CarAISpeed = 150;
@@ -271,11 +292,16 @@ namespace Game.Tests
                 Assert.Equal("0,0,300|0,3.2,400|2,-3.2,500", File.ReadAllText(Path.Combine(assets, "Resources", "GuanKa1_10.txt")).Trim());
 
                 Menu(1, 10, save);
+                CultureInfo.CurrentCulture = comma;
                 Race(10);
                 Assert.Equal(new[] { 300f, 400f }, GameObject.FindGameObjectsWithTag("jinbi").Select(g => g.transform.position.z).OrderBy(z => z));
+                Assert.Equal(new[] { 0f, 3.2f }, GameObject.FindGameObjectsWithTag("jinbi").OrderBy(g => g.transform.position.z).Select(g => g.transform.position.x));
                 Assert.Equal("ExceedAI", TuiTuOver.TaskType);
                 Assert.Equal("3星:70 S", Play.Text("Star3"));
+                // Type 2 (random speed) rivals take their base speed from the file too.
                 Assert.Equal(150f, NPCAI.MoveSpeed);
+                Assert.InRange(NPCAI.RandomMoveSpeed, 149f, 151f);
+                Assert.Equal(2.5f, GameObject.Find("NPCAI").GetComponent<NPCAI>().GOTime);
                 Assert.Equal(160f, GameObject.Find("NPCAI").GetComponent<NPCAI>().GoSpeed);
                 // That rival reaches the finish first.
                 Finished();
@@ -283,7 +309,11 @@ namespace Game.Tests
                 Assert.True(Play.Shown("FailureUI"));
                 Assert.Empty(Engine.Errors);
             }
-            finally { Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", null); }
+            finally
+            {
+                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+                Environment.SetEnvironmentVariable("GAME_ASSETS_DIR", null);
+            }
         }
     }
 }
