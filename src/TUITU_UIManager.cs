@@ -371,9 +371,10 @@ public class TUITU_UIManager : MonoBehaviour
                     Reward[2].gameObject.SetActive(true);
                     Reward[2].transform.Find("RewardExplain").GetComponent<UILabel>().text = "" + UILevelView.RepeatRewardNum;
                 }
-                int myExperience = LVInfo.GetExperience() + LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID);
+                int gained = LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID);
+                int myExperience = LVInfo.GetExperience() + gained;
                 LVInfo.SetExperience(myExperience);
-                int xunhuan = ((LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID) + ((myExperience - LVInfo.GetLevelModel(CarPlayer.MyScore, SetCheckpointInit1.Big_Checkpoint_ID, SetCheckpointInit1.Small_Checkpoint_ID)) % 500)) / 500);
+                int xunhuan = ((gained + ((myExperience - gained) % 500)) / 500);
                 Debug.Log("xunhuan == " + xunhuan);
                 float overflow = (myExperience % 500) / 500.0f;
                 m_TweenProgressSprite.nums = xunhuan + 1;
