@@ -21,19 +21,19 @@ public class Checkpoint : MonoBehaviour
 
 	private void Awake()
 	{
-		string text = string.Empty;
-		GameObject[] array = GameObject.FindGameObjectsWithTag("guanka");
+		string layout = string.Empty;
+		GameObject[] markers = GameObject.FindGameObjectsWithTag("guanka");
 		// Each entry is Types,x,z, and entries are joined by |; for example, values A and B at
 		// (3.2, 150) and (-3.2, 400) give A,3.2,150|B,-3.2,400. The y position is dropped.
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < markers.Length; i++)
 		{
-			PorpType component = array[i].GetComponent<PorpType>();
-			text = text + string.Empty + component.Types;
-			text = text + "," + array[i].transform.position.x.ToString(CultureInfo.InvariantCulture);
-			text = text + "," + array[i].transform.position.z.ToString(CultureInfo.InvariantCulture);
-			if (i != array.Length - 1)
+			PorpType prop = markers[i].GetComponent<PorpType>();
+			layout = layout + prop.Types;
+			layout = layout + "," + markers[i].transform.position.x.ToString(CultureInfo.InvariantCulture);
+			layout = layout + "," + markers[i].transform.position.z.ToString(CultureInfo.InvariantCulture);
+			if (i != markers.Length - 1)
 			{
-				text += "|";
+				layout += "|";
 			}
 		}
 		string path = Application.dataPath + "/Resources/";
@@ -43,20 +43,9 @@ public class Checkpoint : MonoBehaviour
 		this.DeleteFile(path, "GuanKaOver" + this.Big_Checkpoint_ID + "_" + this.Small_Checkpoint_ID + ".txt");
 		this.DeleteFile(path, "NPCAI" + this.Big_Checkpoint_ID + "_" + this.Small_Checkpoint_ID + ".txt");
 		// Grade_Target must hold at least three values, or this line throws.
-		string text2 = string.Concat(new object[]
-		{
-			this.TaskType,
-			"|",
-			this.Victory_Ask,
-			"|",
-			this.Grade_Target[0],
-			"|",
-			this.Grade_Target[1],
-			"|",
-			this.Grade_Target[2]
-		});
-		this.CreateFile(path, "GuanKa" + this.Big_Checkpoint_ID + "_" + this.Small_Checkpoint_ID + ".txt", text);
-		this.CreateFile(path, "GuanKaOver" + this.Big_Checkpoint_ID + "_" + this.Small_Checkpoint_ID + ".txt", text2);
+		string taskInfo = this.TaskType + "|" + this.Victory_Ask + "|" + this.Grade_Target[0] + "|" + this.Grade_Target[1] + "|" + this.Grade_Target[2];
+		this.CreateFile(path, "GuanKa" + this.Big_Checkpoint_ID + "_" + this.Small_Checkpoint_ID + ".txt", layout);
+		this.CreateFile(path, "GuanKaOver" + this.Big_Checkpoint_ID + "_" + this.Small_Checkpoint_ID + ".txt", taskInfo);
 		CarAI_Input.Big_Checkpoint_ID = this.Big_Checkpoint_ID;
 		CarAI_Input.Small_Checkpoint_ID = this.Small_Checkpoint_ID;
 	}

@@ -27,8 +27,8 @@ public class CollectionManager : MonoBehaviour
 			{
 				if (CollectionInfo.GetFig(i) == "NO")
 				{
-					int num = UnityEngine.Random.Range(-1, 3);
-					float x = (float)num * 3.2f;
+					int lane = UnityEngine.Random.Range(-1, 3);
+					float x = lane * 3.2f;
 					Vector3 position = new Vector3(x, 2f, UnityEngine.Random.Range(1000f, 2000f));
 					UnityEngine.Object.Instantiate(this.FigObjs[i], position, this.FigObjs[i].transform.rotation);
 					// The break stops after the first missing fig, so only the lowest-numbered
@@ -47,17 +47,17 @@ public class CollectionManager : MonoBehaviour
 	private void CreateMedal()
 	{
 		// With MedalSpace 9000, the first slot fires at player z 8400 and places a medal at 9000
-		// about half the time (num 51 to 99). The spacing then becomes 9100, so the next slot
+		// about half the time (roll 51 to 99). The spacing then becomes 9100, so the next slot
 		// fires at 17600.
-		if (this.PlayerCar.position.z + 600f >= (float)((this.CreateMedalLength + 1) * this.MedalSpace))
+		if (this.PlayerCar.position.z + 600f >= (this.CreateMedalLength + 1) * this.MedalSpace)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
+			int roll = UnityEngine.Random.Range(0, 100);
 			this.CreateMedalLength++;
-			if (num > 50)
+			if (roll > 50)
 			{
-				int num2 = UnityEngine.Random.Range(-1, 3);
-				float x = (float)num2 * 3.2f;
-				Vector3 position = new Vector3(x, 2f, (float)(this.CreateMedalLength * this.MedalSpace));
+				int lane = UnityEngine.Random.Range(-1, 3);
+				float x = lane * 3.2f;
+				Vector3 position = new Vector3(x, 2f, this.CreateMedalLength * this.MedalSpace);
 				UnityEngine.Object.Instantiate(this.Medal, position, this.Medal.transform.rotation);
 			}
 			this.MedalSpace += 100;

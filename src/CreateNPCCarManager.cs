@@ -24,24 +24,23 @@ public class CreateNPCCarManager : MonoBehaviour
 	private void Start()
 	{
 		// Slots start at 4, so slots 0 to 3 stay empty. Each slot gets one car with chance 2 in 5
-		// (num 3 or 4). CarSpace must be non-zero.
+		// (roll 3 or 4). CarSpace must be non-zero.
 		for (int i = 4; i < this.InitLeng / this.CarSpace; i++)
 		{
-			int num = UnityEngine.Random.Range(0, 5);
-			if (num >= 3)
+			int roll = UnityEngine.Random.Range(0, 5);
+			if (roll >= 3)
 			{
-				int num2 = 1;
-				int[] array = new int[num2];
-				array = this.SetTrackID(num2);
-				for (int j = 0; j < array.Length; j++)
+				int count = 1;
+				int[] lanes = this.SetTrackID(count);
+				for (int j = 0; j < lanes.Length; j++)
 				{
-					int num3 = UnityEngine.Random.Range(0, this.CarModel.Length);
-					float x = (float)array[j] * 3.2f;
-					float z = (float)i * this.CarSpace;
+					int model = UnityEngine.Random.Range(0, this.CarModel.Length);
+					float x = lanes[j] * 3.2f;
+					float z = i * this.CarSpace;
 					Vector3 position = new Vector3(x, 0f, z);
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.CarModel[num3], position, this.CarModel[num3].transform.rotation) as GameObject;
-					CarNPCMove component = gameObject.GetComponent<CarNPCMove>();
-					component.NPCTrack = array[j] + 1;
+					GameObject car = UnityEngine.Object.Instantiate(this.CarModel[model], position, this.CarModel[model].transform.rotation) as GameObject;
+					CarNPCMove npcMove = car.GetComponent<CarNPCMove>();
+					npcMove.NPCTrack = lanes[j] + 1;
 				}
 			}
 		}
@@ -54,20 +53,20 @@ public class CreateNPCCarManager : MonoBehaviour
 		{
 			for (int j = 0; j < 4; j++)
 			{
-				int num = UnityEngine.Random.Range(0, 100);
-				if (num < 50)
+				int roll = UnityEngine.Random.Range(0, 100);
+				if (roll < 50)
 				{
-					int num2 = UnityEngine.Random.Range(0, this.CarModel.Length);
-					float x = (float)(j - 1) * 3.2f;
+					int model = UnityEngine.Random.Range(0, this.CarModel.Length);
+					float x = (j - 1) * 3.2f;
 					// Rows are CarSpace - 55 apart, starting 70 past the player; with CarSpace 100
 					// they sit at player z + 115, + 160 and so on for 30 rows, and each lane is
 					// filled half the time.
-					float z = (float)(i + 1) * ((float)this.CarSpace - 55f) + this.PlayerCar.position.z + 70f;
+					float z = (i + 1) * (this.CarSpace - 55f) + this.PlayerCar.position.z + 70f;
 					Vector3 position = new Vector3(x, 0f, z);
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.CarModel[num2], position, this.CarModel[num2].transform.rotation) as GameObject;
-					CarNPCMove component = gameObject.GetComponent<CarNPCMove>();
-					component.NPCTrack = j;
-					gameObject.tag = "wudimoshicar";
+					GameObject car = UnityEngine.Object.Instantiate(this.CarModel[model], position, this.CarModel[model].transform.rotation) as GameObject;
+					CarNPCMove npcMove = car.GetComponent<CarNPCMove>();
+					npcMove.NPCTrack = j;
+					car.tag = "wudimoshicar";
 				}
 			}
 		}
@@ -75,7 +74,7 @@ public class CreateNPCCarManager : MonoBehaviour
 
 	private void CreateCar()
 	{
-		if (this.PlayerCar.position.z + 600f >= (float)((this.CreateCarLength + 1) * this.CarSpace))
+		if (this.PlayerCar.position.z + 600f >= (this.CreateCarLength + 1) * this.CarSpace)
 		{
 			// The slot counter advances even while the player is invincible, so no backlog of
 			// slots is spawned when invincibility ends.
@@ -84,33 +83,32 @@ public class CreateNPCCarManager : MonoBehaviour
 			{
 				return;
 			}
-			int num = UnityEngine.Random.Range(0, 100);
+			int roll = UnityEngine.Random.Range(0, 100);
 			// The chance is 50 at the start and reaches 99 or more, meaning always, from MapLenght
 			// 9800. Above 100 (MapLenght 10200 and up) two cars spawn, and above 200 (30200 and
 			// up) three.
 			this.CreateChance = 50 + CarPlayer.MapLenght / 200;
-			if (num <= this.CreateChance)
+			if (roll <= this.CreateChance)
 			{
-				int num2 = 1;
+				int count = 1;
 				if (this.CreateChance > 200)
 				{
-					num2 = 3;
+					count = 3;
 				}
 				else if (this.CreateChance > 100)
 				{
-					num2 = 2;
+					count = 2;
 				}
-				int[] array = new int[num2];
-				array = this.SetTrackID(num2);
-				for (int i = 0; i < array.Length; i++)
+				int[] lanes = this.SetTrackID(count);
+				for (int i = 0; i < lanes.Length; i++)
 				{
-					int num3 = UnityEngine.Random.Range(0, this.CarModel.Length);
-					float x = (float)array[i] * 3.2f;
-					float z = (float)this.CreateCarLength * this.CarSpace;
+					int model = UnityEngine.Random.Range(0, this.CarModel.Length);
+					float x = lanes[i] * 3.2f;
+					float z = this.CreateCarLength * this.CarSpace;
 					Vector3 position = new Vector3(x, 0f, z);
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.CarModel[num3], position, this.CarModel[num3].transform.rotation) as GameObject;
-					CarNPCMove component = gameObject.GetComponent<CarNPCMove>();
-					component.NPCTrack = array[i] + 1;
+					GameObject car = UnityEngine.Object.Instantiate(this.CarModel[model], position, this.CarModel[model].transform.rotation) as GameObject;
+					CarNPCMove npcMove = car.GetComponent<CarNPCMove>();
+					npcMove.NPCTrack = lanes[i] + 1;
 				}
 			}
 		}
@@ -120,30 +118,30 @@ public class CreateNPCCarManager : MonoBehaviour
 	{
 		// Entries are seeded with -3, outside the -1 to 2 lane range. Lanes are then drawn by
 		// rejection until length distinct ones are found, so a length above 4 never finishes.
-		int[] array = new int[length];
+		int[] lanes = new int[length];
 		for (int i = 0; i < length; i++)
 		{
-			array[i] = -3;
+			lanes[i] = -3;
 		}
 		int j = 0;
 		while (j < length)
 		{
-			int num = UnityEngine.Random.Range(-1, 3);
-			bool flag = false;
+			int lane = UnityEngine.Random.Range(-1, 3);
+			bool taken = false;
 			for (int k = 0; k < length; k++)
 			{
-				if (array[k] == num)
+				if (lanes[k] == lane)
 				{
-					flag = true;
+					taken = true;
 				}
 			}
-			if (!flag)
+			if (!taken)
 			{
-				array[j] = num;
+				lanes[j] = lane;
 				j++;
 			}
 		}
-		return array;
+		return lanes;
 	}
 
 	private void Update()

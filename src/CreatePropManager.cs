@@ -65,30 +65,30 @@ public class CreatePropManager : MonoBehaviour
 
 	private int[] SetTrackID(int length)
 	{
-		int[] array = new int[length];
+		int[] lanes = new int[length];
 		for (int i = 0; i < length; i++)
 		{
-			array[i] = -3;
+			lanes[i] = -3;
 		}
 		int j = 0;
 		while (j < length)
 		{
-			int num = UnityEngine.Random.Range(-1, 3);
-			bool flag = false;
+			int lane = UnityEngine.Random.Range(-1, 3);
+			bool taken = false;
 			for (int k = 0; k < length; k++)
 			{
-				if (array[k] == num)
+				if (lanes[k] == lane)
 				{
-					flag = true;
+					taken = true;
 				}
 			}
-			if (!flag)
+			if (!taken)
 			{
-				array[j] = num;
+				lanes[j] = lane;
 				j++;
 			}
 		}
-		return array;
+		return lanes;
 	}
 
 	private void CreateGoldProp()
@@ -96,27 +96,27 @@ public class CreatePropManager : MonoBehaviour
 		// Gold looks five spacings ahead. The counter starts at 4, so the first check passes at
 		// once and the first slot is at 5 × PropGoldSpace. Each slot spawns with chance 30 in 100,
 		// and a slot skipped during invincibility is still used up.
-		if (this.PlayerCar.position.z + (float)(this.PropGoldSpace * 5) >= (float)(this.CreateGoldLength * this.PropGoldSpace))
+		if (this.PlayerCar.position.z + this.PropGoldSpace * 5 >= this.CreateGoldLength * this.PropGoldSpace)
 		{
 			this.CreateGoldLength++;
 			if (CarPlayer.IsInvincible)
 			{
 				return;
 			}
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num >= 70)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll >= 70)
 			{
-				int num2 = UnityEngine.Random.Range(-1, 3);
-				int num3 = UnityEngine.Random.Range(0, this.PropGold.Length);
+				int lane = UnityEngine.Random.Range(-1, 3);
+				int prefab = UnityEngine.Random.Range(0, this.PropGold.Length);
 				// Gold prefab 1 is kept out of lane 2 (x 6.4) by shifting it to lane 1.
-				if (num3 == 1 && num2 == 2)
+				if (prefab == 1 && lane == 2)
 				{
-					num2 = 1;
+					lane = 1;
 				}
-				float x = (float)num2 * 3.2f;
-				float z = (float)this.CreateGoldLength * this.PropGoldSpace;
+				float x = lane * 3.2f;
+				float z = this.CreateGoldLength * this.PropGoldSpace;
 				Vector3 position = new Vector3(x, 0f, z);
-				UnityEngine.Object.Instantiate(this.PropGold[num3], position, this.PropGold[num3].transform.rotation);
+				UnityEngine.Object.Instantiate(this.PropGold[prefab], position, this.PropGold[prefab].transform.rotation);
 			}
 		}
 	}
@@ -126,11 +126,11 @@ public class CreatePropManager : MonoBehaviour
 		// Bullion segment k starts at k × GoldBullionLength. A drop goes at a random z from 100
 		// into the segment to its end, and it fires once the player is within 100 of the segment
 		// start, so the first drop comes immediately.
-		if (this.PlayerCar.position.z + 100f >= (float)(this.CreateGoldBullionLength * CarPlayer.GoldBullionLength))
+		if (this.PlayerCar.position.z + 100f >= this.CreateGoldBullionLength * CarPlayer.GoldBullionLength)
 		{
-			int num = UnityEngine.Random.Range(-1, 3);
-			float x = (float)num * 3.2f;
-			float z = UnityEngine.Random.Range((float)(CarPlayer.GoldBullionLength * this.CreateGoldBullionLength) + 100f, (float)(CarPlayer.GoldBullionLength * (this.CreateGoldBullionLength + 1)));
+			int lane = UnityEngine.Random.Range(-1, 3);
+			float x = lane * 3.2f;
+			float z = UnityEngine.Random.Range(CarPlayer.GoldBullionLength * this.CreateGoldBullionLength + 100f, CarPlayer.GoldBullionLength * (this.CreateGoldBullionLength + 1));
 			Vector3 position = new Vector3(x, 2f, z);
 			UnityEngine.Object.Instantiate(this.GoldBullionObj, position, this.GoldBullionObj.transform.rotation);
 			this.CreateGoldBullionLength++;
@@ -139,7 +139,7 @@ public class CreatePropManager : MonoBehaviour
 
 	private void CreateAddSpeedProp()
 	{
-		if (this.PlayerCar.position.z + (float)this.PropSpace >= (float)((this.CreatePropLength + 1) * this.PropSpace))
+		if (this.PlayerCar.position.z + this.PropSpace >= (this.CreatePropLength + 1) * this.PropSpace)
 		{
 			this.CreatePropLength++;
 			// Spacing grows by 100 before z is computed. With PropSpace 500, the first prop fires
@@ -147,22 +147,22 @@ public class CreatePropManager : MonoBehaviour
 			// at 1400.
 			this.PropSpace += 100;
 			int num = UnityEngine.Random.Range(0, 100);
-			int num2 = UnityEngine.Random.Range(-1, 3);
-			int num3 = UnityEngine.Random.Range(0, 5);
+			int lane = UnityEngine.Random.Range(-1, 3);
+			int prefab = UnityEngine.Random.Range(0, 5);
 			// One time in five, prefab 0 is used and limited to lanes -1 and 0; otherwise prefab 1
 			// goes in any lane.
-			if (num3 == 0)
+			if (prefab == 0)
 			{
-				num2 = UnityEngine.Random.Range(-1, 1);
+				lane = UnityEngine.Random.Range(-1, 1);
 			}
 			else
 			{
-				num3 = 1;
+				prefab = 1;
 			}
-			float x = (float)num2 * 3.2f;
-			float z = (float)this.CreatePropLength * this.PropSpace;
+			float x = lane * 3.2f;
+			float z = this.CreatePropLength * this.PropSpace;
 			Vector3 position = new Vector3(x, 0f, z);
-			UnityEngine.Object.Instantiate(this.PropAddSpeedTrigger[num3], position, this.PropAddSpeedTrigger[num3].transform.rotation);
+			UnityEngine.Object.Instantiate(this.PropAddSpeedTrigger[prefab], position, this.PropAddSpeedTrigger[prefab].transform.rotation);
 		}
 	}
 }

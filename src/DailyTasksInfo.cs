@@ -64,10 +64,10 @@ public class DailyTasksInfo : MonoBehaviour
 	{
 		// The local date as yyyy-MM-dd is compared as a string, so the reset happens when this
 		// text changes.
-		string text = DateTime.Now.ToString("yyyy-MM-dd");
+		string today = DateTime.Now.ToString("yyyy-MM-dd");
 		if (!PlayerPrefs.HasKey("SameDayDate"))
 		{
-			DailyTasksInfo.SetSameDayDate(text);
+			DailyTasksInfo.SetSameDayDate(today);
 		}
 		if (!PlayerPrefs.HasKey("DailyRandomTaskID"))
 		{
@@ -84,9 +84,9 @@ public class DailyTasksInfo : MonoBehaviour
 				DailyTasksInfo.SetDailyTaskProgress(i, 0);
 			}
 		}
-		if (DailyTasksInfo.GetSameDayDate() != text)
+		if (DailyTasksInfo.GetSameDayDate() != today)
 		{
-			DailyTasksInfo.SetSameDayDate(text);
+			DailyTasksInfo.SetSameDayDate(today);
 			DailyTasksInfo.SetRandomTaskID();
 			for (int j = 0; j < 3; j++)
 			{
@@ -120,10 +120,7 @@ public class DailyTasksInfo : MonoBehaviour
 		for (int i = 0; i < 3; i++)
 		{
 			// With RandomTaskID 4, the tasks are entries 4, 14 and 24.
-			DailyTasksInfo.TaskType[i] = DailyTasksInfo.DailyTask_str[DailyTasksInfo.RandomTaskID + i * 10].Split(new char[]
-			{
-				'|'
-			})[0];
+			DailyTasksInfo.TaskType[i] = DailyTasksInfo.DailyTask_str[DailyTasksInfo.RandomTaskID + i * 10].Split('|')[0];
 		}
 		PlayerPrefs.SetInt("DailyRandomTaskID", DailyTasksInfo.RandomTaskID);
 	}
@@ -133,10 +130,7 @@ public class DailyTasksInfo : MonoBehaviour
 		DailyTasksInfo.RandomTaskID = PlayerPrefs.GetInt("DailyRandomTaskID");
 		for (int i = 0; i < 3; i++)
 		{
-			DailyTasksInfo.TaskType[i] = DailyTasksInfo.DailyTask_str[DailyTasksInfo.RandomTaskID + i * 10].Split(new char[]
-			{
-				'|'
-			})[0];
+			DailyTasksInfo.TaskType[i] = DailyTasksInfo.DailyTask_str[DailyTasksInfo.RandomTaskID + i * 10].Split('|')[0];
 		}
 		return DailyTasksInfo.RandomTaskID;
 	}

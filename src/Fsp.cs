@@ -26,9 +26,9 @@ public class Fsp : MonoBehaviour
 		this.timeleft -= Time.deltaTime;
 		this.accum += Time.timeScale / Time.deltaTime;
 		this.frames++;
-		if ((double)this.timeleft <= 0.0)
+		if (this.timeleft <= 0f)
 		{
-			this.fps.text = string.Empty + (this.accum / (float)this.frames).ToString("f2");
+			this.fps.text = (this.accum / this.frames).ToString("f2");
 			this.timeleft = this.updateInterval;
 			this.accum = 0f;
 			this.frames = 0;
