@@ -20,8 +20,7 @@ public class Demo : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		string PicPath=string.Empty;
-		PicPath="/mnt/sdcard/qmjs";	//Android
+		string PicPath="/mnt/sdcard/qmjs";	//Android
 		// Creating the folder here means the later check in CaptureScreenshot2 normally finds it;
 		// CreateDirectory also makes any missing parent folders.
 		if(!Directory.Exists(PicPath))	//判断有没有文件夹，如果没有就新建一个
@@ -58,27 +57,27 @@ public class Demo : MonoBehaviour
 		// registered the same way.
 		ShareSDK.setPlatformConfig (PlatformType.SMS, null);
 		
-		Hashtable qqConf = new Hashtable();
-		qqConf.Add("app_id", "YOUR_QZONE_APP_ID");
-		qqConf.Add("app_key", "YOUR_QZONE_APP_KEY");
-		ShareSDK.setPlatformConfig(PlatformType.QZone, qqConf);
+		Hashtable qzoneConf = new Hashtable();
+		qzoneConf.Add("app_id", "YOUR_QZONE_APP_ID");
+		qzoneConf.Add("app_key", "YOUR_QZONE_APP_KEY");
+		ShareSDK.setPlatformConfig(PlatformType.QZone, qzoneConf);
 
 		// This one table, holding only an app_id, is registered for all three WeChat targets:
 		// session, timeline and favorites.
-		Hashtable wechatMomentsConf = new Hashtable();
-		wechatMomentsConf.Add("app_id", "YOUR_WECHAT_APP_ID");
-		ShareSDK.setPlatformConfig(PlatformType.WeChatSession, wechatMomentsConf);
-		ShareSDK.setPlatformConfig(PlatformType.WeChatTimeline, wechatMomentsConf);
-		ShareSDK.setPlatformConfig(PlatformType.WeChatFav, wechatMomentsConf);
+		Hashtable wechatConf = new Hashtable();
+		wechatConf.Add("app_id", "YOUR_WECHAT_APP_ID");
+		ShareSDK.setPlatformConfig(PlatformType.WeChatSession, wechatConf);
+		ShareSDK.setPlatformConfig(PlatformType.WeChatTimeline, wechatConf);
+		ShareSDK.setPlatformConfig(PlatformType.WeChatFav, wechatConf);
 		
-		Hashtable qzoneConf = new Hashtable();
-		qzoneConf.Add("app_id", "YOUR_QQ_APP_ID");
-		ShareSDK.setPlatformConfig(PlatformType.QQ, qzoneConf);
+		Hashtable qqConf = new Hashtable();
+		qqConf.Add("app_id", "YOUR_QQ_APP_ID");
+		ShareSDK.setPlatformConfig(PlatformType.QQ, qqConf);
 		
-		Hashtable renRenConf = new Hashtable();
-		renRenConf.Add("api_key", "YOUR_FACEBOOK_API_KEY");
-		renRenConf.Add("app_secret", "YOUR_FACEBOOK_APP_SECRET");
-		ShareSDK.setPlatformConfig(PlatformType.Facebook, renRenConf);
+		Hashtable facebookConf = new Hashtable();
+		facebookConf.Add("api_key", "YOUR_FACEBOOK_API_KEY");
+		facebookConf.Add("app_secret", "YOUR_FACEBOOK_APP_SECRET");
+		ShareSDK.setPlatformConfig(PlatformType.Facebook, facebookConf);
 		
 		Hashtable twitterConf = new Hashtable();
 		twitterConf.Add ("consumer_key", "YOUR_TWITTER_CONSUMER_KEY");
@@ -92,44 +91,44 @@ public class Demo : MonoBehaviour
 		googleConf.Add("redirect_uri", "http://localhost");
 		ShareSDK.setPlatformConfig(PlatformType.GooglePlus, googleConf);
 
-		Hashtable facebookConf = new Hashtable();
-		facebookConf.Add("app_id", "YOUR_RENREN_APP_ID");
-		facebookConf.Add("app_key", "YOUR_RENREN_APP_KEY");
-		facebookConf.Add("secret_key", "YOUR_RENREN_SECRET_KEY");
-		ShareSDK.setPlatformConfig(PlatformType.Renren, facebookConf);
+		Hashtable renrenConf = new Hashtable();
+		renrenConf.Add("app_id", "YOUR_RENREN_APP_ID");
+		renrenConf.Add("app_key", "YOUR_RENREN_APP_KEY");
+		renrenConf.Add("secret_key", "YOUR_RENREN_SECRET_KEY");
+		ShareSDK.setPlatformConfig(PlatformType.Renren, renrenConf);
 		
-		Hashtable doubanConf = new Hashtable();
-		doubanConf.Add("api_key", "YOUR_KAIXIN_API_KEY");
-		doubanConf.Add("secret_key", "YOUR_KAIXIN_SECRET_KEY");
-		doubanConf.Add("redirect_uri", "http://www.sharesdk.cn/");
-		ShareSDK.setPlatformConfig(PlatformType.Kaixin, doubanConf);
+		Hashtable kaixinConf = new Hashtable();
+		kaixinConf.Add("api_key", "YOUR_KAIXIN_API_KEY");
+		kaixinConf.Add("secret_key", "YOUR_KAIXIN_SECRET_KEY");
+		kaixinConf.Add("redirect_uri", "http://www.sharesdk.cn/");
+		ShareSDK.setPlatformConfig(PlatformType.Kaixin, kaixinConf);
 		
 		ShareSDK.setPlatformConfig(PlatformType.Mail, null);
 		ShareSDK.setPlatformConfig(PlatformType.Print, null);
 		ShareSDK.setPlatformConfig(PlatformType.Copy, null);
 		
-		Hashtable mingdaoConf = new Hashtable();
-		mingdaoConf.Add("api_key", "YOUR_DOUBAN_API_KEY");
-		mingdaoConf.Add("secret", "YOUR_DOUBAN_SECRET");
-		mingdaoConf.Add("redirect_uri", "http://www.sharesdk.cn");
-		ShareSDK.setPlatformConfig(PlatformType.DouBan, mingdaoConf);
+		Hashtable doubanConf = new Hashtable();
+		doubanConf.Add("api_key", "YOUR_DOUBAN_API_KEY");
+		doubanConf.Add("secret", "YOUR_DOUBAN_SECRET");
+		doubanConf.Add("redirect_uri", "http://www.sharesdk.cn");
+		ShareSDK.setPlatformConfig(PlatformType.DouBan, doubanConf);
 		
-		Hashtable kaixinConf = new Hashtable();
-		kaixinConf.Add("consumer_key", "YOUR_EVERNOTE_CONSUMER_KEY");
-		kaixinConf.Add("consumer_secret", "YOUR_EVERNOTE_CONSUMER_SECRET");
+		Hashtable evernoteConf = new Hashtable();
+		evernoteConf.Add("consumer_key", "YOUR_EVERNOTE_CONSUMER_KEY");
+		evernoteConf.Add("consumer_secret", "YOUR_EVERNOTE_CONSUMER_SECRET");
 		// host_type is passed as a string, like every value in these tables.
-		kaixinConf.Add("host_type", "0");
-		ShareSDK.setPlatformConfig(PlatformType.Evernote, kaixinConf);
+		evernoteConf.Add("host_type", "0");
+		ShareSDK.setPlatformConfig(PlatformType.Evernote, evernoteConf);
 		
-		Hashtable tumblrConf = new Hashtable();
-		tumblrConf.Add("api_key", "YOUR_LINKEDIN_API_KEY");
-		tumblrConf.Add("secret_key", "YOUR_LINKEDIN_SECRET_KEY");
-		tumblrConf.Add("redirect_url", "http://sharesdk.cn");
-		ShareSDK.setPlatformConfig(PlatformType.LinkedIn, tumblrConf);
+		Hashtable linkedInConf = new Hashtable();
+		linkedInConf.Add("api_key", "YOUR_LINKEDIN_API_KEY");
+		linkedInConf.Add("secret_key", "YOUR_LINKEDIN_SECRET_KEY");
+		linkedInConf.Add("redirect_url", "http://sharesdk.cn");
+		ShareSDK.setPlatformConfig(PlatformType.LinkedIn, linkedInConf);
 
-		Hashtable vkontakteConf = new Hashtable();
-		vkontakteConf.Add("client_id", "YOUR_PINTEREST_CLIENT_ID");
-		ShareSDK.setPlatformConfig(PlatformType.Pinterest, vkontakteConf);
+		Hashtable pinterestConf = new Hashtable();
+		pinterestConf.Add("client_id", "YOUR_PINTEREST_CLIENT_ID");
+		ShareSDK.setPlatformConfig(PlatformType.Pinterest, pinterestConf);
 		
 		Hashtable pocketConf = new Hashtable();
 		pocketConf.Add("consumer_key", "YOUR_POCKET_CONSUMER_KEY");
@@ -141,45 +140,45 @@ public class Demo : MonoBehaviour
 		instapaperConf.Add("consumer_secret", "YOUR_INSTAPAPER_CONSUMER_SECRET");
 		ShareSDK.setPlatformConfig(PlatformType.Instapaper, instapaperConf);
 		
-		Hashtable xinyidongConf = new Hashtable();
-		xinyidongConf.Add("consumer_key", "YOUR_YOUDAONOTE_CONSUMER_KEY");
-		xinyidongConf.Add("consumer_secret", "YOUR_YOUDAONOTE_CONSUMER_SECRET");
-		xinyidongConf.Add("oauth_callback", "http://www.sharesdk.cn/");
-		xinyidongConf.Add("host_type", "1");
-		ShareSDK.setPlatformConfig(PlatformType.YouDaoNote, xinyidongConf);
+		Hashtable youdaoNoteConf = new Hashtable();
+		youdaoNoteConf.Add("consumer_key", "YOUR_YOUDAONOTE_CONSUMER_KEY");
+		youdaoNoteConf.Add("consumer_secret", "YOUR_YOUDAONOTE_CONSUMER_SECRET");
+		youdaoNoteConf.Add("oauth_callback", "http://www.sharesdk.cn/");
+		youdaoNoteConf.Add("host_type", "1");
+		ShareSDK.setPlatformConfig(PlatformType.YouDaoNote, youdaoNoteConf);
 		
-		Hashtable yinxiangConf = new Hashtable();
-		yinxiangConf.Add("app_key", "YOUR_SOHUKAN_APP_KEY");
-		yinxiangConf.Add("app_secret", "YOUR_SOHUKAN_APP_SECRET");
-		yinxiangConf.Add("redirect_uri", "http://sharesdk.cn");
-		ShareSDK.setPlatformConfig(PlatformType.SohuKan, yinxiangConf);
+		Hashtable sohuKanConf = new Hashtable();
+		sohuKanConf.Add("app_key", "YOUR_SOHUKAN_APP_KEY");
+		sohuKanConf.Add("app_secret", "YOUR_SOHUKAN_APP_SECRET");
+		sohuKanConf.Add("redirect_uri", "http://sharesdk.cn");
+		ShareSDK.setPlatformConfig(PlatformType.SohuKan, sohuKanConf);
 
-		Hashtable youdaoConf = new Hashtable();
-		youdaoConf.Add("api_key", "YOUR_FLICKR_API_KEY");
-		youdaoConf.Add("api_secret", "YOUR_FLICKR_API_SECRET");
-		ShareSDK.setPlatformConfig(PlatformType.Flickr, youdaoConf);
-		
 		Hashtable flickrConf = new Hashtable();
-		flickrConf.Add("consumer_key", "YOUR_TUMBLR_CONSUMER_KEY");
-		flickrConf.Add("consumer_secret", "YOUR_TUMBLR_CONSUMER_SECRET");
-		flickrConf.Add("callback_url", "http://sharesdk.cn");
-		ShareSDK.setPlatformConfig(PlatformType.Tumblr, flickrConf);
-
-		Hashtable evernoteConf = new Hashtable();
-		evernoteConf.Add("app_key", "YOUR_DROPBOX_APP_KEY");
-		evernoteConf.Add("app_secret", "YOUR_DROPBOX_APP_SECRET");
-		ShareSDK.setPlatformConfig(PlatformType.Dropbox, evernoteConf);
+		flickrConf.Add("api_key", "YOUR_FLICKR_API_KEY");
+		flickrConf.Add("api_secret", "YOUR_FLICKR_API_SECRET");
+		ShareSDK.setPlatformConfig(PlatformType.Flickr, flickrConf);
+		
+		Hashtable tumblrConf = new Hashtable();
+		tumblrConf.Add("consumer_key", "YOUR_TUMBLR_CONSUMER_KEY");
+		tumblrConf.Add("consumer_secret", "YOUR_TUMBLR_CONSUMER_SECRET");
+		tumblrConf.Add("callback_url", "http://sharesdk.cn");
+		ShareSDK.setPlatformConfig(PlatformType.Tumblr, tumblrConf);
 
 		Hashtable dropboxConf = new Hashtable();
-		dropboxConf.Add("client_id", "YOUR_INSTAGRAM_CLIENT_ID");
-		dropboxConf.Add("client_secret", "YOUR_INSTAGRAM_CLIENT_SECRET");
-		dropboxConf.Add("redirect_uri", "http://sharesdk.cn");
-		ShareSDK.setPlatformConfig(PlatformType.Instagram, dropboxConf);
+		dropboxConf.Add("app_key", "YOUR_DROPBOX_APP_KEY");
+		dropboxConf.Add("app_secret", "YOUR_DROPBOX_APP_SECRET");
+		ShareSDK.setPlatformConfig(PlatformType.Dropbox, dropboxConf);
+
+		Hashtable instagramConf = new Hashtable();
+		instagramConf.Add("client_id", "YOUR_INSTAGRAM_CLIENT_ID");
+		instagramConf.Add("client_secret", "YOUR_INSTAGRAM_CLIENT_SECRET");
+		instagramConf.Add("redirect_uri", "http://sharesdk.cn");
+		ShareSDK.setPlatformConfig(PlatformType.Instagram, instagramConf);
 		
-		Hashtable bytedanceConf = new Hashtable();
-		bytedanceConf.Add("application_id","YOUR_VKONTAKTE_APPLICATION_ID");
-		bytedanceConf.Add("secret_key","YOUR_VKONTAKTE_SECRET_KEY");
-		ShareSDK.setPlatformConfig(PlatformType.VKontakte,bytedanceConf);
+		Hashtable vkontakteConf = new Hashtable();
+		vkontakteConf.Add("application_id","YOUR_VKONTAKTE_APPLICATION_ID");
+		vkontakteConf.Add("secret_key","YOUR_VKONTAKTE_SECRET_KEY");
+		ShareSDK.setPlatformConfig(PlatformType.VKontakte,vkontakteConf);
 	}
 
 	//截屏并保存到本地
@@ -200,9 +199,7 @@ public class Demo : MonoBehaviour
 		screenShot.Apply(); 
 		byte[] bytes = screenShot.EncodeToPNG();  
 		Destroy(screenShot);
-		string filename=string.Empty;
-
-		filename="/mnt/sdcard/qmjs";	//Android
+		string filename="/mnt/sdcard/qmjs";	//Android
 
 		if (!Directory.Exists(filename))	//判断有没有文件夹，如果没有就新建一个
 		{
@@ -219,10 +216,9 @@ public class Demo : MonoBehaviour
 	//显示图片
 	private IEnumerator LoadLocalImage() //加载本机图片
 	{
-		string filePath=string.Empty;
 		// This is a file URL to the same path that CaptureScreenshot2 writes, because WWW loads
 		// local files through the file scheme.
-		filePath="file:///mnt/sdcard/qmjs/Screenshot.png";   //Android
+		string filePath="file:///mnt/sdcard/qmjs/Screenshot.png";   //Android
 
 		Debug.Log("getting local image:" + filePath); 
 		WWW www = new WWW(filePath);
@@ -239,12 +235,11 @@ public class Demo : MonoBehaviour
 		Hashtable content = new Hashtable();
 		content["content"]="全民竞速";
 		
-		string p=string.Empty;
-		p="/mnt/sdcard/qmjs/Screenshot.png";
+		string imagePath="/mnt/sdcard/qmjs/Screenshot.png";
 
 		// Points at the file that CaptureScreenshot2 writes, so the shared image is whatever
 		// capture last reached that file.
-		content["image"] =p;
+		content["image"] =imagePath;
 		content["title"] ="全民竞速好酷喔！~";
 		content["description"] = "test description";
 		content["url"] = "http://www.baidu.com";
