@@ -11,8 +11,8 @@ public class A_创建加油站 : IAction
 	public override void Do()
 	{
 		if(UIManager.GameModel == 1){
-			int j = (int)(CarPlayer.MyScore / GamePlayerUIManager.MapLength) + 1;
-			int lenth = j * (int)GamePlayerUIManager.MapLength;
+			int segment = (int)(CarPlayer.MyScore / GamePlayerUIManager.MapLength) + 1;
+			int lenth = segment * (int)GamePlayerUIManager.MapLength;
 			GameObject Object = (GameObject)GameObject.Instantiate(模型,new Vector3(0,0,lenth), 模型.transform.rotation);
 		}
 	}

@@ -24,8 +24,7 @@ public class A_创造NPC : IAction
 			if(cnt >= 3)
 			{
 				int length = UnityEngine.Random.Range(1,3);
-				int[] TrackID = new int[length];
-				TrackID = SetTrackID(length);
+				int[] TrackID = SetTrackID(length);
 				
 				for(int j=0;j<TrackID.Length;j++)
 				{

@@ -181,9 +181,9 @@ public class A_推图结算 : IAction
 				AchievementInfo.SetAchievement(IDName,1);
 				
 				if(StarNumber != 3){
-					int num = GoldInfo.GetGem() + UILevelView.RewardStarNum3;
+					int gem = GoldInfo.GetGem() + UILevelView.RewardStarNum3;
 					TUITU_UIManager.SC3x = true;
-					GoldInfo.SetGem(num);
+					GoldInfo.SetGem(gem);
 				}else{
 					TUITU_UIManager.SC3x = false;
 				}
@@ -207,26 +207,26 @@ public class A_推图结算 : IAction
 				TUITU_UIManager.IsNew = true;
 				if(UILevelView.RewardNumber == 1){
 					if(UILevelView.RewardIconName[0] == "1"){
-						int num = GoldInfo.GetGold() + int.Parse(UILevelView.RewardValue[0]);
-						GoldInfo.SetGold(num);
+						int gold = GoldInfo.GetGold() + int.Parse(UILevelView.RewardValue[0]);
+						GoldInfo.SetGold(gold);
 					}else if(UILevelView.RewardIconName[0] == "2"){
-						int num = GoldInfo.GetGem() + int.Parse(UILevelView.RewardValue[0]);
-						GoldInfo.SetGem(num);
+						int gem = GoldInfo.GetGem() + int.Parse(UILevelView.RewardValue[0]);
+						GoldInfo.SetGem(gem);
 					}
 				}else if(UILevelView.RewardNumber == 2){
 					if(UILevelView.RewardIconName[0] == "1"){
-						int num = GoldInfo.GetGold() + int.Parse(UILevelView.RewardValue[0]);
-						GoldInfo.SetGold(num);
+						int gold = GoldInfo.GetGold() + int.Parse(UILevelView.RewardValue[0]);
+						GoldInfo.SetGold(gold);
 					}else if(UILevelView.RewardIconName[0] == "2"){
-						int num = GoldInfo.GetGem() + int.Parse(UILevelView.RewardValue[0]);
-						GoldInfo.SetGem(num);
+						int gem = GoldInfo.GetGem() + int.Parse(UILevelView.RewardValue[0]);
+						GoldInfo.SetGem(gem);
 					}
 					if(UILevelView.RewardIconName[1] == "1"){
-						int num = GoldInfo.GetGold() + int.Parse(UILevelView.RewardValue[1]);
-						GoldInfo.SetGold(num);
+						int gold = GoldInfo.GetGold() + int.Parse(UILevelView.RewardValue[1]);
+						GoldInfo.SetGold(gold);
 					}else if(UILevelView.RewardIconName[1] == "2"){
-						int num = GoldInfo.GetGem() + int.Parse(UILevelView.RewardValue[1]);
-						GoldInfo.SetGem(num);
+						int gem = GoldInfo.GetGem() + int.Parse(UILevelView.RewardValue[1]);
+						GoldInfo.SetGem(gem);
 					}
 				}
 				if(GuanKaInfo.GetGuankaMinSchedule(SetCheckpointInit1.Big_Checkpoint_ID) == 10)
@@ -244,8 +244,8 @@ public class A_推图结算 : IAction
 					GuanKaInfo.SetGuankaMinSchedule(SetCheckpointInit1.Big_Checkpoint_ID,SetCheckpointInit1.Small_Checkpoint_ID + 1);
 				}
 			}else{
-				int num = GoldInfo.GetGold() + UILevelView.RepeatRewardNum;
-				GoldInfo.SetGold(num);
+				int gold = GoldInfo.GetGold() + UILevelView.RepeatRewardNum;
+				GoldInfo.SetGold(gold);
 			}
 		}
 	}

@@ -191,13 +191,13 @@ public class A_推图结算1 : IAction
         
         if (CarPlayer.Victory_and_Failure == 1)
         {
-            int num = GuanKaInfo.GetStarsNumber(string.Empty + SetCheckpointInit1.Big_Checkpoint_ID + "_" + SetCheckpointInit1.Small_Checkpoint_ID );
+            int starNumber = GuanKaInfo.GetStarsNumber(string.Empty + SetCheckpointInit1.Big_Checkpoint_ID + "_" + SetCheckpointInit1.Small_Checkpoint_ID );
             if(CarPlayer.Stars_Number == 3)
             {
                 string key = "guanka" + SetCheckpointInit1.Big_Checkpoint_ID + "-" + SetCheckpointInit1.Small_Checkpoint_ID;
                 AchievementInfo.SetAchievement(key, 1);
             }
-            if (CarPlayer.Stars_Number > num)
+            if (CarPlayer.Stars_Number > starNumber)
             {
                 GuanKaInfo.SetStarsNumber(string.Empty + SetCheckpointInit1.Big_Checkpoint_ID + "_" + SetCheckpointInit1.Small_Checkpoint_ID, CarPlayer.Stars_Number);
                 //第10关由下面的通关奖励解锁下一章，已解锁的章节不回退

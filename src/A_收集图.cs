@@ -9,7 +9,7 @@ public class A_收集图 : IAction {
     public override void Do () {
         CollectionInfo.SetFig(ID, "YES");
         GamePlayerUIManager.GetInstance().FigRoot.SetActive(true);
-        TweenScale tweenScale = GamePlayerUIManager.GetInstance().FigsObj[ID].AddComponent<TweenScale>() as TweenScale;
+        TweenScale tweenScale = GamePlayerUIManager.GetInstance().FigsObj[ID].AddComponent<TweenScale>();
         tweenScale.from = new Vector3(1, 1, 1);
         tweenScale.to = new Vector3(1.2f, 1.2f, 1.2f);
         tweenScale.style = UITweener.Style.PingPong;

@@ -37,9 +37,7 @@ public class AsyncImageDownload : MonoBehaviour
 		// Encode texture into PNG
 		byte[] bytes = screenShot.EncodeToPNG();
 
-		string filename = string.Empty;
-
-		filename = Application.persistentDataPath + "/Screenshot.png";
+		string filename = Application.persistentDataPath + "/Screenshot.png";
 		File.WriteAllBytes(filename, bytes);
 
 		Debug.Log(string.Format("截屏了一张图片: {0}", filename));

@@ -142,17 +142,13 @@ public class CarInof : MonoBehaviour {
 
 	public static string GetCarGrade(int carid)
 	{
-		string strArray ="";
 		if(carid > CarAttribute.Length)
 		{
 			Debug.Log("非法操作.......");
 			return "NO";
 		}
 		
-			strArray = PlayerPrefs.GetString("car_" + carid);
-
-		
-		return strArray;
+		return PlayerPrefs.GetString("car_" + carid);
 	}
 
 	public static void SetCarSkill(int carid,int SkillID1,int SkillID2,int SkillID3,int SkillID4)
@@ -170,15 +166,13 @@ public class CarInof : MonoBehaviour {
 
 	public static string GetCarSkill(int carid)
 	{
-		string strArray ="";
 		if(carid > CarAttribute.Length)
 		{
 			Debug.Log("非法操作.......");
 			return "NO";
 		}
 
-		strArray = PlayerPrefs.GetString ("car_Skill_" + carid);
-		return strArray;
+		return PlayerPrefs.GetString ("car_Skill_" + carid);
 	}
 
 	// Update is called once per frame

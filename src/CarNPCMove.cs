@@ -167,9 +167,9 @@ public class CarNPCMove : MonoBehaviour
 				NowPosition_x = this.transform.position.x + Time.deltaTime * ChangeTrackSpeed;	
 				this.transform.position = new Vector3 (NowPosition_x, this.transform.position.y, this.transform.position.z);
 				
-				float aaa = CarPlayer.CarMovespeed / 13;
+				float speedFactor = CarPlayer.CarMovespeed / 13;
 				
-				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * aaa; 
+				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * speedFactor; 
 		
 				this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, NowPosition_z);
 				
@@ -180,9 +180,9 @@ public class CarNPCMove : MonoBehaviour
 					StartPos_x += 3.2f;
 				}
 			} else {
-				float aaa = CarPlayer.CarMovespeed / 13;	
+				float speedFactor = CarPlayer.CarMovespeed / 13;	
 				
-				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * aaa; 
+				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * speedFactor; 
 		
 				this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, NowPosition_z);
 				this.Invoke ("SetIsChangeTrack", 0.3f);
@@ -202,9 +202,9 @@ public class CarNPCMove : MonoBehaviour
 				NowPosition_x = this.transform.position.x - Time.deltaTime * ChangeTrackSpeed;	
 				this.transform.position = new Vector3 (NowPosition_x, this.transform.position.y, this.transform.position.z);
 				
-				float aaa = CarPlayer.CarMovespeed / 13;
+				float speedFactor = CarPlayer.CarMovespeed / 13;
 				
-				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * aaa; 
+				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * speedFactor; 
 		
 				this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, NowPosition_z);
 				
@@ -215,17 +215,17 @@ public class CarNPCMove : MonoBehaviour
 					StartPos_x -= 3.2f;
 				}
 			} else {
-				float aaa = CarPlayer.CarMovespeed / 13;	
+				float speedFactor = CarPlayer.CarMovespeed / 13;	
 				
-				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * aaa; 
+				float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * speedFactor; 
 		
 				this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, NowPosition_z);
 				this.Invoke ("SetIsChangeTrack", 0.3f);
 			}
 			
 		} else { //中間的軌道
-			float aaa = CarPlayer.CarMovespeed / 13;
-			float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * aaa;
+			float speedFactor = CarPlayer.CarMovespeed / 13;
+			float NowPosition_z = this.transform.position.z + Time.deltaTime * Speed * speedFactor;
 			this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, NowPosition_z);
 			
 			if (PlayerCarDirection == 1) {//向右邊變

@@ -554,23 +554,23 @@ public class GamePlayerUIManager : MonoBehaviour
     //复活按钮
     void OnRebirth(GameObject go)
     {
-        int num = 0;
+        int cost = 0;
         if (CarPlayer.InitCarPlayer().RebirthNumber == 1)
         {
-            num = 10;
+            cost = 10;
         }
         else if (CarPlayer.InitCarPlayer().RebirthNumber == 0)
         {
-            num = 20;
+            cost = 20;
         }
         else if (CarPlayer.InitCarPlayer().RebirthNumber == 2)
         {
-            num = 300;
+            cost = 300;
         }
 
         if (CarPlayer.InitCarPlayer().RebirthNumber == 2)
         {
-            if (GoldInfo.GetGold() >= num)
+            if (GoldInfo.GetGold() >= cost)
             {
                 int KaID = Hero.Instance.m_currentID - 1;
                 float m_time = CarPlayer.InitCarPlayer().Max_Tiem[KaID];
@@ -592,7 +592,7 @@ public class GamePlayerUIManager : MonoBehaviour
                 }
                 RebirthUI.SetActive(false);
                 CarPlayer.GameSotp = false;
-                GoldInfo.SetGold(GoldInfo.GetGold() - num);
+                GoldInfo.SetGold(GoldInfo.GetGold() - cost);
             }
             else
             {
@@ -601,7 +601,7 @@ public class GamePlayerUIManager : MonoBehaviour
         }
         else
         {
-            if (GoldInfo.GetGem() >= num)
+            if (GoldInfo.GetGem() >= cost)
             {
                 int KaId = Hero.Instance.m_currentID - 1;
                 float m_time = CarPlayer.InitCarPlayer().Max_Tiem[KaId];
@@ -623,7 +623,7 @@ public class GamePlayerUIManager : MonoBehaviour
                 }
                 RebirthUI.SetActive(false);
                 CarPlayer.GameSotp = false;
-                GoldInfo.SetGem(GoldInfo.GetGem() - num);
+                GoldInfo.SetGem(GoldInfo.GetGem() - cost);
             }
             else
             {

@@ -48,10 +48,10 @@ public class Hero
                 // limited to the saved cars; a duplicate saved id would make Add throw.
                 m_instance.HeroCarAttDic.Clear();
                 int[] heroCars = UIDataPersist.ReadHeroCar();
-                foreach (int index in heroCars)
+                foreach (int carId in heroCars)
                 {
                     HeroCarAtt att = new HeroCarAtt();
-                    m_instance.HeroCarAttDic.Add(index,att);
+                    m_instance.HeroCarAttDic.Add(carId,att);
                 }
                 m_instance.m_currentID = UIDataPersist.ReadHeroCurrentCar();
             }

@@ -135,17 +135,17 @@ public class HttpManager : MonoBehaviour {
 					string[] rewards = JS["reward"].ToString().Split(new char[] {';'});
 					for (int i = 0; i < rewards.Length; i++) {
 
-						int num = int.Parse(rewards[i].Split(new char[]{':'})[1]);
+						int amount = int.Parse(rewards[i].Split(new char[]{':'})[1]);
 						if(rewards[i].Split(new char[]{':'})[0] == "1"){
-							Hero.Instance.AddGold(num);
+							Hero.Instance.AddGold(amount);
 					}else if(rewards[i].Split(new char[]{':'})[0] == "2"){
-							Hero.Instance.AddTcystal(num);
+							Hero.Instance.AddTcystal(amount);
 					}else if(rewards[i].Split(new char[]{':'})[0] == "3"){
-						PropInfo.SetPropNum("0",PropInfo.GetPropNum("0")+num);
+						PropInfo.SetPropNum("0",PropInfo.GetPropNum("0")+amount);
 					}else if(rewards[i].Split(new char[]{':'})[0] == "4"){
-						PropInfo.SetPropNum("1",PropInfo.GetPropNum("1")+num);
+						PropInfo.SetPropNum("1",PropInfo.GetPropNum("1")+amount);
 					}else if(rewards[i].Split(new char[]{':'})[0] == "5"){
-						PropInfo.SetPropNum("2",PropInfo.GetPropNum("2")+num);
+						PropInfo.SetPropNum("2",PropInfo.GetPropNum("2")+amount);
 					}
 
 				}

@@ -4,17 +4,17 @@ public class IAction : MonoBehaviour
 {
 	public int Index;
 	
-	private TriggerObject t;
+	private TriggerObject trigger;
 	
 	public TriggerObject Trigger
 	{
 		get
 		{
-			if(t == null)
+			if(trigger == null)
 			{
-				t = GetComponent<TriggerObject>();
+				trigger = GetComponent<TriggerObject>();
 			}
-			return t;
+			return trigger;
 		}
 	}
 	

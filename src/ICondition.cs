@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class ICondition : MonoBehaviour
 {
-	private TriggerObject t;
+	private TriggerObject trigger;
 	public TriggerObject Trigger
 	{
 		get
 		{
-			if(t == null)
+			if(trigger == null)
 			{
-				t = GetComponent<TriggerObject>();
+				trigger = GetComponent<TriggerObject>();
 			}
-			return t;
+			return trigger;
 		}
 	}
 	

@@ -56,10 +56,10 @@ public class LVInfo : MonoBehaviour {
     /// <summary>
     /// 闯关经验的值
     /// </summary>
-    public static int GetLevelModel(int length, int BigGuanka, int SmallGunaka)
+    public static int GetLevelModel(int length, int BigGuanka, int SmallGuanka)
     {
         float LV = GetPlayerLv() / 10f;
-        float level = (BigGuanka - 1) * 10 + SmallGunaka;
+        float level = (BigGuanka - 1) * 10 + SmallGuanka;
         int ex = (int)(length / 10f / (1 + LV) * (1 + (level / 10)));
         return ex;
     }

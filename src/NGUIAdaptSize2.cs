@@ -8,9 +8,7 @@ public class NGUIAdaptSize2 : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        UIPanel p = this.gameObject.GetComponent<UIPanel>();
-
-        Vector4 v = p.clipRange;
+        UIPanel panel = this.gameObject.GetComponent<UIPanel>();
 
         float width = 1080;
 
@@ -31,7 +29,7 @@ public class NGUIAdaptSize2 : MonoBehaviour
             width = 1269f;
         }
 
-        p.SetRect(p.clipRange.x, p.clipRange.y, width, p.clipRange.w);
+        panel.SetRect(panel.clipRange.x, panel.clipRange.y, width, panel.clipRange.w);
     }
 
     // Update is called once per frame

@@ -19,8 +19,8 @@ public class SetCheckpointInit : MonoBehaviour {
 			int PropID = int.Parse(PropIDSplittext[0]);
 			float PropposX = float.Parse(PropIDSplittext[1], CultureInfo.InvariantCulture);
 			float PropposZ = float.Parse(PropIDSplittext[2], CultureInfo.InvariantCulture);
-			Vector3 dd = new Vector3(PropposX,0,PropposZ);
-			Instantiate(PropObj[PropID],dd,PropObj[PropID].transform.rotation);
+			Vector3 pos = new Vector3(PropposX,0,PropposZ);
+			Instantiate(PropObj[PropID],pos,PropObj[PropID].transform.rotation);
 		}
 	}
 

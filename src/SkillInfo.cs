@@ -30,9 +30,7 @@ public class SkillInfo : MonoBehaviour
 	}
 	public static string GetSkillInfoHave(int SkillID)
 	{
-		string ss = string.Empty;
-		ss = PlayerPrefs.GetString("Is_Skill_"+SkillID);
-		return ss;
+		return PlayerPrefs.GetString("Is_Skill_"+SkillID);
 	}
 	/*修改等级*/
 	public static void SetSkillInfoGrade(int SkillID, int Grade)
@@ -41,8 +39,6 @@ public class SkillInfo : MonoBehaviour
 	}
 	public static string GetSkillInfoGrade(int SkillID)
 	{
-		string ss = string.Empty;
-		ss = PlayerPrefs.GetString("Skill_"+SkillID);
-		return ss;
+		return PlayerPrefs.GetString("Skill_"+SkillID);
 	}
 }

@@ -16,8 +16,8 @@ public class StoryButtonManager : MonoBehaviour {
 	/*显示星星信息*/
 	public void InfoSrars(){
 		for(int i = 1; i <= StoryButton.Length;i++){
-			int SrarNumber = GuanKaInfo.GetAllStars(i);
-			StarsNumberLB[i-1].text = "" + SrarNumber + "/30";
+			int StarNumber = GuanKaInfo.GetAllStars(i);
+			StarsNumberLB[i-1].text = "" + StarNumber + "/30";
 			GuankaLevelInfo mGuankaInfo = StoryButton[i-1].GetComponent<GuankaLevelInfo>();
 			if(GuanKaInfo.GetGuankaMaxSchedule() >= mGuankaInfo.LevelID){
 				StarsObj[i-1].SetActive(true);
@@ -30,8 +30,8 @@ public class StoryButtonManager : MonoBehaviour {
 	{
 		GuankaLevelInfo mGuankaInfo = go.GetComponent<GuankaLevelInfo>();
 		if(GuanKaInfo.GetGuankaMaxSchedule() >= mGuankaInfo.LevelID){
-			int SrarNumber = GuanKaInfo.GetAllStars(mGuankaInfo.LevelID);
-			UIManager.m_Instance.m_UILeveView.LevelInfo(mGuankaInfo.LevelName,SrarNumber,mGuankaInfo.LevelID);
+			int StarNumber = GuanKaInfo.GetAllStars(mGuankaInfo.LevelID);
+			UIManager.m_Instance.m_UILeveView.LevelInfo(mGuankaInfo.LevelName,StarNumber,mGuankaInfo.LevelID);
 			UIManager.m_Instance.m_UILeveView.Open();
 		}
 	}

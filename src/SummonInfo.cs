@@ -3,11 +3,11 @@ using UnityEngine;
 public class SummonInfo : MonoBehaviour {
     public UILabel Number;
     public UISprite Icon;
-    public void Info(int num,int type)
+    public void Info(int amount,int type)
     {
         Number = transform.Find("Number").gameObject.GetComponent<UILabel>();
         Icon = transform.Find("Icon").gameObject.GetComponent<UISprite>();
-        Number.text = "+" + num;
+        Number.text = "+" + amount;
         if (type == 0)
         {
             Icon.spriteName = "gold";

@@ -42,106 +42,106 @@ public class SummonManager : MonoBehaviour {
         int ZongNUM = Random.Range(0,100);
         if (ZongNUM < 8)
         {
-            int num = Random.Range(0,100);
-            int x = 0;
-                if (num < 70)
+            int roll = Random.Range(0,100);
+            int tier = 0;
+                if (roll < 70)
                 {
-                    x = 0;
+                    tier = 0;
                 }
-                else if (num < 80)
+                else if (roll < 80)
                 {
-                    x = 1;
+                    tier = 1;
                 }
-                else if (num < 88)
+                else if (roll < 88)
                 {
-                    x = 2;
+                    tier = 2;
                 }
-                else if (num < 93)
+                else if (roll < 93)
                 {
-                    x = 3;
+                    tier = 3;
                 }
-                else if (num < 96)
+                else if (roll < 96)
                 {
-                    x = 4;
+                    tier = 4;
                 }
-                else if (num < 98)
+                else if (roll < 98)
                 {
-                    x = 5;
+                    tier = 5;
                 }
-                else if (num < 100)
+                else if (roll < 100)
                 {
-                    x = 6;
+                    tier = 6;
 					if(choujiangInfo.GetCJNum()<5)
 					{
-						x=0;
+						tier=0;
 					}
 					else
 					{
 						choujiangInfo.SetCJNum(0);
 					}
                 }
-            summonInfo[i].Info(ChuGemNumber[x],1);
-            Hero.Instance.AddTcystal(ChuGemNumber[x]);
+            summonInfo[i].Info(ChuGemNumber[tier],1);
+            Hero.Instance.AddTcystal(ChuGemNumber[tier]);
         }
         else if (ZongNUM < 18)
         {
-            int num = Random.Range(0, 3);
-            if (num == 0)
+            int propId = Random.Range(0, 3);
+            if (propId == 0)
             {
                 summonInfo[i].Info(1, 2);
             }
-            else if (num == 1)
+            else if (propId == 1)
             {
                 summonInfo[i].Info(1, 3);
             }
-            else if (num == 2)
+            else if (propId == 2)
             {
                 summonInfo[i].Info(1, 4);
             }
-            PropInfo.SetPropNum("" + num, PropInfo.GetPropNum("" + num) + 1);
+            PropInfo.SetPropNum("" + propId, PropInfo.GetPropNum("" + propId) + 1);
         }
         else
         {
-            int num = Random.Range(0, 1000);
-            int x = 0;
-            if (num < 564)
+            int roll = Random.Range(0, 1000);
+            int tier = 0;
+            if (roll < 564)
             {
-                x = 0;
+                tier = 0;
             }
-            else if (num < 764)
+            else if (roll < 764)
             {
-                x = 1;
+                tier = 1;
             }
-            else if (num < 914)
+            else if (roll < 914)
             {
-                x = 2;
+                tier = 2;
             }
-            else if (num < 964)
+            else if (roll < 964)
             {
-                x = 3;
+                tier = 3;
             }
-            else if (num < 984)
+            else if (roll < 984)
             {
-                x = 4;
+                tier = 4;
             }
-            else if (num < 994)
+            else if (roll < 994)
             {
-                x = 5;
+                tier = 5;
             }
-            else if (num < 1000)
+            else if (roll < 1000)
             {
-                x = 6;
+                tier = 6;
 				if(choujiangInfo.GetCJNum()<5)
 				{
-					x=0;
+					tier=0;
 				}
 				else
 				{
 					choujiangInfo.SetCJNum(0);
 				}
             }
-            summonInfo[i].Info(ChuGoldNumber[x], 0);
-            Hero.Instance.AddGold(ChuGoldNumber[x]);
+            summonInfo[i].Info(ChuGoldNumber[tier], 0);
+            Hero.Instance.AddGold(ChuGoldNumber[tier]);
         }
     }
     //高级召唤
@@ -162,121 +162,121 @@ public class SummonManager : MonoBehaviour {
             }
             else
             {
-                int x = 6;
+                int tier = 6;
 				if(choujiangInfo.GetCJNum()<5)
 				{
-					x=0;
+					tier=0;
 				}
 				else
 				{
 					choujiangInfo.SetCJNum(0);
 				}
-                summonInfo[i].Info(GaoGemNumber[x], 1);
-                Hero.Instance.AddTcystal(GaoGemNumber[x]);
+                summonInfo[i].Info(GaoGemNumber[tier], 1);
+                Hero.Instance.AddTcystal(GaoGemNumber[tier]);
             }
         }
         else if (ZongNUM < 199)
         {
-            int num = Random.Range(0, 1000);
-            int x = 0;
-            if (num < 634)
+            int roll = Random.Range(0, 1000);
+            int tier = 0;
+            if (roll < 634)
             {
-                x = 0;
+                tier = 0;
             }
-            else if (num < 834)
+            else if (roll < 834)
             {
-                x = 1;
+                tier = 1;
             }
-            else if (num < 934)
+            else if (roll < 934)
             {
-                x = 2;
+                tier = 2;
             }
-            else if (num < 964)
+            else if (roll < 964)
             {
-                x = 3;
+                tier = 3;
             }
-            else if (num < 984)
+            else if (roll < 984)
             {
-                x = 4;
+                tier = 4;
             }
-            else if (num < 994)
+            else if (roll < 994)
             {
-                x = 5;
+                tier = 5;
             }
-            else if (num < 1000)
+            else if (roll < 1000)
             {
-                x = 6;
+                tier = 6;
 				if(choujiangInfo.GetCJNum()<5)
 				{
-					x=0;
+					tier=0;
 				}
 				else
 				{
 					choujiangInfo.SetCJNum(0);
 				}
             }
-            summonInfo[i].Info(GaoGemNumber[x],1);
-            Hero.Instance.AddTcystal(GaoGemNumber[x]);
+            summonInfo[i].Info(GaoGemNumber[tier],1);
+            Hero.Instance.AddTcystal(GaoGemNumber[tier]);
         }
         else if (ZongNUM < 400)
         {
-            int num = Random.Range(0, 3);
-            if (num == 0)
+            int propId = Random.Range(0, 3);
+            if (propId == 0)
             {
                 summonInfo[i].Info(3, 2);
             }
-            else if (num == 1)
+            else if (propId == 1)
             {
                 summonInfo[i].Info(3, 3);
             }
-            else if (num == 2)
+            else if (propId == 2)
             {
                 summonInfo[i].Info(3, 4);
             }
-            PropInfo.SetPropNum("" + num, PropInfo.GetPropNum("" + num) + 3);
+            PropInfo.SetPropNum("" + propId, PropInfo.GetPropNum("" + propId) + 3);
         }
         else
         {
-            int num = Random.Range(0,100);
-            int x = 0;
-                if (num < 30)
+            int roll = Random.Range(0,100);
+            int tier = 0;
+                if (roll < 30)
                 {
-                    x = 0;
+                    tier = 0;
                 }
-                else if (num < 60)
+                else if (roll < 60)
                 {
-                    x = 1;
+                    tier = 1;
                 }
-                else if (num < 80)
+                else if (roll < 80)
                 {
-                    x = 2;
+                    tier = 2;
                 }
-                else if (num < 90)
+                else if (roll < 90)
                 {
-                    x = 3;
+                    tier = 3;
                 }
-                else if (num < 95)
+                else if (roll < 95)
                 {
-                    x = 4;
+                    tier = 4;
                 }
-                else if (num < 98)
+                else if (roll < 98)
                 {
-                    x = 5;
+                    tier = 5;
                 }
-                else if (num < 100)
+                else if (roll < 100)
                 {
-                    x = 6;
+                    tier = 6;
 					if(choujiangInfo.GetCJNum()<5)
 					{
-						x=0;
+						tier=0;
 					}
 					else
 					{
 						choujiangInfo.SetCJNum(0);
 					}
                 }
-            summonInfo[i].Info(GaoGoldNumber[x], 0);
-            Hero.Instance.AddGold(GaoGoldNumber[x]);
+            summonInfo[i].Info(GaoGoldNumber[tier], 0);
+            Hero.Instance.AddGold(GaoGoldNumber[tier]);
         }
     }
     /// <summary>重复召唤 </summary>
@@ -302,8 +302,8 @@ public class SummonManager : MonoBehaviour {
                 Zuanquan.isPlay = true;
                 Application.LoadLevelAdditive("Summon");
                 AchievementInfo.SetAchievement("choujiang", AchievementInfo.GetAchievement("choujiang") + 1);
-                int num = choujiangInfo.GetCJNum() + 1;
-                choujiangInfo.SetCJNum(num);
+                int CJNumber = choujiangInfo.GetCJNum() + 1;
+                choujiangInfo.SetCJNum(CJNumber);
                
 
                 Destroy(this.gameObject);
@@ -331,8 +331,8 @@ public class SummonManager : MonoBehaviour {
                 Zuanquan.isPlay = true;
                 Application.LoadLevelAdditive("Summon");
                 AchievementInfo.SetAchievement("choujiang", AchievementInfo.GetAchievement("choujiang") + 1);
-                int num = choujiangInfo.GetCJNum() + 1;
-                choujiangInfo.SetCJNum(num);
+                int CJNumber = choujiangInfo.GetCJNum() + 1;
+                choujiangInfo.SetCJNum(CJNumber);
                
 
                 Destroy(this.gameObject);

@@ -20,7 +20,7 @@ public class TUITU_UIManager : MonoBehaviour
     public   UIButton ZBGZBtn;
     public static  bool IsNew=false;
     private float StarsTime=0;
-    private int StarsNumner=0;
+    private int StarsNumber=0;
     private int ShowStarsState=-1;
 
     public UIButton AddSpeedBtn;
@@ -47,7 +47,7 @@ public class TUITU_UIManager : MonoBehaviour
         UIEventListener.Get(BuyPropGZBtn.gameObject).onClick = OnBuyPropGZBtn;
         UIEventListener.Get(ZBGZBtn.gameObject).onClick = OnZBGZBtn;
 
-         StarsNumner = 0;
+         StarsNumber = 0;
          ShowStarsState = -1;
         TUITU_UIManager.IsNew = false;
         TUITU_UIManager.SC3x = false;
@@ -243,13 +243,13 @@ public class TUITU_UIManager : MonoBehaviour
         }
         else if(ShowStarsState==1)
         {
-            if (StarsNumner < CarPlayer.Stars_Number)
+            if (StarsNumber < CarPlayer.Stars_Number)
             {
                 StarsTime+=Time.deltaTime;
                 if (StarsTime > 0.25f)
                 {
-                    StarsUI[StarsNumner].SetActive(true);
-                    StarsNumner += 1;
+                    StarsUI[StarsNumber].SetActive(true);
+                    StarsNumber += 1;
                     StarsTime = 0;
                 }
 

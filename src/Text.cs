@@ -21,20 +21,20 @@ public class  Text  : MonoBehaviour {
     void Start()  
     {
 
-		var ss = (TextAsset)Resources.Load("FileName");
-		uil.text = ss.text;
+		var asset = (TextAsset)Resources.Load("FileName");
+		uil.text = asset.text;
     }  
     void CreateFile(string path, string name, string info)  
     {  
         StreamWriter sw;  
-        FileInfo t = new FileInfo(path+"/"+name);  
-        if (!t.Exists)  
+        FileInfo file = new FileInfo(path+"/"+name);  
+        if (!file.Exists)  
         {  
-            sw = t.CreateText();  
+            sw = file.CreateText();  
         }  
         else  
         {  
-            sw = t.AppendText();  
+            sw = file.AppendText();  
         }  
         sw.WriteLine(info);  
         sw.Close();  

@@ -107,7 +107,7 @@ public class UIAchievement : MonoBehaviour
         UIManager.m_Instance.m_UITop.IsHidden(false);
         this.gameObject.SetActive(true);
         Info();
-        int num = 0;
+        int completed = 0;
         for (int i = 0; i < MyAchievement.Length; i++)
         {
             string[] AchievementMsg = AchievementInfo.Achievement[i].Split('|');//读信息
@@ -140,7 +140,7 @@ public class UIAchievement : MonoBehaviour
             }
             else
             {
-                num++;
+                completed++;
                 MyAchievement[i].Progress_lb.text = "";
                 MyAchievement[i].ProgressUI.fillAmount = 1;
                 MyAchievement[i].ReceiveBtn.gameObject.SetActive(false);
@@ -149,6 +149,6 @@ public class UIAchievement : MonoBehaviour
                 MyAchievement[i].BJ.color = new Color(240 / 255.0f, 159 / 255.0f, 25 / 255.0f, 1);
             }
         }
-        Progress_lb.text = "进度完成:" + num + "/" + AchievementInfo.Achievement.Length;
+        Progress_lb.text = "进度完成:" + completed + "/" + AchievementInfo.Achievement.Length;
     }
 }

@@ -43,12 +43,12 @@ public class UICarAttribute : MonoBehaviour
 		m_rank.spriteName = arr[0];
 		string[] gradeArr = CarInof.GetCarGrade(carid).Split(',');
 		string[] maxSpeedArr = arr[1].Split(',');
-		string[] capacityArr = arr[2].Split(',');
-		string[] accelerateArr = arr[3].Split(',');
+		string[] accelerateArr = arr[2].Split(',');
+		string[] capacityArr = arr[3].Split(',');
 		
 		int maxSpeed = (int)( (float.Parse(maxSpeedArr[int.Parse(gradeArr[0])]) + 13f)* 3.6f);
 
-			m_capacity.text = accelerateArr[int.Parse(gradeArr[2])] + " %";
+			m_capacity.text = capacityArr[int.Parse(gradeArr[2])] + " %";
 
 		Debug.Log("skill == " + CarInof.GetCarSkill(carid));
 		string[] skillArr = CarInof.GetCarSkill(carid).Split(',');
@@ -56,7 +56,7 @@ public class UICarAttribute : MonoBehaviour
 		{
 			string[] skillInfoArr = SkillInfo.MySkillInfo[2].Split('|');
 			string[] valueArr = skillInfoArr[1].Split(',');
-			maxSpeed += (int)( (float)maxSpeed  * (float)(int.Parse(valueArr[int.Parse( SkillInfo.GetSkillInfoGrade(3) )])) /100f );
+			maxSpeed += (int)( (float)maxSpeed  * int.Parse(valueArr[int.Parse( SkillInfo.GetSkillInfoGrade(3) )]) /100f );
 
 			m_maxSpeed.text = string.Empty + maxSpeed + " KM/H";
 			m_maxSpeed.color = Color.green;
@@ -71,7 +71,7 @@ public class UICarAttribute : MonoBehaviour
 		{
 			string[] skillInfoArr = SkillInfo.MySkillInfo[3].Split('|');
 			string[] valueArr = skillInfoArr[1].Split(',');
-			int accelerateSpeed = int.Parse(capacityArr[int.Parse( gradeArr[1] )]);
+			int accelerateSpeed = int.Parse(accelerateArr[int.Parse( gradeArr[1] )]);
 			accelerateSpeed += (int)(accelerateSpeed * float.Parse(valueArr[int.Parse( SkillInfo.GetSkillInfoGrade(4) )])/100f);
 			
 			m_accelerate.text = string.Empty + accelerateSpeed + " M/S";
@@ -79,7 +79,7 @@ public class UICarAttribute : MonoBehaviour
 		}
 		else
 		{
-			m_accelerate.text = capacityArr[int.Parse( gradeArr[1] )] + " M/S";
+			m_accelerate.text = accelerateArr[int.Parse( gradeArr[1] )] + " M/S";
 			m_accelerate.color = Color.white;
 		}
 	

@@ -97,9 +97,9 @@ public class UICarService : MonoBehaviour {
 
     private void useCurrentCar(GameObject target) {
         Debug.Log("use current car");
-        int m_Id = UI3DManager.m_Instance.m_TDCarManager.CurrentCar.id;
-        if (Hero.Instance.HeroCarAttDic.ContainsKey(m_Id)) {
-            Hero.Instance.m_currentID = m_Id;
+        int carId = UI3DManager.m_Instance.m_TDCarManager.CurrentCar.id;
+        if (Hero.Instance.HeroCarAttDic.ContainsKey(carId)) {
+            Hero.Instance.m_currentID = carId;
             SetLockedState();
         }
         UIDataPersist.SaveHeroCurrentCar();
@@ -200,10 +200,10 @@ public class UICarService : MonoBehaviour {
         isCanChange = true;
 
         //展示对应存档的颜色
-        int a = UI3DManager.m_Instance.m_TDCarManager.m_currentIndex;
-        int b = CarInof.GetCarColorType(a);
-        string[] c = CarInof.CarColorInfo[a].Split('|')[b].Split(',');
-        UIManager.m_Instance.m_CarColorView.CarMaterials[a].color = new Color(float.Parse(c[0]) / 255f, float.Parse(c[1]) / 255f, float.Parse(c[2]) / 255f, 1);
+        int index = UI3DManager.m_Instance.m_TDCarManager.m_currentIndex;
+        int colorType = CarInof.GetCarColorType(index);
+        string[] rgb = CarInof.CarColorInfo[index].Split('|')[colorType].Split(',');
+        UIManager.m_Instance.m_CarColorView.CarMaterials[index].color = new Color(float.Parse(rgb[0]) / 255f, float.Parse(rgb[1]) / 255f, float.Parse(rgb[2]) / 255f, 1);
     }
 
     /// <summary>
@@ -227,10 +227,10 @@ public class UICarService : MonoBehaviour {
         outCarMoveCurrent(true, UI3DManager.m_Instance.m_TDCarManager.cars[UI3DManager.m_Instance.m_TDCarManager.m_currentIndex].gameObject);
         isCanChange = true;
         //展示对应存档的颜色
-        int a = UI3DManager.m_Instance.m_TDCarManager.m_currentIndex;
-        int b = CarInof.GetCarColorType(a);
-        string[] c = CarInof.CarColorInfo[a].Split('|')[b].Split(',');
-        UIManager.m_Instance.m_CarColorView.CarMaterials[a].color = new Color(float.Parse(c[0]) / 255f, float.Parse(c[1]) / 255f, float.Parse(c[2]) / 255f, 1);
+        int index = UI3DManager.m_Instance.m_TDCarManager.m_currentIndex;
+        int colorType = CarInof.GetCarColorType(index);
+        string[] rgb = CarInof.CarColorInfo[index].Split('|')[colorType].Split(',');
+        UIManager.m_Instance.m_CarColorView.CarMaterials[index].color = new Color(float.Parse(rgb[0]) / 255f, float.Parse(rgb[1]) / 255f, float.Parse(rgb[2]) / 255f, 1);
     }
 
 
@@ -324,28 +324,28 @@ public class UICarService : MonoBehaviour {
     /// </summary>
     public void UpdateAttribute() {
 
-        int currentIndex = UI3DManager.m_Instance.m_TDCarManager.CurrentCar.id;//当前id
+        int carId = UI3DManager.m_Instance.m_TDCarManager.CurrentCar.id;//当前id
 
-        string[] CarInfo = CarInof.CarAttribute[currentIndex - 1].Split('|');
+        string[] CarInfo = CarInof.CarAttribute[carId - 1].Split('|');
 
         Tag1.text = CarInfo[9];
         Tag2.text = CarInfo[12];
         CarLVUI.spriteName = CarInfo[0];
 
-        string[] arr = CarInof.GetCarGrade(currentIndex).Split(',');
+        string[] grades = CarInof.GetCarGrade(carId).Split(',');
         string[] Levels1 = CarInfo[1].Split(',');
         string[] Levels2 = CarInfo[2].Split(',');
         string[] Levels3 = CarInfo[3].Split(',');
 
-        int job = (int)((float.Parse(Levels1[int.Parse(arr[0])]) + 13f) * 3.6f);
-        int job2 = (int)((float.Parse(Levels1[Levels1.Length - 1]) + 13f) * 3.6f);
-        Attribute1.text = string.Empty + job + "/";
-        Attribute1_1.text = string.Empty + job2;
+        int speed = (int)((float.Parse(Levels1[int.Parse(grades[0])]) + 13f) * 3.6f);
+        int maxSpeed = (int)((float.Parse(Levels1[Levels1.Length - 1]) + 13f) * 3.6f);
+        Attribute1.text = string.Empty + speed + "/";
+        Attribute1_1.text = string.Empty + maxSpeed;
 
-        Attribute2.text = string.Empty + Levels2[int.Parse(arr[1])] + "/";
+        Attribute2.text = string.Empty + Levels2[int.Parse(grades[1])] + "/";
         Attribute2_1.text = string.Empty + Levels2[Levels2.Length - 1];
 
-        Attribute3.text = string.Empty + Levels3[int.Parse(arr[2])] + "%/";
+        Attribute3.text = string.Empty + Levels3[int.Parse(grades[2])] + "%/";
         Attribute3_1.text = string.Empty + Levels3[Levels3.Length - 1] + "%";
 
         //需要等级

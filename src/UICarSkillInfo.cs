@@ -79,36 +79,36 @@ public class UICarSkillInfo : MonoBehaviour {
         Tag1.text = CarInfo[9];
         CarLVUI.spriteName = CarInfo[0];
 
-        string[] arr = CarInof.GetCarGrade(carid).Split(',');
+        string[] grades = CarInof.GetCarGrade(carid).Split(',');
         string[] Levels1 = CarInfo[1].Split(',');
         string[] Levels2 = CarInfo[2].Split(',');
         string[] Levels3 = CarInfo[3].Split(',');
 
-        int job = (int)((float.Parse(Levels1[int.Parse(arr[0])]) + 13f) * 3.6f);
+        int speed = (int)((float.Parse(Levels1[int.Parse(grades[0])]) + 13f) * 3.6f);
 
         Debug.Log("skill == " + CarInof.GetCarSkill(carid));
-        string[] arr1 = CarInof.GetCarSkill(carid).Split(',');
+        string[] skills = CarInof.GetCarSkill(carid).Split(',');
 
-        if (int.Parse(arr1[0]) == 2 || int.Parse(arr1[1]) == 2 || int.Parse(arr1[2]) == 2 || int.Parse(arr1[3]) == 2) {
+        if (int.Parse(skills[0]) == 2 || int.Parse(skills[1]) == 2 || int.Parse(skills[2]) == 2 || int.Parse(skills[3]) == 2) {
             string[] SkillInfo2 = SkillInfo.MySkillInfo[2].Split('|');
             string[] Levels6 = SkillInfo2[1].Split(',');
 
-            job += (int)(job * float.Parse(Levels6[int.Parse(SkillInfo.GetSkillInfoGrade(3))]) / 100);
+            speed += (int)(speed * float.Parse(Levels6[int.Parse(SkillInfo.GetSkillInfoGrade(3))]) / 100);
 
             AddAttribute1.gameObject.SetActive(true);
             AddAttribute1.width = (int)(250f * (1f + float.Parse(Levels6[int.Parse(SkillInfo.GetSkillInfoGrade(3))]) / 100f));
-            AddAttribute1.transform.Find("addnum").GetComponent<UILabel>().text = string.Empty + job + " KM/H";
+            AddAttribute1.transform.Find("addnum").GetComponent<UILabel>().text = string.Empty + speed + " KM/H";
         } else {
             AddAttribute1.gameObject.SetActive(false);
         }
 
-        if (int.Parse(arr1[0]) == 3 || int.Parse(arr1[1]) == 3 || int.Parse(arr1[2]) == 3 || int.Parse(arr1[3]) == 3) {
+        if (int.Parse(skills[0]) == 3 || int.Parse(skills[1]) == 3 || int.Parse(skills[2]) == 3 || int.Parse(skills[3]) == 3) {
 
 
             string[] SkillInfo3 = SkillInfo.MySkillInfo[3].Split('|');
             string[] Levels7 = SkillInfo3[1].Split(',');
 
-            float jiasu = float.Parse(Levels2[int.Parse(arr[1])]);
+            float jiasu = float.Parse(Levels2[int.Parse(grades[1])]);
 
             jiasu += jiasu * float.Parse(Levels7[int.Parse(SkillInfo.GetSkillInfoGrade(4))]) / 100;
             AddAttribute2.gameObject.SetActive(true);
@@ -118,12 +118,12 @@ public class UICarSkillInfo : MonoBehaviour {
             AddAttribute2.gameObject.SetActive(false);
         }
 
-        if (int.Parse(arr1[0]) == 1 || int.Parse(arr1[1]) == 1 || int.Parse(arr1[2]) == 1 || int.Parse(arr1[3]) == 1) {
+        if (int.Parse(skills[0]) == 1 || int.Parse(skills[1]) == 1 || int.Parse(skills[2]) == 1 || int.Parse(skills[3]) == 1) {
 
             string[] SkillInfo8 = SkillInfo.MySkillInfo[1].Split('|');
             string[] Levels8 = SkillInfo8[1].Split(',');
 
-            int guanxing = int.Parse(Levels3[int.Parse(arr[2])]);
+            int guanxing = int.Parse(Levels3[int.Parse(grades[2])]);
             guanxing = (int)(guanxing + float.Parse(Levels8[int.Parse(SkillInfo.GetSkillInfoGrade(2))]));
 
             AddAttribute3.width = (int)(200f * (1f + float.Parse(Levels8[int.Parse(SkillInfo.GetSkillInfoGrade(2))]) / 100f));
@@ -134,9 +134,9 @@ public class UICarSkillInfo : MonoBehaviour {
         }
 
 
-        AttributeNum1.text = string.Empty + (int)((float.Parse(Levels1[int.Parse(arr[0])]) + 13f) * 3.6f) + " KM/H";
-        AttributeNum2.text = Levels2[int.Parse(arr[1])] + " M/S";
-        AttributeNum3.text = Levels3[int.Parse(arr[2])] + " %";
+        AttributeNum1.text = string.Empty + (int)((float.Parse(Levels1[int.Parse(grades[0])]) + 13f) * 3.6f) + " KM/H";
+        AttributeNum2.text = Levels2[int.Parse(grades[1])] + " M/S";
+        AttributeNum3.text = Levels3[int.Parse(grades[2])] + " %";
     }
     /// <summary>
     /// 关闭技能

@@ -28,7 +28,7 @@ public class UIDailySignin : MonoBehaviour
 
         TotalDay = 0;
 
-        string[] str = Signinfo.Split(',');
+        string[] signed = Signinfo.Split(',');
         for (int i = 0; i < m_ReceivingDaily.Length; i++)
         {
             m_ReceivingDaily[i].Day = i;
@@ -37,13 +37,13 @@ public class UIDailySignin : MonoBehaviour
                 m_ReceivingDaily[i].gameObject.SetActive(true);
                 if (currday > i)    //已签到的
                 {
-                    if (str[i] == "0")
+                    if (signed[i] == "0")
                     {
                         m_ReceivingDaily[i].Buqian.gameObject.SetActive(true);
                         m_ReceivingDaily[i].Qiandao.gameObject.SetActive(false);
                         m_ReceivingDaily[i].Yes.SetActive(false);
                     }
-                    else if (str[i] == "1")
+                    else if (signed[i] == "1")
                     {
                         m_ReceivingDaily[i].Buqian.gameObject.SetActive(false);
                         m_ReceivingDaily[i].Qiandao.gameObject.SetActive(false);
@@ -52,13 +52,13 @@ public class UIDailySignin : MonoBehaviour
                 }
                 else if (currday == i)  //可以签到的
                 {
-                    if (str[i] == "0")
+                    if (signed[i] == "0")
                     {
                         m_ReceivingDaily[i].Buqian.gameObject.SetActive(false);
                         m_ReceivingDaily[i].Qiandao.gameObject.SetActive(true);
                         m_ReceivingDaily[i].Yes.SetActive(false);
                     }
-                    else if (str[i] == "1")
+                    else if (signed[i] == "1")
                     {
                         m_ReceivingDaily[i].Buqian.gameObject.SetActive(false);
                         m_ReceivingDaily[i].Qiandao.gameObject.SetActive(false);
@@ -69,7 +69,7 @@ public class UIDailySignin : MonoBehaviour
 
             if (Signinfo != string.Empty)
             {
-                if (str[i] == "1")
+                if (signed[i] == "1")
                 {
                     TotalDay++;
                 }

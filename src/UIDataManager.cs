@@ -71,10 +71,10 @@ public class UIDataManager {
     }
 
 	public void ReadSkillTable(){
-        string path = LoadData("skill");
-		Debug.Log (path);
-		object d = Json.Deserialize(path);
-		Dictionary<string,object> dictionary = d as Dictionary<string,object>;
+        string json = LoadData("skill");
+		Debug.Log (json);
+		object parsed = Json.Deserialize(json);
+		Dictionary<string,object> dictionary = parsed as Dictionary<string,object>;
 		List<object> temp = dictionary["skill"] as List<object>;
 		foreach(object o in temp){
 			Dictionary<string,object> jsonInfo = o as Dictionary<string,object>;
@@ -89,10 +89,10 @@ public class UIDataManager {
 	}
 	
 	public void ReadCarTable(){
-        string path = LoadData("car");
-		Debug.Log (path);
-		object d = Json.Deserialize(path);
-		Dictionary<string,object> dictionary = d as Dictionary<string,object>;
+        string json = LoadData("car");
+		Debug.Log (json);
+		object parsed = Json.Deserialize(json);
+		Dictionary<string,object> dictionary = parsed as Dictionary<string,object>;
 		List<object> temp = dictionary["car"] as List<object>;
 		foreach(object o in temp){
 			Dictionary<string,object> jsonInfo = o as Dictionary<string,object>;
@@ -116,10 +116,10 @@ public class UIDataManager {
 
 	public void ReadCarUpdateTable(){
 
-		string path = LoadData("carupdate");
-		Debug.Log (path);
-		object d = Json.Deserialize(path);
-		Dictionary<string,object> dictionary = d as Dictionary<string,object>;
+		string json = LoadData("carupdate");
+		Debug.Log (json);
+		object parsed = Json.Deserialize(json);
+		Dictionary<string,object> dictionary = parsed as Dictionary<string,object>;
 		List<object> temp = dictionary["carupdate"] as List<object>;
 		foreach(object o in temp){
 			Dictionary<string,object> jsonInfo = o as Dictionary<string,object>;
@@ -139,12 +139,12 @@ public class UIDataManager {
 				attUpdate.tcysPirce.Add(int.Parse(s));
 			}
 			
-			CarUpdate temp1 = Carupdates.Find(delegate(CarUpdate existing)
+			CarUpdate carUpdate = Carupdates.Find(delegate(CarUpdate existing)
                                  {
 					return existing.atts.ContainsKey(attUpdate.carId);
 				});
-			if(temp1 != null){
-				Dictionary<CarUpdate.AttType,CarUpdate.CarAttriUpdate> carAttributes = temp1.atts[attUpdate.carId];
+			if(carUpdate != null){
+				Dictionary<CarUpdate.AttType,CarUpdate.CarAttriUpdate> carAttributes = carUpdate.atts[attUpdate.carId];
 				if (!carAttributes.ContainsKey((CarUpdate.AttType)attUpdate.attId)){
 					carAttributes.Add((CarUpdate.AttType)attUpdate.attId,attUpdate);
 				}else {

@@ -13,7 +13,7 @@ public class UIHeroCarOwnSkill : MonoBehaviour {
 
 	public void LoadCarOwnSkill(Car car)
 	{
-		GameObject thisNPCObject = Resources.Load("UIPrefab/SkillIcon") as GameObject;
+		GameObject skillIconPrefab = Resources.Load("UIPrefab/SkillIcon") as GameObject;
 		
 		UIGameTools.DestroyTransChilds(this.transform);
 		skills.Clear ();
@@ -22,8 +22,8 @@ public class UIHeroCarOwnSkill : MonoBehaviour {
 
 		for (int i = 0; i< owns ; i++)
 		{
-			GameObject gemIcon1 = NGUITools.AddChild (gameObject, thisNPCObject);
-			UICarEquipSkill carSkill = gemIcon1.GetComponent<UICarEquipSkill>();
+			GameObject skillIcon = NGUITools.AddChild (gameObject, skillIconPrefab);
+			UICarEquipSkill carSkill = skillIcon.GetComponent<UICarEquipSkill>();
 			skills.Add(carSkill);
 		}
 		

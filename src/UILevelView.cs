@@ -434,8 +434,8 @@ public class UILevelView : MonoBehaviour {
 
         if (Small_Checkpoint_ID != -1)
         {
-            int num = Physicals.GetPhysicalNumber();
-            if (num > 0)
+            int physicalNum = Physicals.GetPhysicalNumber();
+            if (physicalNum > 0)
             {
                 if (SetupInfo.IsPlay)
                 {
@@ -444,13 +444,13 @@ public class UILevelView : MonoBehaviour {
                 // When the count is exactly 5 before spending, the current time is stored in
                 // Physicals and mirrored into m_UITop.dt2. Then one point is deducted, so 5
                 // becomes 4.
-                if (num == 5)
+                if (physicalNum == 5)
                 {
                     string date = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     UIManager.m_Instance.m_UITop.dt2 = date;
                     Physicals.SetOffHeartTime(date);
                 }
-                Physicals.SetPhysicals(num - 1, "NO");
+                Physicals.SetPhysicals(physicalNum - 1, "NO");
                 UIManager.GameModel = 2;
                 // Same stage-number formula and floor of 1 as On1; Open uses the saved number to
                 // reselect this stage later.

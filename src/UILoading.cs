@@ -64,9 +64,8 @@ public class UILoading : MonoBehaviour {
         gameObject.SetActive(true);
         Num = Random.Range(25f, 35f);
         IsOpen = true;
-        int Int = Random.Range(0, LoadingText.Length);
-        Icon.spriteName = IconName[Int];
-        string str2 = LoadingText[Int];
-        Loading_lb.text = str2;
+        int tip = Random.Range(0, LoadingText.Length);
+        Icon.spriteName = IconName[tip];
+        Loading_lb.text = LoadingText[tip];
     }
 }

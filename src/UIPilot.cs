@@ -211,39 +211,39 @@ public class UIPilot : MonoBehaviour {
 	}
     
 
-	string GetMiaoShu(int type ,string time)
+	string GetMiaoShu(int type ,string value)
 	{
         if (type == 1)
         {
-            return "超级加速道具时长 +" + time + "S";
+            return "超级加速道具时长 +" + value + "S";
         }
         else if (type == 2)
         {
-            return "吸铁石道具时长 +" + time + "S";
+            return "吸铁石道具时长 +" + value + "S";
         }
         else if (type == 3)
         {
-            return "初始油量增加 +" + time + "S";
+            return "初始油量增加 +" + value + "S";
         }
         else if (type == 4)
         {
-            return "结算总分增加 +" + time + "%";
+            return "结算总分增加 +" + value + "%";
         }
         else if (type == 5)
         {
-            return "结算金币倍率 X" + time;
+            return "结算金币倍率 X" + value;
         }
         else if (type == 6)
         {
-            return "赛车最高速 +" + time + "%";
+            return "赛车最高速 +" + value + "%";
         }
         else if (type == 7)
         {
-            return "赛车加速性 +" + time + "%";
+            return "赛车加速性 +" + value + "%";
         }
         else if (type == 8)
         {
-            return "赛车超车性 +" + time + "%";
+            return "赛车超车性 +" + value + "%";
         }
 		return string.Empty;
 	}

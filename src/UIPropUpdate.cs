@@ -67,15 +67,15 @@ public class UIPropUpdate : MonoBehaviour {
 
         string[] updatetime = PropInfo.PropUpdate[PropID].Split('|');
 
-        string[] timeinfo = updatetime[1].Split(',');
+        string[] prices = updatetime[1].Split(',');
 
         string[] time = updatetime[0].Split(',');
 
         lv = PropInfo.GetPropLv(PropID);
 
-        UpdateGold_lb.text = timeinfo[lv];
+        UpdateGold_lb.text = prices[lv];
 
-        UpdateGold = int.Parse(timeinfo[lv]);
+        UpdateGold = int.Parse(prices[lv]);
 
         SetUpdatePrice(lv);
 

@@ -289,10 +289,10 @@ public class UITopManager : MonoBehaviour
         }
         else
         {
-            int m = Physicals.ReplyTime - tmpTime;
-            int couting1 = (int)m / 60;
-            int couting2 = (int)m % 60;
-            CountDownTime_lb.text = string.Format("{0:00}:{1:00}", couting1, couting2);
+            int remaining = Physicals.ReplyTime - tmpTime;
+            int minutes = remaining / 60;
+            int seconds = remaining % 60;
+            CountDownTime_lb.text = string.Format("{0:00}:{1:00}", minutes, seconds);
         }
 
     }
@@ -347,9 +347,9 @@ public class UITopManager : MonoBehaviour
             Call_lb.text = string.Empty;
         }
 
-        float c = LVInfo.GetExperience() % 500;
-        float d = 500;
-        ExperienceBar.fillAmount = c / d;
+        float levelExp = LVInfo.GetExperience() % 500;
+        float expPerLevel = 500;
+        ExperienceBar.fillAmount = levelExp / expPerLevel;
 
         for (int i = 0; i < m_SpriteLifes.Count; i++)
         {
