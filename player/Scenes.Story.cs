@@ -39,7 +39,7 @@ namespace Player
                 chapters.StarsNumberLB[i] = Obj<UILabel>("StarsNumberLB", chapters.StarsObj[i]);
             }
             //章节星数：界面建好后（存档读入时）显示一次；每次回到主界面场景重建
-            Engine.Post(chapters.InfoSrars);
+            Engine.Post(chapters.InfoStars);
 
             //关卡界面
             UILevelView view = uim.m_UILeveView;

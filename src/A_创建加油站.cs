@@ -12,8 +12,8 @@ public class A_创建加油站 : IAction
 	{
 		if(UIManager.GameModel == 1){
 			int segment = (int)(CarPlayer.MyScore / GamePlayerUIManager.MapLength) + 1;
-			int lenth = segment * (int)GamePlayerUIManager.MapLength;
-			GameObject Object = (GameObject)GameObject.Instantiate(模型,new Vector3(0,0,lenth), 模型.transform.rotation);
+			int length = segment * (int)GamePlayerUIManager.MapLength;
+			GameObject Object = (GameObject)GameObject.Instantiate(模型,new Vector3(0,0,length), 模型.transform.rotation);
 		}
 	}
 	#endregion

@@ -9,8 +9,8 @@ public class A_移动地图位置 : IAction
 	}
 	public override void Do()
     {
-		CarPlayer.MapLenght += 1000;
-		Debug.Log("CarPlayer.MapLenght == " + CarPlayer.MapLenght);
-        移动的地图.position = new Vector3(0,0, CarPlayer.MapLenght);
+		CarPlayer.MapLength += 1000;
+		Debug.Log("CarPlayer.MapLength == " + CarPlayer.MapLength);
+        移动的地图.position = new Vector3(0,0, CarPlayer.MapLength);
 	}
 }

@@ -11,7 +11,7 @@ public Transform FollowPos;
 	
 	// Update is called once per frame
 	void FixedUpdate () {
-		if (CarPlayer.GameSotp) {
+		if (CarPlayer.GameStop) {
 			return;
 				}
 		transform.position=new Vector3(transform.position.x, transform.position.y,FollowPos.transform.position.z-CarPlayer.CarMovespeed/13+3);

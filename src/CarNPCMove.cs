@@ -72,7 +72,7 @@ public class CarNPCMove : MonoBehaviour
 		if (UIManager.GameModel == 3) {
 			return;	
 		}
-		if (CarPlayer.GameSotp) {
+		if (CarPlayer.GameStop) {
 			return;	
 		}
 		CarRotation ();

@@ -16,7 +16,7 @@ public class CarPlayer : MonoBehaviour {
 	public static bool IsGold;
 	public static bool IsAddTime;
 	
-	public static int  MapLenght;
+	public static int  MapLength;
 	public GameObject CarAddSpeedEffect;
 	public GameObject CarAddSpeedEffect1;
 	public GameObject CarAddSpeedEffect2;
@@ -65,7 +65,7 @@ public class CarPlayer : MonoBehaviour {
 	
 	
 	private float CarSpeedTime;
-	private float EatGlodTime;
+	private float EatGoldTime;
 	private float InvincibleTime;
 	private float InvincibleTime1;
 	private float GunTime;
@@ -126,7 +126,7 @@ public class CarPlayer : MonoBehaviour {
 	
 	
 	
-	public static bool GameSotp;
+	public static bool GameStop;
 	public bool IsGo;
 	
 	
@@ -168,12 +168,12 @@ public class CarPlayer : MonoBehaviour {
 	
 	//存储技能
 	public static float GoldBullionLength;
-	public static float SecondsAddSpped;
+	public static float SecondsAddSpeed;
 	public static float ComboGrowth;
 	public static float Skill_AddComboTime;
 	public static float Skill_AddComboSize;
 	public static float Skill_AddCarSpeed;
-	public static float Skill_AddCarSecondsSpped;
+	public static float Skill_AddCarSecondsSpeed;
 	public static float Skill_AddModerate;
 	public static float Skill_Gravity;
 	
@@ -242,7 +242,7 @@ public class CarPlayer : MonoBehaviour {
 		Skill_AddComboTime=0;
 		Skill_AddComboSize=0;
 		Skill_AddCarSpeed=0;
-		Skill_AddCarSecondsSpped=0;
+		Skill_AddCarSecondsSpeed=0;
 		Skill_AddModerate=0;
 		Skill_Gravity=0;
 		
@@ -270,7 +270,7 @@ public class CarPlayer : MonoBehaviour {
 		{
 			string[] CarSkill=SkillInfo.MySkillInfo[3].Split('|');
 			string[] CarSkillType=CarSkill[1].Split(',');
-			Skill_AddCarSecondsSpped=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(4))], CultureInfo.InvariantCulture)/100;
+			Skill_AddCarSecondsSpeed=float.Parse(CarSkillType[int.Parse(SkillInfo.GetSkillInfoGrade(4))], CultureInfo.InvariantCulture)/100;
 		}
 		if(int.Parse(Skill[0])==4||int.Parse(Skill[1])==4||int.Parse(Skill[2])==4|| int.Parse(Skill[3])==4)//技术运用
 		{
@@ -306,7 +306,7 @@ public class CarPlayer : MonoBehaviour {
 		Stars_Number=0;
 		CurrentMaxSpeed=0;
 		AllComboNumber=0;
-		GameSotp=false;
+		GameStop=false;
 		
 		ComboNumber=0;
 		GameState=0;
@@ -329,7 +329,7 @@ public class CarPlayer : MonoBehaviour {
 		TrackPos[2]=this.transform.position.x+RL_Distance;
 		TrackPos[3]=this.transform.position.x+RL_Distance*2;
 		
-		MapLenght=1000;
+		MapLength=1000;
 		
 		
 		
@@ -353,9 +353,9 @@ public class CarPlayer : MonoBehaviour {
 		IsPropAddSpeed=0;
 	}
 	
-	public static void SetCarAttribute(float SurplusTiem,float MaxTime,float carspeed,float combosize)
+	public static void SetCarAttribute(float SurplusTime,float MaxTime,float carspeed,float combosize)
 	{
-		SurplusMoveMapTime=SurplusTiem;
+		SurplusMoveMapTime=SurplusTime;
 		MaxMoveMapTime=MaxTime;
 		CurrentMaxSpeed=carspeed;
 		ComboSize=combosize;
@@ -431,7 +431,7 @@ public class CarPlayer : MonoBehaviour {
 		string[] CarInfol=CarInof.CarAttribute[carid].Split('|');
 		string[] CarGrade=CarInof.GetCarGrade(carid+1).Split(',');
 		string[] CarSpeed=CarInfol[1].Split(',');//车速
-		string[] SecondsAddSpped1=CarInfol[2].Split(',');
+		string[] SecondsAddSpeed1=CarInfol[2].Split(',');
 		string[] ComboGrowth1=CarInfol[3].Split(',');
 		
 		float SpeedValue=float.Parse(CarSpeed[int.Parse(CarGrade[0])], CultureInfo.InvariantCulture);//原来车速加等级车速
@@ -447,9 +447,9 @@ public class CarPlayer : MonoBehaviour {
 		}
 		Debug.Log("MaxCarSpeed[1] == "+MaxCarSpeed[1]);
 		
-		SecondsAddSpped=float.Parse(SecondsAddSpped1[int.Parse(CarGrade[1])], CultureInfo.InvariantCulture);
-		SecondsAddSpped+=SecondsAddSpped*Skill_AddCarSecondsSpped+SecondsAddSpped*(PilotSX[6]/100);
-		Debug.Log("SecondsAddSpped] == "+SecondsAddSpped);
+		SecondsAddSpeed=float.Parse(SecondsAddSpeed1[int.Parse(CarGrade[1])], CultureInfo.InvariantCulture);
+		SecondsAddSpeed+=SecondsAddSpeed*Skill_AddCarSecondsSpeed+SecondsAddSpeed*(PilotSX[6]/100);
+		Debug.Log("SecondsAddSpeed] == "+SecondsAddSpeed);
 		ComboGrowth=5*(float.Parse(ComboGrowth1[int.Parse(CarGrade[2])], CultureInfo.InvariantCulture)/100);
 		Debug.Log("ComboGrowth == "+ComboGrowth);
 		
@@ -687,7 +687,7 @@ public class CarPlayer : MonoBehaviour {
 		}
 		else
 		{
-			if(GameSotp)
+			if(GameStop)
 			{
 				if(CollisioSource.isPlaying)
 				{
@@ -946,10 +946,10 @@ public class CarPlayer : MonoBehaviour {
 	{
 		if(IsEatGold)
 		{
-			EatGlodTime+=Time.deltaTime;
-			if(EatGlodTime>=MaxEatTime)
+			EatGoldTime+=Time.deltaTime;
+			if(EatGoldTime>=MaxEatTime)
 			{
-				EatGlodTime=0;
+				EatGoldTime=0;
 				IsEatGold=false;
 				CarGoldEffect.SetActive(false);
 			}
@@ -1150,7 +1150,7 @@ public class CarPlayer : MonoBehaviour {
 				else if(CarSpeedID==1)
 				{
 					
-					CarMovespeed+=Time.deltaTime*SecondsAddSpped;
+					CarMovespeed+=Time.deltaTime*SecondsAddSpeed;
 				}
 				else if(CarSpeedID==2)
 				{

@@ -1,6 +1,6 @@
 /*
  * Swings the object's z rotation back and forth between about 160 and 200 degrees at 10 degrees
- * per second, flipping dir at each limit, and freezes while CarPlayer.GameSotp is set.
+ * per second, flipping dir at each limit, and freezes while CarPlayer.GameStop is set.
  */
 using UnityEngine;
 
@@ -14,7 +14,7 @@ public class CarRotation : MonoBehaviour
 
 	private void Update()
 	{
-		if (CarPlayer.GameSotp)
+		if (CarPlayer.GameStop)
 		{
 			return;
 		}

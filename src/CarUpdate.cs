@@ -15,8 +15,8 @@ public class CarUpdate
         public int carId;
         public int attId;
         public int maxLev;
-        public List<int> goldPirce = new List<int>();
-        public List<int> tcysPirce = new List<int>();
+        public List<int> goldPrice = new List<int>();
+        public List<int> tcysPrice = new List<int>();
     }
 
     public Dictionary<int, Dictionary<AttType, CarAttriUpdate>> atts = new Dictionary<int, Dictionary<AttType, CarAttriUpdate>>();

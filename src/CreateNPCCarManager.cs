@@ -84,10 +84,10 @@ public class CreateNPCCarManager : MonoBehaviour
 				return;
 			}
 			int roll = UnityEngine.Random.Range(0, 100);
-			// The chance is 50 at the start and reaches 99 or more, meaning always, from MapLenght
-			// 9800. Above 100 (MapLenght 10200 and up) two cars spawn, and above 200 (30200 and
+			// The chance is 50 at the start and reaches 99 or more, meaning always, from MapLength
+			// 9800. Above 100 (MapLength 10200 and up) two cars spawn, and above 200 (30200 and
 			// up) three.
-			this.CreateChance = 50 + CarPlayer.MapLenght / 200;
+			this.CreateChance = 50 + CarPlayer.MapLength / 200;
 			if (roll <= this.CreateChance)
 			{
 				int count = 1;
@@ -146,7 +146,7 @@ public class CreateNPCCarManager : MonoBehaviour
 
 	private void Update()
 	{
-		if (CarPlayer.GameSotp)
+		if (CarPlayer.GameStop)
 		{
 			return;
 		}

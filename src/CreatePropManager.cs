@@ -51,7 +51,7 @@ public class CreatePropManager : MonoBehaviour
 
 	private void Update()
 	{
-		if (CarPlayer.GameSotp)
+		if (CarPlayer.GameStop)
 		{
 			return;
 		}

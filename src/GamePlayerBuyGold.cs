@@ -1,5 +1,5 @@
 /*
- * Opens a gem purchase panel over gameplay and pauses play through CarPlayer.GameSotp.
+ * Opens a gem purchase panel over gameplay and pauses play through CarPlayer.GameStop.
  */
 using UnityEngine;
 
@@ -17,7 +17,7 @@ public class GamePlayerBuyGold : MonoBehaviour
 	public void Open()
 	{
 		base.gameObject.SetActive(true);
-		CarPlayer.GameSotp = true;
+		CarPlayer.GameStop = true;
 		this.m_UIBuyGem.Open();
 	}
 
@@ -28,7 +28,7 @@ public class GamePlayerBuyGold : MonoBehaviour
 		// is cleared in every case.
 		if (GamePlayerUIManager.PropIsOpen)
 		{
-			CarPlayer.GameSotp = false;
+			CarPlayer.GameStop = false;
 			GamePlayerUIManager.PropIsOpen = false;
 		}
 		CarPlayer.IsDown = false;

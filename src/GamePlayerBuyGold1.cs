@@ -1,5 +1,5 @@
 /*
- * Opens a gold purchase panel through UIBuyGold and pauses play by setting CarPlayer.GameSotp.
+ * Opens a gold purchase panel through UIBuyGold and pauses play by setting CarPlayer.GameStop.
  */
 using UnityEngine;
 
@@ -17,7 +17,7 @@ public class GamePlayerBuyGold1 : MonoBehaviour
 	public void Open()
 	{
 		base.gameObject.SetActive(true);
-		CarPlayer.GameSotp = true;
+		CarPlayer.GameStop = true;
 		this.m_UIBuyGold.Open();
 	}
 
@@ -28,7 +28,7 @@ public class GamePlayerBuyGold1 : MonoBehaviour
 		// is reset in every case.
 		if (GamePlayerUIManager.PropIsOpen)
 		{
-			CarPlayer.GameSotp = false;
+			CarPlayer.GameStop = false;
 			GamePlayerUIManager.PropIsOpen = false;
 		}
 		CarPlayer.IsDown = false;

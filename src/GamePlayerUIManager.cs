@@ -194,11 +194,11 @@ public class GamePlayerUIManager : MonoBehaviour
         lb_321go[0].gameObject.SetActive(true);
         UIEventListener.Get(StartGameBtn.gameObject).onClick = StartGame;
 
-        UIEventListener.Get(Sotp_btn.gameObject).onClick = GameSotp;
+        UIEventListener.Get(Sotp_btn.gameObject).onClick = GameStop;
         UIEventListener.Get(Back_btn.gameObject).onClick = GameBackUI;
         UIEventListener.Get(Continue_btn.gameObject).onClick = GameContinue;
 
-        UIEventListener.Get(Anger_btn.gameObject).onClick = OnClockAnger;
+        UIEventListener.Get(Anger_btn.gameObject).onClick = OnClickAnger;
 
         audioLVID = UnityEngine.Random.Range(0, 2);
 
@@ -288,9 +288,9 @@ public class GamePlayerUIManager : MonoBehaviour
         {
             if(UIManager.GameModel!=3)
             {
-                if(CarPlayer.GameSotp==false)
+                if(CarPlayer.GameStop==false)
                 {
-                    GameSotp(Sotp_btn.gameObject);
+                    GameStop(Sotp_btn.gameObject);
                 }
             }
         }
@@ -303,9 +303,9 @@ public class GamePlayerUIManager : MonoBehaviour
             //暂停游戏
             if (UIManager.GameModel != 3)
             {
-                if(CarPlayer.GameSotp==false)
+                if(CarPlayer.GameStop==false)
                 {
-                    GameSotp(Sotp_btn.gameObject);
+                    GameStop(Sotp_btn.gameObject);
                 }
             }
         }
@@ -531,7 +531,7 @@ public class GamePlayerUIManager : MonoBehaviour
                     RebirthIcon.spriteName = "Diamonds";
                     RebirthNum.text = "" + 20;
                 }
-                CarPlayer.GameSotp = true;
+                CarPlayer.GameStop = true;
                 RebirthUI.SetActive(true);
                 CarPlayer.InitCarPlayer().RebirthNumber--;
             }
@@ -549,7 +549,7 @@ public class GamePlayerUIManager : MonoBehaviour
     {
         RebirthUI.SetActive(false);
         CarPlayer.GameState = 2;
-        CarPlayer.GameSotp = false;
+        CarPlayer.GameStop = false;
     }
     //复活按钮
     void OnRebirth(GameObject go)
@@ -591,7 +591,7 @@ public class GamePlayerUIManager : MonoBehaviour
                     }
                 }
                 RebirthUI.SetActive(false);
-                CarPlayer.GameSotp = false;
+                CarPlayer.GameStop = false;
                 GoldInfo.SetGold(GoldInfo.GetGold() - cost);
             }
             else
@@ -622,7 +622,7 @@ public class GamePlayerUIManager : MonoBehaviour
                     }
                 }
                 RebirthUI.SetActive(false);
-                CarPlayer.GameSotp = false;
+                CarPlayer.GameStop = false;
                 GoldInfo.SetGem(GoldInfo.GetGem() - cost);
             }
             else
@@ -633,7 +633,7 @@ public class GamePlayerUIManager : MonoBehaviour
 
          
     }
-    void OnClockAnger(GameObject go)
+    void OnClickAnger(GameObject go)
     {
         GameObject[] Cars;
         Cars = GameObject.FindGameObjectsWithTag("MonsterCar");
@@ -665,12 +665,12 @@ public class GamePlayerUIManager : MonoBehaviour
     /// 暂停游戏
     /// </summary>
     /// <param name="go"></param>
-    void GameSotp(GameObject go)
+    void GameStop(GameObject go)
     {
         CarPlayer.InitCarPlayer().FD_Aud.Stop();
         SotpBJ.gameObject.SetActive(true);
         effectroot.Close();
-        CarPlayer.GameSotp = true;
+        CarPlayer.GameStop = true;
         GetInstance().fangyuAudioClip.Stop();
         if (audioLVID == 0)
             LV1AudioClip.Stop();
@@ -699,7 +699,7 @@ public class GamePlayerUIManager : MonoBehaviour
         SotpBJ.gameObject.SetActive(false);
         effectroot.Open();
         CarPlayer.IsDown = false;
-        CarPlayer.GameSotp = false;
+        CarPlayer.GameStop = false;
         if (CarPlayer.IsGun == true)
         {
             GetInstance().fangyuAudioClip.Play();
@@ -726,7 +726,7 @@ public class GamePlayerUIManager : MonoBehaviour
         if (CarPlayer.xinshouStop == true)
             return;
 
-        if (CarPlayer.GameSotp==true)
+        if (CarPlayer.GameStop==true)
         {
             return;
         }
@@ -1079,14 +1079,14 @@ public class GamePlayerUIManager : MonoBehaviour
                 //最大分数
                 int MaxScoreValue = CarPlayer. MyScore;
                 //连击总分数
-                int AllComoValue = CarPlayer.AllComboNumber*2 * CarPlayer.MaxComboNumber;
+                int AllComboValue = CarPlayer.AllComboNumber*2 * CarPlayer.MaxComboNumber;
                 //眩晕对方积分
                 int HitValue = CarPlayer.HitNumber * 100;
 
-                int ZFNuberValue = CarPlayer.ZFNumber * 60;
+                int ZFNumberValue = CarPlayer.ZFNumber * 60;
 
                 //游戏中的总分数
-                int YouxiPoints = (CollectGoldValue + MaxScoreValue + AllComoValue+ZFNuberValue )* 10;
+                int YouxiPoints = (CollectGoldValue + MaxScoreValue + AllComboValue+ZFNumberValue )* 10;
 
                 //飞行员技能
                 int JiNengpoints = (int)(YouxiPoints * (CarPlayer.InitCarPlayer().PilotSX[3] / 100));
@@ -1154,9 +1154,9 @@ public class GamePlayerUIManager : MonoBehaviour
     void CarMoveMapTime()
     {
         //当前时间百分比
-        float curretTime = (CarPlayer.SurplusMoveMapTime / CarPlayer.MaxMoveMapTime);
+        float currentTime = (CarPlayer.SurplusMoveMapTime / CarPlayer.MaxMoveMapTime);
 
-        if (curretTime <= 0.2f)
+        if (currentTime <= 0.2f)
         {
             if (SetupInfo.IsPlay == true)
             {
@@ -1205,8 +1205,8 @@ public class GamePlayerUIManager : MonoBehaviour
                 TimeCountDownTimeUI.gameObject.SetActive(false);
             }
         }
-        CarMoveTimeUI.fillAmount = curretTime;
-        CarMoveTimeUIditu.fillAmount = curretTime+0.1f;
+        CarMoveTimeUI.fillAmount = currentTime;
+        CarMoveTimeUIditu.fillAmount = currentTime+0.1f;
     }
     /// <summary>
     /// 显示星数任务

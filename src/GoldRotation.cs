@@ -18,7 +18,7 @@ public class GoldRotation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(CarPlayer.GameSotp){
+		if(CarPlayer.GameStop){
 		
 			return;
 		

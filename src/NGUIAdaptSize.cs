@@ -11,7 +11,7 @@ public class NGUIAdaptSize : MonoBehaviour
 
     public NGUIType ngui_type = NGUIType.Left;
 
-    float DifferenceSzie = 0;
+    float DifferenceSize = 0;
     // Use this for initialization
     void Start()
     {

@@ -289,7 +289,7 @@ public class NPCAI : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        if (CarPlayer.GameSotp)
+        if (CarPlayer.GameStop)
         {
             return;
         }

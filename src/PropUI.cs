@@ -10,7 +10,7 @@ public class PropUI : MonoBehaviour {
 	}
 	void Update () 
 	{
-		if(CarPlayer.GameSotp){
+		if(CarPlayer.GameStop){
 			return;
 		}
 		if(false == IsScale){

@@ -22,7 +22,7 @@ public class ShootingManager : MonoBehaviour {
 	
 	void Update () 
 	{
-		if(CarPlayer.GameSotp){
+		if(CarPlayer.GameStop){
 			return;
 		}
 		if(false == IsEmission){

@@ -14,7 +14,7 @@ public class StoryButtonManager : MonoBehaviour {
 	}
 	
 	/*显示星星信息*/
-	public void InfoSrars(){
+	public void InfoStars(){
 		for(int i = 1; i <= StoryButton.Length;i++){
 			int StarNumber = GuanKaInfo.GetAllStars(i);
 			StarsNumberLB[i-1].text = "" + StarNumber + "/30";

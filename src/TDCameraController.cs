@@ -29,7 +29,7 @@ public class TDCameraController : MonoBehaviour
     /// 外部调用 设置Y 轴 位置 向上偏移 
     /// </summary>
     /// <param name="y"></param>
-    public void SetPostionY(float y)
+    public void SetPositionY(float y)
     {
         // 计算移动距离
         float moveDis = (transform.localPosition.y - y * 0.1f);

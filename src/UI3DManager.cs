@@ -22,7 +22,7 @@ public class UI3DManager : MonoBehaviour {
     {
         if (null != m_TDCameraController)
         {
-            m_TDCameraController.SetPostionY(speed);
+            m_TDCameraController.SetPositionY(speed);
         }
     }
     bool m_isCanTriggerParticle = true;

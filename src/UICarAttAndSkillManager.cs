@@ -61,7 +61,7 @@ public class UICarAttAndSkillManager : MonoBehaviour
     /// </summary>
     private void RegisterClickEvent()
     {
-        UIEventListener.Get(m_UpdateBtn).onClick = OnClickUpateEvt;
+        UIEventListener.Get(m_UpdateBtn).onClick = OnClickUpdateEvt;
         UIEventListener.Get(m_SkillBtn).onClick = OnClickSkillEvt;
         UIEventListener.Get(m_CarColorBtn).onClick = OnCarColorBtn;
         UIEventListener.Get(m_CloseBtn.gameObject).onClick = OnClickClose;
@@ -115,9 +115,9 @@ public class UICarAttAndSkillManager : MonoBehaviour
         Close();
     }
 
-    public void OnClickUpateEvt(GameObject target)
+    public void OnClickUpdateEvt(GameObject target)
     {
-        Debug.Log("OnClickUpateEvt");
+        Debug.Log("OnClickUpdateEvt");
 
         if (null == m_carSkillInfo)
         {

@@ -43,10 +43,10 @@ public class UICarService : MonoBehaviour {
     void Start() {
         UIEventListener.Get(m_BtnLeft).onClick = switchLeftNextCar;
         UIEventListener.Get(m_BtnRight).onClick = switchRightNextCar;
-        UIEventListener.Get(m_BtnBuy).onClick = confrimBuyCurrentCar;
+        UIEventListener.Get(m_BtnBuy).onClick = confirmBuyCurrentCar;
         UIEventListener.Get(m_BtnUse).onClick = useCurrentCar;
 
-        UIEventListener.Get(m_ConfirmBtn).onClick = confrimBuyCurrentCar;
+        UIEventListener.Get(m_ConfirmBtn).onClick = confirmBuyCurrentCar;
         UIEventListener.Get(m_CancelBtn).onClick = cancelBuyCurrentCar;
         UIEventListener.Get(BackBtn.gameObject).onClick = OnBackBtn;
         UIEventListener.Get(GaiCarBtn.gameObject).onClick = OnGaiCarBtn;
@@ -78,7 +78,7 @@ public class UICarService : MonoBehaviour {
     /// 购买当前车辆
     /// </summary>
     /// <param name="target"></param>
-    private void buyCurrenttCar(GameObject target) {
+    private void buyCurrentCar(GameObject target) {
         if (null != m_ConfirmTips) {
             NGUITools.SetActive(m_ConfirmTips, true);
         }
@@ -120,7 +120,7 @@ public class UICarService : MonoBehaviour {
     /// 购买当前车辆确定
     /// </summary>
     /// <param name="target"></param>
-    private void confrimBuyCurrentCar(GameObject target) {
+    private void confirmBuyCurrentCar(GameObject target) {
         int carId = UI3DManager.m_Instance.m_TDCarManager.CurrentCar.id;
         Car currentCar = UIDataManager.Instance.Cars.Find(temp => temp.m_id == carId);
         int m_UITextPrice = int.Parse(m_LabelCurrentCarPrice.text);

@@ -128,15 +128,15 @@ public class UIDataManager {
 			attUpdate.carId = int.Parse(jsonInfo["id"].ToString());
 			attUpdate.attId = int.Parse(jsonInfo["attid"].ToString());
 			string[] gold = jsonInfo["goldprice"].ToString().Split(',');
-			attUpdate.goldPirce.Clear();
+			attUpdate.goldPrice.Clear();
 			foreach(string s in gold){
-				attUpdate.goldPirce.Add(int.Parse(s));
+				attUpdate.goldPrice.Add(int.Parse(s));
 			}
 			
 			string[] tcystal = jsonInfo["tcystal"].ToString().Split(',');
-			attUpdate.tcysPirce.Clear();
+			attUpdate.tcysPrice.Clear();
 			foreach(string s in tcystal){
-				attUpdate.tcysPirce.Add(int.Parse(s));
+				attUpdate.tcysPrice.Add(int.Parse(s));
 			}
 			
 			CarUpdate carUpdate = Carupdates.Find(delegate(CarUpdate existing)

@@ -54,7 +54,7 @@ public class UIGoldMall : MonoBehaviour
     {
         gameObject.SetActive(true);
         UIManager.m_Instance.m_UITop.IsHidden(false);
-        CarPlayer.GameSotp = true;
+        CarPlayer.GameStop = true;
         if (type == 1)
         {
             OnBuyGoldBtn(BuyGoldBtn.gameObject);
@@ -73,6 +73,6 @@ public class UIGoldMall : MonoBehaviour
             UIManager.m_Instance.m_UITop.IsHidden(true);
         }
         gameObject.SetActive(false);
-        CarPlayer.GameSotp = true;
+        CarPlayer.GameStop = true;
     }
 }

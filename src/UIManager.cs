@@ -154,7 +154,7 @@ public class UIManager : MonoBehaviour
         MoveBar(RightObj, RightPos);
     }
 
-    public void LefMoveOut()
+    public void LeftMoveOut()
     {
         MoveBar(LeftObj, LeftPos + new Vector3(-400, 0, 0));
     }

@@ -69,7 +69,7 @@ public class UITopManager : MonoBehaviour
         UIEventListener.Get(DailyActivitiesBtn.gameObject).onClick = OnDailyActivitiesBtn;
         UIEventListener.Get(AchievementBtn.gameObject).onClick = OnAchievementBtn;
         UIEventListener.Get(m_CarColorBtn.gameObject).onClick = OnCarColorBtn;
-        UIEventListener.Get(m_UpdateBtn.gameObject).onClick = OnClickUpateEvt;
+        UIEventListener.Get(m_UpdateBtn.gameObject).onClick = OnClickUpdateEvt;
         UIEventListener.Get(m_SkillBtn.gameObject).onClick = OnClickSkillEvt;
         //VIP特权
         UIEventListener.Get(m_VIPBtn.gameObject).onClick = OnVIPBtn;
@@ -153,7 +153,7 @@ public class UITopManager : MonoBehaviour
         {
             UIManager.m_Instance.BomTransformMoveOut();
             UIManager.m_Instance.RightMoveOut();
-            UIManager.m_Instance.LefMoveOut();
+            UIManager.m_Instance.LeftMoveOut();
             UIManager.m_Instance.ESC.SetActive(false);
         }
         else
@@ -165,7 +165,7 @@ public class UITopManager : MonoBehaviour
         }
     }
 
-    public void OnClickUpateEvt(GameObject go) {
+    public void OnClickUpdateEvt(GameObject go) {
         UIManager.m_Instance.m_UICarAttUpdate.Open();
     }
 

@@ -228,13 +228,13 @@ namespace Game.Tests
 
             Host.Click("GunBtn");
             Assert.NotNull(Play.Find("m_UIGold"));
-            Assert.True(CarPlayer.GameSotp);
+            Assert.True(CarPlayer.GameStop);
             AndroidJavaObject.BillingAnswer = p => "1";
             try { Host.Click("GemType1"); }
             finally { AndroidJavaObject.BillingAnswer = p => "0"; }
             Assert.Equal(40, GoldInfo.GetGem());
             Host.Click("GemBackBtn");
-            Assert.False(CarPlayer.GameSotp);
+            Assert.False(CarPlayer.GameStop);
             Host.Click("GunBtn");
             Assert.Equal(30, GoldInfo.GetGem());
             Host.Click("GunBtn");
