@@ -11,7 +11,7 @@ public class GamePlayerBuyGold1 : MonoBehaviour
 
 	private void Start()
 	{
-		UIEventListener.Get(this.BackBtn.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnBackBtn);
+		UIEventListener.Get(this.BackBtn.gameObject).onClick = this.OnBackBtn;
 	}
 
 	public void Open()
