@@ -18,11 +18,11 @@ public class UI3DManager : MonoBehaviour {
     }
 
 
-    public void SetTDCameraRotateX(float speed)
+    public void SetTDCameraRotateX(float y)
     {
         if (null != m_TDCameraController)
         {
-            m_TDCameraController.SetPositionY(speed);
+            m_TDCameraController.SetPositionY(y);
         }
     }
     bool m_isCanTriggerParticle = true;
